@@ -1,6 +1,5 @@
 using System;
 
-using PelvaVex;
 using RalraNix;
 
 namespace BralaVex

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using PelvaVex;
 
 namespace BralaVex
 {
@@ -10,7 +9,9 @@ namespace BralaVex
 		OpenField = 0,
 		CloseField = 1,
 		HandShake = 2,
-		CardOP = 3
+		CardOP = 3,
+		StopTransmit = 4,
+		GetModelAndVersion = 5
 	}
 	/// <summary>
 	/// Bit 1 is red, 2 is green, 4 is blink and 8 is fast, so FastBlinkGreen is 2 | 4 | 8 = 14.
@@ -23,7 +24,10 @@ namespace BralaVex
 		BlinkRed = (1 | 4),
 		BlinkGreen = (2 | 4),
 		FastBlinkRed = (1 | 4 | 8),
-		FastBlinkGreen = (2 | 4 | 8)
+		FastBlinkGreen = (2 | 4 | 8),
+		Source = 16,		//the clone source's slot
+		eCLONE = Source,
+		eOFF = Off
 	}
 	/// <summary>
 	/// None and RDVer are both 0, so a switch over this enum can hold only one case for 0, and
@@ -69,7 +73,28 @@ namespace BralaVex
 		BlockRead = (32 + 4),  //start block read (followed by address)
 		BlockWrite = (32 + 5),  //start block write (followed by address)
 		ResetLink = (32 + 6),  //reset connection to sensor
-		Power = (32 + 7)
+		Power = (32 + 7),
+		LEDControl = LedControl,
+		PgmMode = ProgramMode,
+		RdFlashBlock = RDFlash,
+		/// <summary>
+		/// The slot commands, 64 on: the reply repeats the command and the slot, then the data.
+		/// </summary>
+		ReadStatus = (64 + 0),	//tray status, slot count in byte 5 of slot 0's reply
+		QueryStatus = (64 + 1),	//a slot's link state
+		GetTrayInfo = (64 + 2),	//model, firmware, hardware and serial number
+		Negotiate = (64 + 3),	//Negotiate the baud rate
+		ReleaseSlot = (64 + 4),
+		ReadTrayMap = (64 + 5),	//read the tray memory
+		WriteTrayMap = (64 + 6),	//write the tray memory
+		Set_SN = (64 + 7),	//set the tray serial number
+		SendSensorCmd = (64 + 8),	//pass a command to the sensor
+		SendSensorCmdT = (64 + 9),	//pass a command to the sensor and wait for its reply
+		SendSensorDataHeader = (64 + 10),	//pass a command with its data to the sensor
+		ReadSensorHeader = (64 + 11),	//read the sensor's header
+		WriteBlockCmdT = (64 + 12),	//write a memory block to the sensor
+		ReadBlockCmdT = (64 + 13),	//read a memory block from the sensor
+		SenseLineCommand = (64 + 14)
 	}
 	public enum EWandCMD : byte
 	{
@@ -158,13 +183,24 @@ namespace BralaVex
 		SaveTypeFlagToEEPROM = 126,  //A(prog)
 		SaveFactoryDefaultsAfterComms = 160,  //A(user ram) //Important to send Unlock command first
 		DoNotDegauss = 161,
-		LockSensor = 195
+		LockSensor = 195,
+		GetSensorByte = GetEEPROMByte,
+		PutSensorByte = PutEEPROMByte,
+		CommitToEEProm = Const2Swap,
+		Nack1 = Nak,
+		ReadStatusByteMaster = 83,	//the sensor's link and lock state
+		Handshake = 87,
+		GetModelCode = 109,
+		ReturnCPORT = 112,
+		VersionRequest = 118,
+		Primary_Hardware_Linked = 144,	//reply: linked, locked
+		Primary_Hardware_Linked_and_sensor_Unlocked = 145	//reply: linked, unlocked
 	}
 
 	/// <summary>
 	/// Each number matches its generation name, so G3 = 3.
 	/// </summary>
-	public enum ESensorType : byte { None = 0, G1 = 1, G2 = 2, G3 = 3, G4 = 4, G5 = 5 };
+	public enum ESensorType : byte { None = 0, G1 = 1, G2 = 2, G3 = 3, G4 = 4, G5 = 5, eNone = None, NoModel = None, eX = G1 };
 	public enum EModelType  : byte { None = 0, e12S = 1, e12US = 2, e18S = 3, e18US = 4, e30S = 5, e30US = 6, e12UR1 = 7, e18UR1 = 8, e30UR1 = 9,
 						   e40S = 10, e40US = 11, e80S = 12, e80US = 13, e100M = 14, e100L = 15 };
 	/// <summary>
@@ -174,8 +210,9 @@ namespace BralaVex
 	/// <summary>
 	/// Flag is a bit test, and 2 to 7 are the six comparisons.
 	/// </summary>
-	public enum ETestType  : byte{ None = 0, Flag = 1, LT = 2, LE = 3, EQ = 4, GE = 5, GT = 6, NE = 7 };
-	public enum EListType : byte{ None = 0, ECONST = 1, List = 2, ERang = 3, Desc = 4};
+	public enum ETestType  : byte{ None = 0, Flag = 1, LT = 2, LE = 3, EQ = 4, GE = 5, GT = 6, NE = 7,
+								Match = Flag, LessOrEqual = LE, ERANGE = LE, ERang = LE, eMaxRange = LE, CloneConfirm = LE };
+	public enum EListType : byte{ None = 0, ECONST = 1, List = 2, ERang = 3, Desc = 4, EList = List, EEnum = List, EBIT = List};
 	public enum EDevice : byte
 	{
 		None = 0,
@@ -184,12 +221,15 @@ namespace BralaVex
 		Rp2 = 3,
 		Tp1 = 4,
 		Rf1 = 5,
-		Ht1 = 6
+		Ht1 = 6,
+		Tp1S = Tp1
 	}
 	public enum EButtonMode{ None = 0, e1To2/*Intellisense*/ = 1, e1ToTheRest /*Extended Intellisense*/= 2, DBToAll /*channel to channel*/ = 3 };
-	public enum EMemoryType : byte{ None = 0, EBIT = 1, EBYTE = 2, EINT = 3, EIINT = 4, ELONG = 5, EILONG = 6, EFLOAT = 7, EDATE = 8, EBITS = 9};
+	public enum EMemoryType : byte{ None = 0, EBIT = 1, EBYTE = 2, EINT = 3, EIINT = 4, ELONG = 5, EILONG = 6, EFLOAT = 7, EDATE = 8, EBITS = 9,
+									EIBOOL = EBIT, EWORD = EINT, ELIST = EBYTE};
 	/// <summary>
 	/// eRW = 3 equals eRD | eWR.
 	/// </summary>
-	public enum EReadWrite : byte{ None = 0, eRD = 1, eWR = 2, eRW = 3 };
+	public enum EReadWrite : byte{ None = 0, eRD = 1, eWR = 2, eRW = 3,
+									eREAD = eRD, READ = eRD, eReadOnly = eRD, eWRITE = eWR, eReadWrite = eRW, ReadWrite = eRW };
 }

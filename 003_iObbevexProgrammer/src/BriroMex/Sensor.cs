@@ -485,6 +485,17 @@ namespace BriroMex
         }
 
         /// <summary>
+        /// The running PC software's version, kept in the map as the required version
+        /// </summary>
+        public byte PCSoftwareVersionRunning
+        {
+            set
+            {
+                m_SensorMap.Value(EMemoryID.REQSWV, value.ToString());
+            }
+        }
+
+        /// <summary>
         /// Software version property
         /// </summary>
         public byte SoftwareVersion

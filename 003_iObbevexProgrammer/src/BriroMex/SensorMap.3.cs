@@ -1,10 +1,10 @@
-using EMemoryID = BriroMex.BralaVex.EMemoryID;
-using EReadWrite = BriroMex.BralaVex.EReadWrite;
-using EMemoryType = BriroMex.BralaVex.EMemoryType;
-using EListType = BriroMex.BralaVex.EListType;
-using ETestType = BriroMex.BralaVex.ETestType;
-using EVoltageType = BriroMex.BralaVex.EVoltageType;
-using ESensorCMD = BriroMex.BralaVex.ESensorCMD;
+using EMemoryID = global::BralaVex.EMemoryID;
+using EReadWrite = global::BralaVex.EReadWrite;
+using EMemoryType = global::BralaVex.EMemoryType;
+using EListType = global::BralaVex.EListType;
+using ETestType = global::BralaVex.ETestType;
+using EVoltageType = global::BralaVex.EVoltageType;
+using ESensorCMD = global::BralaVex.ESensorCMD;
 
 namespace BriroMex
 {

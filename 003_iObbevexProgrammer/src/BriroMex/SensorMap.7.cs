@@ -72,8 +72,8 @@ namespace BriroMex
                     m_BufferSize = (short)(memoryMap.Address + memoryMap.Size);
             }
             // The id validity bits are indexed by the integer value of EMemoryID, so each id used
-            // with them has to fall in 0..196.
-            m_ValidEMemoryIdData = new BitArray(197);
+            // with them has to fall below MAXMEMORYID.
+            m_ValidEMemoryIdData = new BitArray((int)BralaVex.EMemoryID.MAXMEMORYID);
             m_ValidMemoryData = new BitArray(m_BufferSize);
             // Both byte images get one more element than the m_ValidMemoryData bit array holds.
             m_MemoryArray = new byte[m_BufferSize + 1];

@@ -723,6 +723,16 @@ namespace BriroMex
 			}
 		}
 
+		private void AddMemMapItem(EMemoryID configItem, short iAddress, EReadWrite iReadWrite, EMemoryType iType, byte iSize)
+		{
+			AddMemMapItem(configItem, iAddress, iReadWrite, iType, iSize, 0, 0, 0, EListType.None);
+		}
+
+		private void AddMemMapItem(EMemoryID configItem, short iAddress, EReadWrite iReadWrite, EMemoryType iType, byte iSize, byte bBitOffset, long lRangeLow, long lRangeHigh)
+		{
+			AddMemMapItem(configItem, iAddress, iReadWrite, iType, iSize, bBitOffset, lRangeLow, lRangeHigh, EListType.None);
+		}
+
 		private void AddMemMapItem(EMemoryID configItem, short iAddress, EReadWrite iReadWrite, EMemoryType iType, byte iSize, byte bBitOffset, long lRangeLow, long lRangeHigh, EListType iListType, params int[] iList)
 		{
 			try

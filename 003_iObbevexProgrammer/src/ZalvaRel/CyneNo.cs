@@ -448,6 +448,8 @@ namespace ZalvaRel
 			AddResItem(1612,					"Channel 2 Over Speed Detection");
 			AddResItem(1613,					"Channel 1 Under Speed Detection");
 			AddResItem(1614,					"Channel 2 Under Speed Detection");
+			// A blank date: Value leaves memory unchanged for text holding #.
+			AddResItem(1615,					"##/##/## ##:##");
 			AddResItem(10100,					"Reading sensor. Please wait...");
 			AddResItem(10101,					"Database disabled");
 			AddResItem(10102,					"Waiting for sensor link...");

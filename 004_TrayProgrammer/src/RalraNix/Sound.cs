@@ -42,7 +42,10 @@ namespace RalraNix
 			TPSuccess,				// an application event
 			TPFailure,				// an application event
 			TPCloneButton,			// an application event
-			TPCloneFinished			// an application event
+			TPCloneFinished,		// an application event
+			TPHwLinked = TPHWLinked,
+			PDALocated = TPHWLinked,		// the programmer is found
+			SensorLocated = TPSensorLinkMade	// a sensor is found
 		}
 
 		/// <summary>
