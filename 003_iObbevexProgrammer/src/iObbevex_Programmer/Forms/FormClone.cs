@@ -2492,7 +2492,7 @@ namespace iObbevex_Programmer.Forms
 												{
 													Cursor.Current = Cursors.Default;
 													this.textBoxWarning.Text = CyneNo.ResString(523);
-													string[] sSource = sp.IncompatibilityText;
+													string[] sSource = (string[])sp.IncompatibilityText.ToArray(typeof(string));
 
 													foreach (string str in sSource)
 													{

@@ -371,11 +371,11 @@ namespace iObbevex_Programmer.Forms
         private void FormConfigure_Load(object sender, System.EventArgs e)
         {
             // Add local sensorstatuschange handler to trigger loading sensor list on load
-            for (int i = 0; i < Global.SensorPorts.Length; i++)
+            foreach (SensorPort sp in Global.SensorPorts)
             {
-                Global.SensorPorts[i].SensorPortStatusChange += new SensorPort.SensorPortStatusChangeEventHandler(this.SensorPortStatusChange);
-                Global.SensorPorts[i].StatusProgressChange += new SensorPort.StatusProgressChangeEventHandler(this.StatusProgressChange);
-                Global.SensorPorts[i].SensorDataChange += new SensorPort.SensorDataChangeEventHandler(this.sp_SensorDataChange);
+                sp.SensorPortStatusChange += new SensorPort.SensorPortStatusChangeEventHandler(this.SensorPortStatusChange);
+                sp.StatusProgressChange += new SensorPort.StatusProgressChangeEventHandler(this.StatusProgressChange);
+                sp.SensorDataChange += new SensorPort.SensorDataChangeEventHandler(this.sp_SensorDataChange);
 
             }
 
@@ -401,11 +401,11 @@ namespace iObbevex_Programmer.Forms
             }
             if (!e.Cancel)
             {
-                for (int i = 0; i < Global.SensorPorts.Length; i++)
+                foreach (SensorPort sp in Global.SensorPorts)
                 {
-                    Global.SensorPorts[i].SensorPortStatusChange -= new SensorPort.SensorPortStatusChangeEventHandler(this.SensorPortStatusChange);
-                    Global.SensorPorts[i].StatusProgressChange -= new SensorPort.StatusProgressChangeEventHandler(this.StatusProgressChange);
-                    Global.SensorPorts[i].SensorDataChange -= new SensorPort.SensorDataChangeEventHandler(this.sp_SensorDataChange);
+                    sp.SensorPortStatusChange -= new SensorPort.SensorPortStatusChangeEventHandler(this.SensorPortStatusChange);
+                    sp.StatusProgressChange -= new SensorPort.StatusProgressChangeEventHandler(this.StatusProgressChange);
+                    sp.SensorDataChange -= new SensorPort.SensorDataChangeEventHandler(this.sp_SensorDataChange);
                 }
             }
             timerProgress.Enabled = false;
@@ -419,11 +419,11 @@ namespace iObbevex_Programmer.Forms
 
                 if (!m_ChildActive)
                 {
-                    for (int i = 0; i < Global.SensorPorts.Length; i++)
+                    foreach (SensorPort sp in Global.SensorPorts)
                     {
-                        if (Global.SensorPorts[i].Sensor != null)
+                        if (sp.Sensor != null)
                         {
-                            Global.SensorPorts[i].Sensor.AbortRequested = true;
+                            sp.Sensor.AbortRequested = true;
                         }
                     }
                     Close();
