@@ -154,8 +154,8 @@ using System.Collections;
 					// CodeBase holds the full path including the exe name, which is cut off below.
 					string         fileName     = asm.GetName().CodeBase;
 
-					// Strip off file name (everything to the left of the last '\')
-					fileName = fileName.Substring(0, fileName.LastIndexOf("\\"));
+					// Strip off file name (CodeBase is a file: URI on the desktop)
+					fileName = Path.GetDirectoryName(new Uri(fileName).LocalPath);
 
 					return fileName;
 				}
