@@ -152,6 +152,12 @@ namespace ZalvaRel
 			AddResItem(529,						"Failure reading sensor.");
 			AddResItem(530,						"Sensor package dimensions are different.");
 			AddResItem(531,						"Rectangular sensor package. No cross available.");
+			// Text keys ObbevexView's main form reads, naming entries above.
+			AddResItem("MsgWarning1",			ResString(139));
+			AddResItem("MsgNoScan",				ResString(526));
+			AddResItem("MsgNoDevices",			ResString(527));
+			AddResItem("iTitleReady",			ResString(122));
+			AddResItem("iTitleScanning",		ResString(134));
 			// From here on, most texts begin with a number and a colon, for example "1:enabled".
 			// That prefix is part of the stored string, and ResString returns the whole string
 			// with the prefix included.
