@@ -8,8 +8,7 @@
  *   in keys that exist, and what is set is written back to the file at once;
  * - LocalAlloc/LocalFree;
  * - ShellExecuteEx: runs the file when it is a program, else hands it to xdg-open;
- * - SystemIdleTimerReset: resets the X server's screen saver timer;
- * - PlaySound: plays a .wav file with aplay.
+ * - SystemIdleTimerReset: resets the X server's screen saver timer.
  * Strings from Mono arrive as UTF-8, except those the caller encodes itself as UTF-16.
  */
 #include <dlfcn.h>
@@ -18,7 +17,6 @@
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
-#include <sys/wait.h>
 #include <unistd.h>
 
 extern char **environ;
@@ -378,35 +376,4 @@ void SystemIdleTimerReset(void)
         reset(display);
         flush(display);
     }
-}
-
-/* ---- sound ---- */
-
-#define SND_ASYNC 0x0001
-#define SND_FILENAME 0x00020000
-
-int PlaySound(const char *pszSound, void *hmod, unsigned int fdwSound)
-{
-    char *file;
-    int ok = 0;
-    pid_t pid;
-
-    (void)hmod;
-    if (!pszSound || !(fdwSound & SND_FILENAME))
-        return 0;    /* no system sound aliases here */
-    file = strdup(pszSound);
-    for (char *p = file; *p; p++)
-        if (*p == '\\')
-            *p = '/';
-    if (access(file, R_OK) == 0) {
-        char *argv[] = { "aplay", "-q", file, NULL };
-        if (posix_spawnp(&pid, argv[0], NULL, NULL, argv, environ) == 0) {
-            int status = 0;
-            ok = 1;
-            if (!(fdwSound & SND_ASYNC))
-                ok = waitpid(pid, &status, 0) == pid && WIFEXITED(status) && WEXITSTATUS(status) == 0;
-        }
-    }
-    free(file);
-    return ok;
 }
