@@ -512,8 +512,8 @@ namespace PeldaTia
                 trayInterface.AddSend(address);
                 trayInterface.AddSend((byte)2);//2 characters
 
-                byte lsc = (byte)(val & 0x000F);
-                byte msc = (byte)((val >> 8) & 0x000F);
+                byte lsc = (byte)(val & 0x00FF);
+                byte msc = (byte)((val >> 8) & 0x00FF);
                 trayInterface.AddSend(msc);
                 trayInterface.AddSend(lsc);
 

@@ -87,6 +87,12 @@ namespace SelreRo
             // This runs outside the try block. A port name whose text after the first three
             // characters is not a number throws out of the constructor.
             string[] portnames = SerialPort.GetPortNames();
+            // On Linux GetPortNames gives /dev names; the ports COMPort opens are the COMn names in
+            // the working folder.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                portnames = Array.ConvertAll(System.IO.Directory.GetFiles(".", "COM*"), System.IO.Path.GetFileName);
+            }
             foreach (string port in portnames) // remove "COM" treat as number
             {
                 string sPort = port.Substring(3);
