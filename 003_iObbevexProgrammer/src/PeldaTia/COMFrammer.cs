@@ -1731,7 +1731,7 @@ namespace PeldaTia
                         // its second byte becomes the error code. Only a reply byte that is the
                         // ones' complement of the command is mapped to text; command 0x12 with
                         // reply 0xED is one example.
-                        if (p.m_RcvdData[0] != p.m_SendData[0])
+                        if (bCompleteMessReceived && p.m_RcvdData[0] != p.m_SendData[0])
                         {
                             p.ErrorCode = p.m_RcvdData[1];
                             if (0xff == (p.m_RcvdData[0] + p.m_SendData[0]))
