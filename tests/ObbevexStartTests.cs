@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
+using BriroMexPort;
 using iObbevex_Programmer;
 using Xunit;
 
@@ -9,42 +10,56 @@ namespace Tests
     public class ObbevexStartTests
     {
         /// <summary>
-        /// Runs FormMain.Main until the startup scan has ended, then closes the main window and
-        /// hands back what the scan showed.
+        /// FormMain.Main starts where no tray is linked and offers Retry Scan; with the tray
+        /// stand-in (two slots) started, Retry Scan finds the tray and its sensors; closing the
+        /// main window closes the ports.
         /// </summary>
-        static string StartAndScan(out bool retryShown)
+        [Fact]
+        public void MainFindsTheTrayOnRetryScanAndClosesItsPortsOnClose()
         {
-            string text = null;
-            bool retry = false;
-            DateTime end = DateTime.Now.AddSeconds(30);
+            TrayRun tray = null;
+            int found = 0, sensors = 0;
+            bool noDeviceShown = false;
+            DateTime end = DateTime.Now.AddSeconds(40);
             Timer check = new Timer();
             check.Interval = 200;
             check.Tick += delegate
             {
                 if (Application.OpenForms.Count == 0)
                     return;
+                check.Stop();
                 Form main = Application.OpenForms[0];
-                retry = main.Controls["buttonRetryScan"].Visible;
-                if (retry || Global.SensorPorts.Count > 0 || DateTime.Now > end)
+                found = Global.SensorPorts.Count;
+                sensors = 0;
+                foreach (SensorPort port in Global.SensorPorts)
+                    sensors += (port.Sensor != null && port.IsSensorLinked) ? 1 : 0;
+                if ((found > 0 && sensors == found) || DateTime.Now > end)
                 {
-                    check.Stop();
-                    text = main.Controls["labelWelcome"].Text;
                     main.Close();
+                    return;
                 }
+                Button retry = (Button)main.Controls["buttonRetryScan"];
+                if (tray == null && retry.Visible)
+                {
+                    noDeviceShown = (main.Controls["labelWelcome"].Text == ZalvaRel.CyneNo.ResString(527));
+                    tray = new TrayRun("obbevex-start", "--slots 2");
+                    retry.PerformClick();
+                }
+                check.Start();
             };
             check.Start();
-            typeof(FormMain).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
-            retryShown = retry;
-            return text;
-        }
-
-        [Fact]
-        public void MainWindowScansAndShowsNoDeviceWithoutATray()
-        {
-            bool retryShown;
-            string text = StartAndScan(out retryShown);
-            Assert.True(retryShown);
-            Assert.Equal(ZalvaRel.CyneNo.ResString(527), text);
+            try
+            {
+                typeof(FormMain).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
+            }
+            finally
+            {
+                if (tray != null)
+                    tray.Dispose();
+            }
+            Assert.True(noDeviceShown);
+            Assert.Equal(2, found);
+            Assert.Equal(2, sensors);
             Assert.Equal(0, Global.SensorPorts.Count);
         }
     }
