@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.Common;
-using System.Data.SqlTypes;
 using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -108,11 +107,6 @@ namespace System.Data.SqlServerCe
 		}
 
 		public override bool IsDBNull(int ordinal) { return Current[ordinal] == DBNull.Value; }
-
-		public SqlString GetSqlString(int ordinal)
-		{
-			return IsDBNull(ordinal) ? SqlString.Null : new SqlString((string)GetValue(ordinal));
-		}
 
 		public override bool GetBoolean(int ordinal) { return Convert.ToBoolean(GetValue(ordinal)); }
 		public override byte GetByte(int ordinal) { return Convert.ToByte(GetValue(ordinal)); }

@@ -76,6 +76,27 @@ namespace CHDatabase {
 
   #region Internal Routines
 
+  // CreateDatabase
+  // Makes Obbevex.sdf beside the program from the schema shipped with it (Obbevex.sql) when the file is missing
+  internal static void CreateDatabase(){
+   if (System.IO.File.Exists(System.IO.Path.Combine(Global.AppPath,"Obbevex.sdf")))
+    return;
+   string strConnect="Data Source='" + Global.AppPath + @"\Obbevex.sdf'";
+   new SqlCeEngine(strConnect).CreateDatabase();
+   SqlCeConnection sqlCon=new SqlCeConnection(strConnect);
+   sqlCon.Open();
+   try{
+    // One statement per command
+    foreach (string sqlText in System.IO.File.ReadAllText(System.IO.Path.Combine(Global.AppPath,"Obbevex.sql")).Split(';')){
+     if (sqlText.Trim().Length>0)
+      new SqlCeCommand(sqlText,sqlCon).ExecuteNonQuery();
+    }
+   }
+   finally{
+    sqlCon.Close();
+   }
+  }
+
   // ConfigValue
   // Routines (both evilly overloaded as SET and GET routines) change and return the value of a some random property
   internal string ConfigValue(string strConfigName){
@@ -255,9 +276,7 @@ namespace CHDatabase {
      SqlCeResultSet sqlRS=sqlCommand.ExecuteResultSet(ResultSetOptions.Scrollable);
      // While we have configurations
      while(sqlRS.Read()){
-      // Items are SqlString values, not string. Callers comparing or casting the items must expect
-      // that type.
-      alPickList.Add(sqlRS.GetSqlString(0));
+      alPickList.Add(sqlRS.GetString(0));
      }
     }   // Try to open the database
     catch(System.IO.FileNotFoundException ex){
@@ -319,7 +338,7 @@ namespace CHDatabase {
     SqlCeResultSet sqlRS=sqlCommand.ExecuteResultSet(ResultSetOptions.Scrollable);
     // While we have configurations
     while(sqlRS.Read()){
-     alPickList.Add(sqlRS.GetSqlString(0));
+     alPickList.Add(sqlRS.GetString(0));
     }
    }   // Try to open the database
    catch(System.IO.FileNotFoundException ex){

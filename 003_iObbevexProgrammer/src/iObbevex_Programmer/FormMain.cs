@@ -420,6 +420,9 @@ namespace iObbevex_Programmer
                     strRunFile = args[i];
             }
 
+            // The database is made from its schema when it is missing
+            CHDatabase.Database.CreateDatabase();
+
             Application.Run(new FormMain(strRunFile));
         }
 
