@@ -98,7 +98,7 @@ namespace iObbevex_Programmer
 			m_htDatatypes.Add("Int32", "DBTYPE_I4");
 			m_htDatatypes.Add("Boolean", "DBTYPE_BOOL");
 			m_htDatatypes.Add("DateTime", "DBTYPE_DATE");
-			m_htDatatypes.Add("StringFixedLength", "DBTYPE_WVARCHAR");
+			m_htDatatypes.Add("String", "DBTYPE_WVARCHAR");
 			m_htDatatypes.Add("Object", "DBTYPE_LONGVARBINARY");
 		}
 
@@ -622,6 +622,8 @@ namespace iObbevex_Programmer
 				// Show CrWait cursor
 				Cursor.Current = Cursors.WaitCursor;
 
+				// Mono's grid keeps the row it wrote to in edit; end the edit so the change is saved
+				dataGrid1.BindingContext[dvTP].EndCurrentEdit();
 				// Write the changes back to the database
 				m_SqlDA.Update(m_ds, cTABLE);
 				// Return to normal cursor mode
@@ -1160,7 +1162,7 @@ namespace iObbevex_Programmer
 				bw.Write(iFld);
 				for (int fld = 0; fld < iFld; fld++)
 				{
-					bw.Write(m_htDatatypes[rs.GetFieldType(fld)].ToString());
+					bw.Write(m_htDatatypes[Type.GetTypeCode(rs.GetFieldType(fld)).ToString()].ToString());
 				}
 				for (int fld = 0; fld < iFld; fld++)
 				{
@@ -1186,7 +1188,7 @@ namespace iObbevex_Programmer
 							// The tag picks the value encoding, and ImportFile must decode with
 							// the same tag. For example, DBTYPE_LONGVARBINARY is an Int64 length
 							// followed by that many bytes.
-							string t = m_htDatatypes[rs.GetFieldType(i)].ToString();
+							string t = m_htDatatypes[Type.GetTypeCode(rs.GetFieldType(i)).ToString()].ToString();
 							if (t=="DBTYPE_I4")
 							{
 								int val = rs.GetInt32(i);
