@@ -155,18 +155,21 @@ namespace Tests
         }
 
         [Fact]
-        public void CloneSavesASensorToTheDatabaseAndLoadsItBack()
+        public void CloneSavesASensorToTheDatabaseAndTakesItAsSource()
         {
             FormClone clone = new FormClone(0, null);
+            clone.Show();
             SensorPort source = new SensorPort("source", ESensorType.G4, EModelType.e30S, EVoltageType.DC, 0x25, 7);
             source.SensorMap.Value(EMemoryID.OPRANGE1RST, "321");
             Assert.True((bool)Call(clone, "SensorToDb", "CAT-7", source));
 
-            SensorPort copy = new SensorPort("Memory", null);
-            Assert.True((bool)Call(clone, "DbToSensor", "CAT-7", copy));
+            Field<Panel>(clone, "panelSource").Controls.OfType<RadioButton>().First(rb => rb.Text == "Database").Checked = true;
+            ComboBox configurations = Field<ComboBox>(clone, "comboBoxSrcConfiguration");
+            configurations.SelectedIndex = configurations.Items.IndexOf("CAT-7");
+            SensorPort copy = Field<SensorPort>(clone, "m_SelectedSensorPort");
             Assert.Equal(EModelType.e30S, copy.Sensor.SensorModelType);
             Assert.Equal("321", copy.SensorMap.RawValue(EMemoryID.OPRANGE1RST));
-            clone.Dispose();
+            clone.Close();
         }
     }
 }
