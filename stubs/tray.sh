@@ -43,7 +43,8 @@ case "$action" in
         echo $! >"$run/tray.pid"
         sleep 1
         kill -0 "$(cat "$run/tray.pid")" 2>/dev/null || { cat "$run/tray.log" >&2; stop; exit 1; }
-        echo "tray stand-in ($mode, $slots slots) on $run/COM$port"
+        [ "$mode" = rp1 ] && what="Rp1 direct link" || what="tray with $slots slots"
+        echo "tray stand-in: $what on $run/COM$port"
         ;;
     button) touch "$run/button" ;;
     stop) stop ;;

@@ -278,4 +278,50 @@ namespace Tests
             m_Tray.AnswerWithBadChecksum = false;
         }
     }
+
+    public class DirectLink : TrayRun
+    {
+        public readonly COMFrammer Frammer;
+        public readonly ArrayList SensorPorts = new ArrayList();
+
+        public DirectLink() : base("tray-rp1", "--mode rp1")
+        {
+            Frammer = new COMFrammer(1, 0, 9600, SensorPorts);
+        }
+
+        public override void Dispose()
+        {
+            foreach (SensorPort port in SensorPorts)
+            {
+                port.LinkChecking = false;
+            }
+            Frammer.Close();
+            base.Dispose();
+        }
+    }
+
+    public class DirectLinkTests : IClassFixture<DirectLink>
+    {
+        readonly DirectLink m_Link;
+
+        public DirectLinkTests(DirectLink link)
+        {
+            m_Link = link;
+        }
+
+        [Fact]
+        public void Rp1IsFoundAndItsSensorReadsAndTeaches()
+        {
+            Assert.Equal(EDevice.Rp1, m_Link.Frammer.DeviceType);
+            SensorPort port = (SensorPort)Assert.Single(m_Link.SensorPorts);
+            for (int i = 0; i < 200 && port.Sensor == null; i++)
+            {
+                Thread.Sleep(100);
+            }
+            Assert.NotNull(port.Sensor);
+            Assert.Equal(ESensorType.G4, port.SensorType);
+            Assert.Equal(0, port.LoadSensorMap(EModes.eCONFIG));
+            Assert.True(port.SetOperatePoint(1, false));
+        }
+    }
 }

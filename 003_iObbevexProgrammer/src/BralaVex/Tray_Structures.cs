@@ -81,7 +81,7 @@ namespace BralaVex
 		/// The slot commands, 64 on: the reply repeats the command and the slot, then the data.
 		/// </summary>
 		ReadStatus = (64 + 0),	//tray status, slot count in byte 5 of slot 0's reply
-		QueryStatus = (64 + 1),	//a slot's link state
+		QueryStatus = QueryLinkStatus,	//a slot's link state (SendData counts 18, 39 and 40 as slot commands, not sensor IO)
 		GetTrayInfo = (64 + 2),	//model, firmware, hardware and serial number
 		Negotiate = (64 + 3),	//Negotiate the baud rate
 		ReleaseSlot = (64 + 4),
@@ -94,7 +94,7 @@ namespace BralaVex
 		ReadSensorHeader = (64 + 11),	//read the sensor's header
 		WriteBlockCmdT = (64 + 12),	//write a memory block to the sensor
 		ReadBlockCmdT = (64 + 13),	//read a memory block from the sensor
-		SenseLineCommand = (64 + 14)
+		SenseLineCommand = Power	//slot power
 	}
 	public enum EWandCMD : byte
 	{
