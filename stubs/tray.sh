@@ -41,8 +41,8 @@ case "$action" in
         for i in $(seq 50); do [ -e "$run/tray" ] && [ -e "$run/COM$port" ] && break; sleep 0.1; done
         (cd "$run" && exec mono "$exe" "$run/tray" "$slots" "$mode" $image >"$run/tray.log" 2>&1) &
         echo $! >"$run/tray.pid"
-        sleep 1
-        kill -0 "$(cat "$run/tray.pid")" 2>/dev/null || { cat "$run/tray.log" >&2; stop; exit 1; }
+        for i in $(seq 100); do grep -q ready "$run/tray.log" && break; sleep 0.1; done
+        grep -q ready "$run/tray.log" || { cat "$run/tray.log" >&2; stop; exit 1; }
         [ "$mode" = rp1 ] && what="Rp1 direct link" || what="tray with $slots slots"
         echo "tray stand-in: $what on $run/COM$port"
         ;;

@@ -324,4 +324,64 @@ namespace Tests
             Assert.True(port.SetOperatePoint(1, false));
         }
     }
+
+    public class TrayWithOlderSensor : TrayRun
+    {
+        public static readonly string Image = Path.Combine(Path.GetTempPath(), "g3-" + Process.GetCurrentProcess().Id + ".ipx2");
+        public readonly COMFrammer Frammer;
+        public readonly ArrayList SensorPorts = new ArrayList();
+
+        public TrayWithOlderSensor() : base("tray-g3", "--slots 1 --image " + MakeImage())
+        {
+            Frammer = new COMFrammer(1, 0, 9600, SensorPorts);
+        }
+
+        static string MakeImage()
+        {
+            new Sensor(null, ESensorType.G3, EModelType.e30S, EVoltageType.DC, 20, 0u).SerializeSensor(Image);
+            return Image;
+        }
+
+        public override void Dispose()
+        {
+            foreach (SensorPort port in SensorPorts)
+            {
+                port.LinkChecking = false;
+            }
+            Frammer.Close();
+            File.Delete(Image);
+            base.Dispose();
+        }
+    }
+
+    public class OlderSensorTests : IClassFixture<TrayWithOlderSensor>
+    {
+        readonly TrayWithOlderSensor m_Tray;
+
+        public OlderSensorTests(TrayWithOlderSensor tray)
+        {
+            m_Tray = tray;
+        }
+
+        [Fact]
+        public void SensorWithoutBlockCommandsIsReadAndWrittenByteByByte()
+        {
+            SensorPort port = (SensorPort)Assert.Single(m_Tray.SensorPorts);
+            for (int i = 0; i < 200 && port.Sensor == null; i++)
+            {
+                Thread.Sleep(100);
+            }
+            Assert.NotNull(port.Sensor);
+            Assert.Equal(ESensorType.G3, port.SensorType);
+            Assert.False(port.Sensor.CommandAvailable(ESensorCMD.BlockRD));
+            Assert.Equal(0, port.LoadSensorMap(EModes.eCONFIG));
+
+            port.SensorMap.Value(EMemoryID.MAXOPERATECOUNTSRST, "517");
+            Assert.True(port.SaveSensorMap(EModes.eCONFIG));
+
+            Sensor reloaded = new Sensor(port, 0u);
+            Assert.True(reloaded.SensorToMap(EModes.eCONFIG));
+            Assert.Equal("517", reloaded.SensorMap.RawValue(EMemoryID.MAXOPERATECOUNTSRST));
+        }
+    }
 }

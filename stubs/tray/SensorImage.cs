@@ -203,9 +203,8 @@ namespace TrayStandIn
                     m_Ram[address] = m[3];
                     return new byte[] { m[0], m[1], m[2], m[3], Ack };
                 case ESensorCMD.CommitToEEProm:
-                    // the sensor writes its EEPROM and restarts, locked; the Rp1 link expects no answer
+                    // the Rp1 link expects no answer
                     m_Eeprom = (byte[])m_Ram.Clone();
-                    m_Locked = true;
                     return tray ? new byte[] { Ack } : null;
                 case ESensorCMD.Swap2Const:
                     m_Ram = (byte[])m_Eeprom.Clone();

@@ -30,6 +30,8 @@ namespace TrayStandIn
             Device device = new Device(slots, rp1, image);
             FileStream input = new FileStream(args[0], FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
             FileStream output = new FileStream(args[0], FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1);
+            Console.WriteLine("ready");
+            Console.Out.Flush();
             byte[] buffer = new byte[512];
             int count;
             while ((count = input.Read(buffer, 0, buffer.Length)) > 0)
