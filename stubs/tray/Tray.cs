@@ -90,9 +90,10 @@ namespace TrayStandIn
                     : SensorImage.Make(ESensorType.G4, EModelType.e18S, EVoltageType.DC, (uint)(1000 + slot));
                 m_Power[slot] = rp1;
             }
+            // blank memory, but the configure and clone counters (251 to 254) start at zero
             for (int i = 0; i < m_TrayMemory.Length; i++)
             {
-                m_TrayMemory[i] = 0xFF;
+                m_TrayMemory[i] = (byte)((i >= 251 && i <= 254) ? 0 : 0xFF);
             }
         }
 
