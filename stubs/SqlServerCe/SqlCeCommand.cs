@@ -1,6 +1,5 @@
 // Stand-in for System.Data.SqlServerCe.SqlCeCommand (SQL Server Compact is not available on Linux):
 // runs its SQL on the connection's SQLite database; ExecuteResultSet gives a SqlCeResultSet.
-using System.ComponentModel;
 using System.Data.Common;
 using Mono.Data.Sqlite;
 
@@ -20,10 +19,6 @@ namespace System.Data.SqlServerCe
 	{
 		private SqlCeConnection m_Connection;
 		private readonly SqlCeParameterCollection m_Parameters = new SqlCeParameterCollection();
-
-		public SqlCeCommand() { CommandText = ""; }
-
-		public SqlCeCommand(string commandText) : this(commandText, null) { }
 
 		public SqlCeCommand(string commandText, SqlCeConnection connection)
 		{

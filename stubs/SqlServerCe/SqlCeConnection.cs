@@ -11,8 +11,6 @@ namespace System.Data.SqlServerCe
 		private string m_ConnectionString = "";
 		private SqliteConnection m_Sqlite;
 
-		public SqlCeConnection() { }
-
 		public SqlCeConnection(string connectionString)
 		{
 			ConnectionString = connectionString;

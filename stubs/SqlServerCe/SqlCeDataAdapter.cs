@@ -12,23 +12,12 @@ namespace System.Data.SqlServerCe
 	{
 		public SqlCeRowUpdatingEventArgs(DataRow dataRow, IDbCommand command, StatementType statementType, DataTableMapping tableMapping)
 			: base(dataRow, command, statementType, tableMapping) { }
-
-		public new SqlCeCommand Command
-		{
-			get { return (SqlCeCommand)base.Command; }
-			set { base.Command = value; }
-		}
 	}
 
 	public sealed class SqlCeRowUpdatedEventArgs : RowUpdatedEventArgs
 	{
 		public SqlCeRowUpdatedEventArgs(DataRow dataRow, IDbCommand command, StatementType statementType, DataTableMapping tableMapping)
 			: base(dataRow, command, statementType, tableMapping) { }
-
-		public new SqlCeCommand Command
-		{
-			get { return (SqlCeCommand)base.Command; }
-		}
 	}
 
 	public sealed class SqlCeDataAdapter : DbDataAdapter, IDbDataAdapter
@@ -38,8 +27,6 @@ namespace System.Data.SqlServerCe
 
 		public event SqlCeRowUpdatingEventHandler RowUpdating;
 		public event SqlCeRowUpdatedEventHandler RowUpdated;
-
-		public SqlCeDataAdapter() { }
 
 		public SqlCeDataAdapter(string selectCommandText, SqlCeConnection selectConnection)
 		{
@@ -100,26 +87,14 @@ namespace System.Data.SqlServerCe
 
 	public sealed class SqlCeCommandBuilder : DbCommandBuilder
 	{
-		public SqlCeCommandBuilder()
+		public SqlCeCommandBuilder(SqlCeDataAdapter adapter)
 		{
 			QuotePrefix = "[";
 			QuoteSuffix = "]";
-		}
-
-		public SqlCeCommandBuilder(SqlCeDataAdapter adapter) : this()
-		{
 			DataAdapter = adapter;
 		}
 
-		public new SqlCeDataAdapter DataAdapter
-		{
-			get { return (SqlCeDataAdapter)base.DataAdapter; }
-			set { base.DataAdapter = value; }
-		}
-
 		public new SqlCeCommand GetInsertCommand() { return (SqlCeCommand)base.GetInsertCommand(); }
-		public new SqlCeCommand GetUpdateCommand() { return (SqlCeCommand)base.GetUpdateCommand(); }
-		public new SqlCeCommand GetDeleteCommand() { return (SqlCeCommand)base.GetDeleteCommand(); }
 
 		// The parameter's type follows the column's, as SQL Server Compact gives it.
 		protected override void ApplyParameterInfo(DbParameter parameter, DataRow row, StatementType statementType, bool whereClause)

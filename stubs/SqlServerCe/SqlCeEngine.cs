@@ -5,7 +5,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.SqlServerCe
 {
-	public sealed class SqlCeEngine : IDisposable
+	public sealed class SqlCeEngine
 	{
 		private readonly string m_ConnectionString;
 
@@ -21,7 +21,5 @@ namespace System.Data.SqlServerCe
 				throw new SqlCeException(25114, "File already exists. Try using a different database name. [ File name = " + path + " ]");
 			SqliteConnection.CreateFile(path);
 		}
-
-		public void Dispose() { }
 	}
 }

@@ -19,7 +19,6 @@ namespace System.Data.SqlServerCe
 			: base(message, inner)
 		{
 			m_NativeError = nativeError;
-			HResult = -2147467259;
 		}
 
 		public int NativeError

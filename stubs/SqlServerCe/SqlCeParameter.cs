@@ -89,12 +89,6 @@ namespace System.Data.SqlServerCe
 			set { m_List[index] = value; }
 		}
 
-		public new SqlCeParameter this[string parameterName]
-		{
-			get { return m_List[IndexOf(parameterName)]; }
-			set { m_List[IndexOf(parameterName)] = value; }
-		}
-
 		public override int Add(object value)
 		{
 			m_List.Add((SqlCeParameter)value);
@@ -127,8 +121,8 @@ namespace System.Data.SqlServerCe
 		public override object SyncRoot { get { return ((ICollection)m_List).SyncRoot; } }
 
 		protected override DbParameter GetParameter(int index) { return m_List[index]; }
-		protected override DbParameter GetParameter(string parameterName) { return this[parameterName]; }
+		protected override DbParameter GetParameter(string parameterName) { return m_List[IndexOf(parameterName)]; }
 		protected override void SetParameter(int index, DbParameter value) { m_List[index] = (SqlCeParameter)value; }
-		protected override void SetParameter(string parameterName, DbParameter value) { this[parameterName] = (SqlCeParameter)value; }
+		protected override void SetParameter(string parameterName, DbParameter value) { m_List[IndexOf(parameterName)] = (SqlCeParameter)value; }
 	}
 }

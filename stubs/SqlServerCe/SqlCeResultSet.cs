@@ -269,9 +269,7 @@ namespace System.Data.SqlServerCe
 
 		internal bool IsSet(int ordinal) { return m_Set[ordinal]; }
 
-		public int FieldCount { get { return m_Names.Length; } }
-
-		public int GetOrdinal(string name)
+		private int GetOrdinal(string name)
 		{
 			int i = Array.FindIndex(m_Names, n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase));
 			if (i < 0)
@@ -279,18 +277,12 @@ namespace System.Data.SqlServerCe
 			return i;
 		}
 
-		public object GetValue(int ordinal) { return m_Values[ordinal]; }
+		internal object GetValue(int ordinal) { return m_Values[ordinal]; }
 
 		public void SetValue(int ordinal, object value)
 		{
 			m_Values[ordinal] = value ?? DBNull.Value;
 			m_Set[ordinal] = true;
-		}
-
-		public object this[int ordinal]
-		{
-			get { return GetValue(ordinal); }
-			set { SetValue(ordinal, value); }
 		}
 
 		public object this[string name]
