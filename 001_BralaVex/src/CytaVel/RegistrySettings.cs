@@ -21,6 +21,8 @@ namespace CytaVel
 		protected const string SCWinH = "Win.h";
 		protected const string SCExitQ = "ExitQuestion";
 		protected const string SCShowTips = "ShowTips";
+		protected const string SCShowAdobeInstall = "ShowAdobeInstall";
+		protected const string SCShowRP1Msg = "ShowRP1Msg";
 		protected const string SCDefPickList = "DefaultPicklist";
 		protected const string SCDBPath = "DbPath";
 		protected const string SCUserMode = "UserMode";
@@ -74,6 +76,8 @@ namespace CytaVel
             m_iWinY = 1;
             m_bDisplayExitQuestion = true;
             m_ShowTips = true;
+            m_ShowAdobeInstall = true;
+            m_ShowRP1Msg = true;
             m_DefaultPick = "New";
             m_UserMode = 0;
             m_DbPath = "";
@@ -118,6 +122,8 @@ namespace CytaVel
 
 						m_bDisplayExitQuestion = ((int)RKsubkey.GetValue(SCExitQ, 1)>0) ? true : false;
 						m_ShowTips = ((int)RKsubkey.GetValue(SCShowTips, 1)>0) ? true : false;
+						m_ShowAdobeInstall = ((int)RKsubkey.GetValue(SCShowAdobeInstall, 1)>0) ? true : false;
+						m_ShowRP1Msg = ((int)RKsubkey.GetValue(SCShowRP1Msg, 1)>0) ? true : false;
 						m_SaveCloning2DB = ((int)RKsubkey.GetValue(SCSaveCloning2DB, 0)>0) ? true : false;
 						m_DefaultPick = (string)RKsubkey.GetValue(SCDefPickList, "New");
 						m_DbPath = (string)RKsubkey.GetValue(SCDBPath, "");
@@ -186,6 +192,8 @@ namespace CytaVel
 						RKsubkey.SetValue(SCWinH, m_iWinH);
 						RKsubkey.SetValue(SCExitQ, (m_bDisplayExitQuestion == true) ? 1 : 0);
 						RKsubkey.SetValue(SCShowTips, (m_ShowTips == true) ? 1 : 0);
+						RKsubkey.SetValue(SCShowAdobeInstall, (m_ShowAdobeInstall == true) ? 1 : 0);
+						RKsubkey.SetValue(SCShowRP1Msg, (m_ShowRP1Msg == true) ? 1 : 0);
 						RKsubkey.SetValue(SCSaveCloning2DB, (m_SaveCloning2DB == true) ? 1 : 0);
 						RKsubkey.SetValue(SCDefPickList, m_DefaultPick);
 						RKsubkey.SetValue(SCUserMode, m_UserMode);
@@ -251,6 +259,8 @@ namespace CytaVel
 
 		//General
 		public bool ShowTips { get{ return m_ShowTips;} set {if (m_DirtyFlag == false) m_DirtyFlag = (m_ShowTips != value); m_ShowTips = value;}}
+		public bool ShowAdobeInstall { get{ return m_ShowAdobeInstall;} set {if (m_DirtyFlag == false) m_DirtyFlag = (m_ShowAdobeInstall != value); m_ShowAdobeInstall = value;}}
+		public bool ShowRP1Msg { get{ return m_ShowRP1Msg;} set {if (m_DirtyFlag == false) m_DirtyFlag = (m_ShowRP1Msg != value); m_ShowRP1Msg = value;}}
 		public bool DisplayExitQuestion { get{ return m_bDisplayExitQuestion;} set {if (m_DirtyFlag == false) m_DirtyFlag = (m_bDisplayExitQuestion != value); m_bDisplayExitQuestion = value;}}
 		public string DefaultPick {get { return m_DefaultPick; } set {if (m_DirtyFlag == false) m_DirtyFlag = m_DefaultPick != value; m_DefaultPick = value;}}
 
@@ -280,6 +290,8 @@ namespace CytaVel
 
 		private bool m_bDisplayExitQuestion;
 		private bool m_ShowTips;
+		private bool m_ShowAdobeInstall;
+		private bool m_ShowRP1Msg;
 		private string m_DefaultPick;
 
 		private string m_DbPath;

@@ -42,4 +42,30 @@ namespace BralaVex
 	}
 
 	public enum EPortType : byte { None = 0, Standard = 1 };
+
+	/// <summary>
+	/// A slot's sensor state as SensorPort.SensorType reports it; no sensor reads as ESensorType.None.
+	/// </summary>
+	public enum ESensor : byte { eDISCONNECTED = 0 };
+
+	/// <summary>
+	/// The response time codes stored in COUNTBUFFERMASKRST.
+	/// </summary>
+	public enum EResponseTime { LowNoise_No_SXS = 0, LowNoise_SXS = 1, MediumNoise_SXS = 3, HighNoise_SXS = 7, RTUndefined = 255 };
+
+	/// <summary>
+	/// CyneNo texts naming the side-by-side distance for each sensor size, standard and US.
+	/// </summary>
+	public enum ESensorModelTitle
+	{
+		Title_DistanceResponseTime_12inch = 180, Title_DistanceResponseTime_12inchUS = 181,
+		Title_DistanceResponseTime_18inch = 182, Title_DistanceResponseTime_18inchUS = 183,
+		Title_DistanceResponseTime_30inch = 184, Title_DistanceResponseTime_30inchUS = 185
+	};
+
+	/// <summary>
+	/// User access levels (RegistrySettings.UserAccessLevel); 0x0F00 and up is the super user.
+	/// </summary>
+	public enum EAccessLevel { ENGINEER = 0x0F00 };
+	public enum EPassword { eDEVELOPER2 = EAccessLevel.ENGINEER };
 }

@@ -2687,9 +2687,15 @@ namespace BriroMexPort
 			public bool MFGProcedure;
 		}
 
+		/// <summary>
+		/// The results of LoadSensorMap.
+		/// </summary>
+		public enum ELoadSensorMapReturn { Loaded = 0, NotRecognized = 1, ReadFailed = 2, MismatchVersion = 3 }
+
 		public enum CloneErrorCodes
 		{
 			Success = 0,
+			Ok = Success,
 			SourcePortNull = 1,
 			CommandNotAvailable = 2,
 			IncompatibleSensorData = 3,

@@ -11,6 +11,11 @@ namespace ZalvaRel
 		private static System.Collections.Hashtable m_Resources;
 
 		/// <summary>
+		/// Named entries of the table, for ResString((int)...).
+		/// </summary>
+		public enum EMessage { Information148 = 148, Information162 = 162, Information192 = 162, Information218 = 186, Information219 = 187 };
+
+		/// <summary>
 		/// Runs once, before the first call to ResString, so every lookup sees the complete table.
 		/// All entries are added here and the table is never changed afterwards.
 		/// </summary>
