@@ -3000,8 +3000,8 @@ namespace TrayProgrammer
         //----------------------------------------------------------------------------
         internal void DeviceStatusChange(int PortID, byte item, byte val)
         {
-            // Only bit 0 of val is examined, and only for Tp1 and Tp1S. Every other device type
-            // and bit pattern is ignored.
+            // Only bit 0 of val is examined, and only for status item 4 (Tp1) and item 1 (the
+            // Tp1S tray button). Every other item and bit pattern is ignored.
             switch ((BralaVex.EDevice)item)
             {
                 case BralaVex.EDevice.Tp1:
@@ -3013,7 +3013,7 @@ namespace TrayProgrammer
                         StatusTextChange(CyneNo.ResString(171));
                     }
                     break;
-                case BralaVex.EDevice.Tp1S:
+                case (BralaVex.EDevice)1:
                     if ((val & 0x01) == 0x01)
                     {
                         //-- auto clone mode activate
@@ -3266,7 +3266,7 @@ namespace TrayProgrammer
                     // Cover the sensors.
                     foreach (SensorPort item in m_SensorPorts)
                     {
-                        if (item.SensorType != ESensor.eDISCONNECTED)
+                        if ((byte)item.SensorType != (byte)ESensor.eDISCONNECTED)
                         {
                             ++nSensors;
                         }

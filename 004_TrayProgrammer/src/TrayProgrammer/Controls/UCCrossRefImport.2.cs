@@ -12,7 +12,7 @@ using BralaVex;
 
 namespace TrayProgrammer.Controls
 {
-    internal class UCCrossRefImport : UserControl
+    internal partial class UCCrossRefImport : UserControl
     {
         /// <summary>
         /// Cleared from outside this method to stop the import. The loop checks it on every row,

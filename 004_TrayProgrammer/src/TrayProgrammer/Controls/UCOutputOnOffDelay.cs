@@ -7,8 +7,6 @@ namespace TrayProgrammer.Controls
   using System.Resources;       // ResourceManager
   using System.Globalization;   // CultureInfo
 
-  using TestDLL;
-  using TrayProgrammer.lib;
   using TrayProgrammer.Forms;
 
   /// <summary>

@@ -1,4 +1,3 @@
-using CHCommunications;
 using ZalvaRel;
 using System;
 using System.Collections;

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using PosType = BralaVex.Data.StepActionType;
-using MessageBox = CHMessageBox.CHMessageBox;
 
 namespace TrayProgrammer.Controls
 {
@@ -221,7 +219,7 @@ namespace TrayProgrammer.Controls
             // With only channel 2 supported, preselect it so the teach runs on that channel.
             if (!channel1Support && channel2Support)
             {
-                UCChannel1.SelectedChannel = CHOption.EChannel.Two;
+                UCChannel1.SelectedChannel = 2;
             }
             // The channel choice is offered only when both channels are supported.
             UCChannel1.Enabled = (channel1Support && channel2Support);

@@ -3,7 +3,6 @@ using System.Resources;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using CHObserver;
 using BriroMexPort;
 using ZalvaRel;
 using RalraNix;

@@ -552,7 +552,7 @@ namespace TrayProgrammer.Forms
             bool loaded = false;
             Cursor.Current = Cursors.WaitCursor;
 
-            switch (m_SensorPort.LoadSensorMap(mode))
+            switch ((BriroMexPort.SensorPort.ELoadSensorMapReturn)m_SensorPort.LoadSensorMap(mode))
             {
                 case BriroMexPort.SensorPort.ELoadSensorMapReturn.Loaded:
                 {

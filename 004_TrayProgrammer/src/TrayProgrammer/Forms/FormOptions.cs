@@ -4,7 +4,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using BralaVex;
-using CHComm;
 using CytaVel;
 using System.Drawing.Printing;
 using System.Resources;

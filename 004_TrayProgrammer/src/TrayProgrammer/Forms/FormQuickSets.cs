@@ -75,8 +75,8 @@ namespace TrayProgrammer.Forms
         // Colour depth is planes times bits per pixel. For example, 1 plane at 8 bits gives 8,
         // which is below 16, so the "16" bitmaps are loaded; 1 plane at 32 bits loads the plain
         // ones.
-        int deviceCompat = LANTANO.GDI32.GetDeviceCaps(screenHandle, LANTANO.GDI32.PLANES) * 
-          LANTANO.GDI32.GetDeviceCaps(screenHandle, LANTANO.GDI32.BITSPIXEL);
+        int deviceCompat = LANTANO.GDI32.GetDeviceCaps(screenHandle, LANTANO.GDI32.cPLANES) * 
+          LANTANO.GDI32.GetDeviceCaps(screenHandle, LANTANO.GDI32.cBITSPIXEL);
 
         System.IO.Stream stream = null;
         string strResName = string.Format("TrayProgrammer.Graphics.tab{0}.bmp", deviceCompat < 16 ? "16" : "");
@@ -722,7 +722,7 @@ namespace TrayProgrammer.Forms
             rb.Width = numChar + 25;
 
             this.toolTip1.SetToolTip(rb, this.m_LinkText);
-            sp.SensorPortStatusChange +=new TrayProgrammer.BriroMexPort.SensorPort.SensorPortStatusChangeEventHandler(SensorPortStatusChange);
+            sp.SensorPortStatusChange +=new BriroMexPort.SensorPort.SensorPortStatusChangeEventHandler(SensorPortStatusChange);
             // Ports without a sensor are still listed but cannot be selected.
             rb.Enabled = (BralaVex.ESensorType.None == sp.SensorType)?false:true;
             if (rb.Enabled)
@@ -747,7 +747,7 @@ namespace TrayProgrammer.Forms
         if (HasSensor)
             this.StatusText(this.m_strReady);
         else
-            this.StatusText(ZalvaRel.CyneNo.ResString(TrayProgrammer.ZalvaRel.CHTrayProgrammerStrings.ProgrammerNoSensor));
+            this.StatusText(ZalvaRel.CyneNo.ResString(ZalvaRel.CHTrayProgrammerStrings.ProgrammerNoSensor));
     }
     private void rb_Click(object sender, System.EventArgs e){
       RadioButton rb = (RadioButton)sender;
@@ -803,7 +803,7 @@ namespace TrayProgrammer.Forms
         else
         {
             this.textBoxCaption.Text = "";
-            this.StatusText(ZalvaRel.CyneNo.ResString(TrayProgrammer.ZalvaRel.CHTrayProgrammerStrings.ProgrammerNoSensor));
+            this.StatusText(ZalvaRel.CyneNo.ResString(ZalvaRel.CHTrayProgrammerStrings.ProgrammerNoSensor));
             this.UpdateControls(this.groupBoxQuickSets,false);
         }
     }

@@ -155,7 +155,7 @@ namespace UCTPUpdatePackager.Controls
       dataPacket.AddSend((byte) ((num3 & 16711680L) / 65536L));
       dataPacket.AddSend((byte) 0);
       dataPacket.ExpectedReturnCount = (short) 1;
-      dataPacket.ReceiveDelay = 2000L;
+      dataPacket.ReceiveDelay = 2000;
       if (this.m_Frammer.SendData(dataPacket))
       {
         dataPacket.Clear();
@@ -307,7 +307,7 @@ namespace UCTPUpdatePackager.Controls
         dataPacket.AddSend((byte) ((num1 & 65280) / 256));
         dataPacket.AddSend((byte) ((num1 & 16711680) / 65536));
         dataPacket.ExpectedReturnCount = (short) 1;
-        dataPacket.ReceiveDelay = 0L;
+        dataPacket.ReceiveDelay = 0;
         this.m_Frammer.SendData(dataPacket);
         num1 += (int) DeviceErsBlock;
       }
@@ -354,7 +354,7 @@ namespace UCTPUpdatePackager.Controls
           dataPacket1.AddSend(num7);
         }
         dataPacket1.ExpectedReturnCount = (short) 1;
-        dataPacket1.ReceiveDelay = 0L;
+        dataPacket1.ReceiveDelay = 0;
         int num8 = 3;
         while (num8-- > 0)
         {
