@@ -1,0 +1,8 @@
+-- ModelData.mdb: the configurations database of the earlier programming software, which
+-- Tools > Custom Sensor Lists converts (ucDatabase.RunConversion).
+CREATE TABLE TBL_Configurations (
+	Autokey INTEGER PRIMARY KEY AUTOINCREMENT,
+	Configuration VARCHAR(50) COLLATE NOCASE,
+	EEprom_String LONGTEXT,
+	VoltType VARCHAR(50) COLLATE NOCASE
+);

@@ -1,0 +1,361 @@
+// Typed DataSet dsModelData: TBL_Configurations of an earlier ModelData.mdb (ucDatabase.RunConversion).
+using System;
+using System.ComponentModel;
+using System.Xml.Schema;
+using System.Xml.Serialization;
+using System.Data;
+using System.Diagnostics;
+
+namespace TrayProgrammer {
+/// <summary>
+/// Represents a strongly typed in-memory cache of data.
+/// </summary>
+[
+global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedDataSetSchema"), 
+XmlRoot("dsModelData"), 
+DesignerCategory("code")
+]
+public partial class dsModelData : DataSet {
+	private TBL_ConfigurationsDataTable tableTBL_Configurations;
+	
+	private SchemaSerializationMode _schemaSerializationMode = SchemaSerializationMode.IncludeSchema;
+	
+	
+	[System.Diagnostics.DebuggerNonUserCode()]
+	public dsModelData() {
+		this.BeginInit();
+		InitClass();
+		System.ComponentModel.CollectionChangeEventHandler schemaChangedHandler1 = new System.ComponentModel.CollectionChangeEventHandler(this.SchemaChanged);
+		base.Tables.CollectionChanged += schemaChangedHandler1;
+		base.Relations.CollectionChanged += schemaChangedHandler1;
+		this.EndInit();
+	}
+	
+	[System.Diagnostics.DebuggerNonUserCode()]
+	[Browsable(false)]
+	[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+	public TBL_ConfigurationsDataTable TBL_Configurations {
+		get {
+			return this.tableTBL_Configurations;
+		}
+	}
+	
+	[System.Diagnostics.DebuggerNonUserCode()]
+	public override SchemaSerializationMode SchemaSerializationMode {
+		get {
+			return this._schemaSerializationMode;
+		}
+		set {
+			this._schemaSerializationMode = value;
+		}
+	}
+	
+	[System.Diagnostics.DebuggerNonUserCode()]
+	new public DataTableCollection Tables {
+		get {
+			return base.Tables;
+		}
+	}
+	
+	[System.Diagnostics.DebuggerNonUserCode()]
+	new public DataRelationCollection Relations {
+		get {
+			return base.Relations;
+		}
+	}
+	
+	[System.Diagnostics.DebuggerNonUserCode()]
+	protected override void InitializeDerivedDataSet() {
+		this.BeginInit();
+		this.InitClass();
+		this.EndInit();
+	}
+	
+	[System.Diagnostics.DebuggerNonUserCode()]
+	public override DataSet Clone() {
+		dsModelData cln = ((dsModelData)(base.Clone()));
+		cln.InitVars();
+		cln.SchemaSerializationMode = this.SchemaSerializationMode;
+		return cln;
+	}
+	
+	[System.Diagnostics.DebuggerNonUserCode()]
+	protected override bool ShouldSerializeTables() {
+		return false;
+	}
+	
+	[System.Diagnostics.DebuggerNonUserCode()]
+	protected override bool ShouldSerializeRelations() {
+		return false;
+	}
+	
+	[System.Diagnostics.DebuggerNonUserCode()]
+	protected override void ReadXmlSerializable(System.Xml.XmlReader reader) {
+		if ((this.DetermineSchemaSerializationMode(reader) == SchemaSerializationMode.IncludeSchema)) {
+			this.Reset();
+			DataSet ds = new DataSet();
+			ds.ReadXml(reader);
+			this.DataSetName = ds.DataSetName;
+			this.Prefix = ds.Prefix;
+			this.Namespace = ds.Namespace;
+			this.Locale = ds.Locale;
+			this.CaseSensitive = ds.CaseSensitive;
+			this.EnforceConstraints = ds.EnforceConstraints;
+			this.Merge(ds, false, System.Data.MissingSchemaAction.Add);
+			this.InitVars();
+		}
+		else {
+			this.ReadXml(reader);
+			this.InitVars();
+		}
+	}
+
+	[System.Diagnostics.DebuggerNonUserCode()]
+	protected override System.Xml.Schema.XmlSchema GetSchemaSerializable() {
+		System.IO.MemoryStream stream = new System.IO.MemoryStream();
+		this.WriteXmlSchema(new System.Xml.XmlTextWriter(stream, null));
+		stream.Position = 0;
+		return System.Xml.Schema.XmlSchema.Read(new System.Xml.XmlTextReader(stream), null);
+	}
+
+	[System.Diagnostics.DebuggerNonUserCode()]
+	internal void InitVars() {
+		this.InitVars(true);
+	}
+	
+	[System.Diagnostics.DebuggerNonUserCode()]
+	internal void InitVars(bool initTable) {
+		this.tableTBL_Configurations = ((TBL_ConfigurationsDataTable)(base.Tables["TBL_Configurations"]));
+		if ((initTable == true)) {
+			if ((this.tableTBL_Configurations != null)) {
+				this.tableTBL_Configurations.InitVars();
+			}
+		}
+	}
+	
+	[System.Diagnostics.DebuggerNonUserCode()]
+	private void InitClass() {
+		this.DataSetName = "dsModelData";
+		this.Prefix = "";
+		this.Namespace = "http://tempuri.org/dsModelData.xsd";
+		this.EnforceConstraints = true;
+		this.SchemaSerializationMode = SchemaSerializationMode.IncludeSchema;
+		this.tableTBL_Configurations = new TBL_ConfigurationsDataTable();
+		base.Tables.Add(this.tableTBL_Configurations);
+	}
+	
+	[System.Diagnostics.DebuggerNonUserCode()]
+	private void SchemaChanged(object sender, System.ComponentModel.CollectionChangeEventArgs e) {
+		if ((e.Action == System.ComponentModel.CollectionChangeAction.Remove)) {
+			this.InitVars();
+		}
+	}
+	
+	[System.Diagnostics.DebuggerNonUserCode()]
+	public static System.Xml.Schema.XmlSchemaComplexType GetTypedDataSetSchema(System.Xml.Schema.XmlSchemaSet xs) {
+		dsModelData ds = new dsModelData();
+		System.Xml.Schema.XmlSchemaComplexType type = new System.Xml.Schema.XmlSchemaComplexType();
+		System.Xml.Schema.XmlSchemaSequence sequence = new System.Xml.Schema.XmlSchemaSequence();
+		xs.Add(ds.GetSchemaSerializable());
+		System.Xml.Schema.XmlSchemaAny any = new System.Xml.Schema.XmlSchemaAny();
+		any.Namespace = ds.Namespace;
+		sequence.Items.Add(any);
+		type.Particle = sequence;
+		return type;
+	}
+	
+	/// <summary>
+	/// Represents the strongly named DataTable class.
+	/// </summary>
+	public partial class TBL_ConfigurationsDataTable : DataTable, System.Collections.IEnumerable {
+		private DataColumn columnConfiguration;
+		private DataColumn columnEEprom_String;
+		private DataColumn columnVoltType;
+		private DataColumn columnAutokey;
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		public TBL_ConfigurationsDataTable() {
+			this.TableName = "TBL_Configurations";
+			this.BeginInit();
+			this.InitClass();
+			this.EndInit();
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		public DataColumn ConfigurationColumn {
+			get {
+				return this.columnConfiguration;
+			}
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		public DataColumn EEprom_StringColumn {
+			get {
+				return this.columnEEprom_String;
+			}
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		public DataColumn VoltTypeColumn {
+			get {
+				return this.columnVoltType;
+			}
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		public DataColumn AutokeyColumn {
+			get {
+				return this.columnAutokey;
+			}
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		public TBL_ConfigurationsRow FindByAutokey(int Autokey) {
+			return ((TBL_ConfigurationsRow)(this.Rows.Find(new object[] {
+						Autokey})));
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		public virtual System.Collections.IEnumerator GetEnumerator() {
+			return this.Rows.GetEnumerator();
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		public override DataTable Clone() {
+			TBL_ConfigurationsDataTable cln = ((TBL_ConfigurationsDataTable)(base.Clone()));
+			cln.InitVars();
+			return cln;
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		protected override DataTable CreateInstance() {
+			return new TBL_ConfigurationsDataTable();
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		internal void InitVars() {
+			this.columnConfiguration = base.Columns["Configuration"];
+			this.columnEEprom_String = base.Columns["EEprom_String"];
+			this.columnVoltType = base.Columns["VoltType"];
+			this.columnAutokey = base.Columns["Autokey"];
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		private void InitClass() {
+			this.columnConfiguration = new DataColumn("Configuration", typeof(string), null, System.Data.MappingType.Element);
+			base.Columns.Add(this.columnConfiguration);
+			this.columnEEprom_String = new DataColumn("EEprom_String", typeof(string), null, System.Data.MappingType.Element);
+			base.Columns.Add(this.columnEEprom_String);
+			this.columnVoltType = new DataColumn("VoltType", typeof(string), null, System.Data.MappingType.Element);
+			base.Columns.Add(this.columnVoltType);
+			this.columnAutokey = new DataColumn("Autokey", typeof(int), null, System.Data.MappingType.Element);
+			base.Columns.Add(this.columnAutokey);
+			this.Constraints.Add(new UniqueConstraint("TBL_ConfigurationsKey1", new DataColumn[] {
+								this.columnAutokey}, true));
+			this.columnAutokey.AutoIncrement = true;
+			this.columnAutokey.AutoIncrementSeed = -1;
+			this.columnAutokey.AutoIncrementStep = -1;
+			this.columnAutokey.AllowDBNull = false;
+			this.columnAutokey.Unique = true;
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		public TBL_ConfigurationsRow NewTBL_ConfigurationsRow() {
+			return ((TBL_ConfigurationsRow)(this.NewRow()));
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
+			return new TBL_ConfigurationsRow(builder);
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		protected override System.Type GetRowType() {
+			return typeof(TBL_ConfigurationsRow);
+		}
+	}
+	
+	/// <summary>
+	/// Represents strongly named DataRow class.
+	/// </summary>
+	public partial class TBL_ConfigurationsRow : DataRow {
+		private TBL_ConfigurationsDataTable tableTBL_Configurations;
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		internal TBL_ConfigurationsRow(DataRowBuilder rb) : 
+				base(rb) {
+			this.tableTBL_Configurations = ((TBL_ConfigurationsDataTable)(this.Table));
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		public string Configuration {
+			get {
+				try {
+					return ((string)(this[this.tableTBL_Configurations.ConfigurationColumn]));
+				}
+				catch (System.InvalidCastException e) {
+					throw new StrongTypingException("The value for column \'Configuration\' in table \'TBL_Configurations\' is DBNull.", e);
+				}
+			}
+			set {
+				this[this.tableTBL_Configurations.ConfigurationColumn] = value;
+			}
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		public string EEprom_String {
+			get {
+				try {
+					return ((string)(this[this.tableTBL_Configurations.EEprom_StringColumn]));
+				}
+				catch (System.InvalidCastException e) {
+					throw new StrongTypingException("The value for column \'EEprom_String\' in table \'TBL_Configurations\' is DBNull.", e);
+				}
+			}
+			set {
+				this[this.tableTBL_Configurations.EEprom_StringColumn] = value;
+			}
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		public string VoltType {
+			get {
+				try {
+					return ((string)(this[this.tableTBL_Configurations.VoltTypeColumn]));
+				}
+				catch (System.InvalidCastException e) {
+					throw new StrongTypingException("The value for column \'VoltType\' in table \'TBL_Configurations\' is DBNull.", e);
+				}
+			}
+			set {
+				this[this.tableTBL_Configurations.VoltTypeColumn] = value;
+			}
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		public int Autokey {
+			get {
+				return ((int)(this[this.tableTBL_Configurations.AutokeyColumn]));
+			}
+			set {
+				this[this.tableTBL_Configurations.AutokeyColumn] = value;
+			}
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		public bool IsConfigurationNull() {
+			return this.IsNull(this.tableTBL_Configurations.ConfigurationColumn);
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		public bool IsEEprom_StringNull() {
+			return this.IsNull(this.tableTBL_Configurations.EEprom_StringColumn);
+		}
+		
+		[System.Diagnostics.DebuggerNonUserCode()]
+		public bool IsVoltTypeNull() {
+			return this.IsNull(this.tableTBL_Configurations.VoltTypeColumn);
+		}
+	}
+}
+}
