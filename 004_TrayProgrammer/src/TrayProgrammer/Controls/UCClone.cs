@@ -177,6 +177,8 @@ namespace TrayProgrammer.Controls
 				sPassword, sDBPath, sDBPassword);
 			this.oleDbConnection1.ConnectionString = sConnection;
 			this.oleDbSelectCommand2.Connection = this.oleDbConnection1;
+			this.oleDbInsertCommand2.Connection = this.oleDbConnection1;
+			this.oleDbUpdateCommand2.Connection = this.oleDbConnection1;
 		}
 
 		protected override void Dispose( bool disposing )
