@@ -25,6 +25,25 @@ namespace System.Data.OleDb
 		{
 		}
 
+		/// <summary>The type follows the value's.</summary>
+		public OleDbParameter(string name, object value)
+		{
+			m_Name = name;
+			m_Value = value;
+			if (value is int)
+				m_Type = OleDbType.Integer;
+			else if (value is bool)
+				m_Type = OleDbType.Boolean;
+			else if (value is DateTime)
+				m_Type = OleDbType.Date;
+			else if (value is decimal)
+				m_Type = OleDbType.Decimal;
+			else if (value is double)
+				m_Type = OleDbType.Double;
+			else if (value is byte[])
+				m_Type = OleDbType.VarBinary;
+		}
+
 		public OleDbParameter(string name, OleDbType dataType, int size, string srcColumn)
 		{
 			m_Name = name;
