@@ -62,7 +62,7 @@ namespace TrayProgrammer.Controls
 			// 
 			// oleDbConnectionCrossRef
 			// 
-			this.oleDbConnectionCrossRef.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=ObbevexCrossReference.mdb;Mode=Share Deny None";
+			this.oleDbConnectionCrossRef.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=CrossReference.mdb;Mode=Share Deny None";
 			// 
 			// oleDbSelectCommand1
 			// 
