@@ -46,7 +46,7 @@ namespace TrayProgrammer.Forms
             this.buttonNo.DialogResult = System.Windows.Forms.DialogResult.No;
             this.buttonNo.Location = new System.Drawing.Point(126, 76);
             this.buttonNo.Name = "buttonNo";
-            this.buttonNo.Size = new System.Drawing.Size(100, 24);
+            this.buttonNo.Size = new System.Drawing.Size(110, 24);
             this.buttonNo.TabIndex = 1;
             this.buttonNo.Text = "&Don't show again";
             // 
