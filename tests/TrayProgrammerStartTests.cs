@@ -1,0 +1,76 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using System.Windows.Forms;
+using BriroMexPort;
+using Xunit;
+
+namespace Tests
+{
+    public class TrayProgrammerStartTests
+    {
+        static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        [Fact]
+        public void MainFindsTheTrayAndItsSensorsAndExitAsksBeforeClosing()
+        {
+            Type mainForm = typeof(TrayProgrammer.MainForm);
+            ArrayList ports = null;
+            int found = 0, linked = 0;
+            bool asked = false, closing = false;
+            string status = "";
+            DateTime end = DateTime.Now.AddSeconds(40);
+            Timer check = new Timer();
+            check.Interval = 200;
+            check.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.GetType().Name == "ExitQuestion")
+                    {
+                        asked = true;
+                        form.AcceptButton.PerformClick();
+                        return;
+                    }
+                }
+                Form main = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+                if (main == null || main.GetType() != mainForm || closing)
+                    return;
+                // the tips and registration questions that follow 10 s after start are not part of this test
+                ((Timer)Field(main, "timerShowTips")).Enabled = false;
+                ports = (ArrayList)Field(main, "m_SensorPorts");
+                found = ports.Count;
+                linked = 0;
+                foreach (SensorPort port in ports)
+                    linked += (port.Sensor != null && port.IsSensorLinked) ? 1 : 0;
+                if ((found == 2 && linked == 2) || DateTime.Now > end)
+                {
+                    closing = true;
+                    status = ((RichTextBox)Field(main, "richTextBoxConnectionStatus")).Text;
+                    // File > Exit after this tick, so the exit question meets a running timer
+                    main.BeginInvoke(new MethodInvoker(((MenuItem)Field(main, "menuItemFileExit")).PerformClick));
+                }
+            };
+            using (new TrayRun("trayprogrammer-start", "--slots 2"))
+            {
+                check.Start();
+                try
+                {
+                    mainForm.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[] { "NOSPLASH" } });
+                }
+                finally
+                {
+                    check.Stop();
+                }
+            }
+            Assert.Equal(2, found);
+            Assert.Equal(2, linked);
+            Assert.Contains("two sensors", status);
+            Assert.True(asked);
+            Assert.Empty(ports);
+        }
+    }
+}
