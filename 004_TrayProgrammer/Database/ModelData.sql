@@ -3,6 +3,6 @@
 CREATE TABLE TBL_Configurations (
 	Autokey INTEGER PRIMARY KEY AUTOINCREMENT,
 	Configuration VARCHAR(50) COLLATE NOCASE,
-	EEprom_String LONGTEXT,
+	EEprom_String MEMO,
 	VoltType VARCHAR(50) COLLATE NOCASE
 );

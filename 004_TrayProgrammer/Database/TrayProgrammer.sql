@@ -12,7 +12,7 @@ CREATE TABLE TBL_Configuration (
 
 -- stored sensor configurations; PickListName names the custom sensor list a row belongs to
 CREATE TABLE TBL_SensorConfigurations (
-	EEprom_Data LONGBINARY,
+	EEprom_Data OLEOBJECT,
 	CloneWarningNote VARCHAR(250) COLLATE NOCASE,
 	ConfigurationName VARCHAR(50) COLLATE NOCASE NOT NULL PRIMARY KEY,
 	DateSaved DATETIME,
