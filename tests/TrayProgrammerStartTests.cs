@@ -27,6 +27,7 @@ namespace Tests
             check.Interval = 200;
             check.Tick += delegate
             {
+                Form main = null;
                 foreach (Form form in Application.OpenForms)
                 {
                     if (form.GetType().Name == "ExitQuestion")
@@ -35,9 +36,10 @@ namespace Tests
                         form.AcceptButton.PerformClick();
                         return;
                     }
+                    if (form.GetType() == mainForm)
+                        main = form;
                 }
-                Form main = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
-                if (main == null || main.GetType() != mainForm || closing)
+                if (main == null || closing)
                     return;
                 // the tips and registration questions that follow 10 s after start are not part of this test
                 ((Timer)Field(main, "timerShowTips")).Enabled = false;
