@@ -155,7 +155,7 @@ namespace TrayProgrammer.Controls
 			// 
 			this.labelRecordCount.Location = new System.Drawing.Point(16, 20);
 			this.labelRecordCount.Name = "labelRecordCount";
-			this.labelRecordCount.Size = new System.Drawing.Size(160, 20);
+			this.labelRecordCount.Size = new System.Drawing.Size(168, 20);
 			this.labelRecordCount.Text = "Cross reference records:";
 			// 
 			// textBoxRecordCount
@@ -168,10 +168,10 @@ namespace TrayProgrammer.Controls
 			// 
 			// labelTPRecordCount
 			// 
-			this.labelTPRecordCount.Location = new System.Drawing.Point(16, 48);
+			this.labelTPRecordCount.Location = new System.Drawing.Point(16, 44);
 			this.labelTPRecordCount.Name = "labelTPRecordCount";
-			this.labelTPRecordCount.Size = new System.Drawing.Size(160, 20);
-			this.labelTPRecordCount.Text = "Sensor configuration records:";
+			this.labelTPRecordCount.Size = new System.Drawing.Size(168, 28);
+			this.labelTPRecordCount.Text = "Configuration records:";
 			// 
 			// textBoxTPRecordCount
 			// 
