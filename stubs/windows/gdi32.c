@@ -21,7 +21,9 @@ static int display_depth(void)
 	XOpenDisplay_t open = (XOpenDisplay_t)dlsym(lib, "XOpenDisplay");
 	XDefaultScreen_t screen = (XDefaultScreen_t)dlsym(lib, "XDefaultScreen");
 	XDefaultDepth_t depth = (XDefaultDepth_t)dlsym(lib, "XDefaultDepth");
-	void *display = open ? open(NULL) : NULL;
+	static void *display;
+	if (!display && open)
+		display = open(NULL);
 	if (!display || !screen || !depth)
 		return 0;
 	return depth(display, screen(display));

@@ -30,7 +30,9 @@ int GetDesktopWindow(void)
 	XOpenDisplay_t open = (XOpenDisplay_t)dlsym(lib, "XOpenDisplay");
 	XDefaultScreen_t screen = (XDefaultScreen_t)dlsym(lib, "XDefaultScreen");
 	XRootWindow_t root = (XRootWindow_t)dlsym(lib, "XRootWindow");
-	void *display = open ? open(NULL) : NULL;
+	static void *display;
+	if (!display && open)
+		display = open(NULL);
 	if (!display || !screen || !root)
 		return 0;
 	return (int)root(display, screen(display));
