@@ -132,6 +132,12 @@ namespace TrayProgrammer.Forms
 
         private void buttonDone_Click(object sender, System.EventArgs e)
         {
+            if (m_TextBoxes[0].Text.Trim().Length == 0)
+            {
+                MessageBox.Show(this, "Please enter your name.", this.Text);
+                this.DialogResult = DialogResult.None;
+                return;
+            }
             if (RegistrationComplete != null)
                 RegistrationComplete(RegistrationData);
         }
