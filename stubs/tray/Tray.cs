@@ -6,7 +6,8 @@
 // from a .ipx2 file), answers from what it holds and keeps what is written.
 //
 // Usage: mono Tray.exe <pty> [slots] [tray|rp1] [sensor.ipx2]
-// A file named "button" in the working folder is taken as one press of the tray button.
+// A file named "button" in the working folder is taken as one press of the tray button; while a
+// file named "detached" is there, the Rp1 is off the sensor's face (as the teach steps ask).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -388,6 +389,12 @@ namespace TrayStandIn
             if (message[0] == (byte)ESensorCMD.ReturnCPORT)
             {
                 return new byte[] { Rp1Firmware };
+            }
+            if (File.Exists("detached"))
+            {
+                // only the Rp1 answers: no sensor on its face, and the sensor's session ends
+                sensor.Locked = true;
+                return (message[0] == (byte)ESensorCMD.ReadStatusByteMaster) ? new byte[] { 0xFF } : null;
             }
             byte[] answer = sensor.Command(message, false);
             if (answer != null && answer.Length == 4 &&
