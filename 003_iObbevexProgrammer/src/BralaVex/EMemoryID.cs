@@ -539,12 +539,13 @@ namespace BralaVex
 		CLONEH2MMAXRANGE,
 		CLONEH2MMAXRANGEREL,
 		Undefined,
-		PRGMATRIX81,
 		/// <summary>
 		/// Keep this member last. Its value equals the number of IDs before it, None
 		/// included.
 		/// </summary>
-		MAXMEMORYID
+		MAXMEMORYID,
+		// the end of the program matrix list (PRGMATRIX33 to PRGMATRIX81), an alias
+		PRGMATRIX81 = PRGMATRIX68
 	}
 
 
