@@ -1,0 +1,224 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BralaVex;
+using BriroMex;
+using BriroMexPort;
+using iObbevex_Programmer;
+using iObbevex_Programmer.Forms;
+using PeldaTia;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The stand-in in its Rp1 mode, its one sensor in ObbevexView's Global.SensorPorts as the
+    /// main window's scan leaves it.
+    /// </summary>
+    public class ObbevexRp1 : TrayRun
+    {
+        public readonly COMFrammer Frammer;
+
+        public ObbevexRp1() : base("obbevex-rp1", "--mode rp1")
+        {
+            Frammer = new COMFrammer(1, 0, 9600, Global.SensorPorts);
+            Assert.True(WaitFor(() => Port.Sensor != null, 20));
+        }
+
+        public SensorPort Port { get { return (SensorPort)Global.SensorPorts[0]; } }
+
+        // The sensor's own answer to the status query: linked and unlocked.
+        public bool SensorUnlocked()
+        {
+            SelreRo.DataPacket packet = new SelreRo.DataPacket();
+            packet.AddSend(ESensorCMD.ReadStatusByteMaster);
+            packet.ExpectedReturnCount = 1;
+            return Frammer.SendData(packet) && packet.m_RcvdData[0] == (byte)ESensorCMD.Primary_Hardware_Linked_and_sensor_Unlocked;
+        }
+
+        // Takes the Rp1 off the sensor's face or puts it back, as the teach steps ask.
+        public void Detach(bool off)
+        {
+            string file = Path.Combine(Folder, "detached");
+            if (off)
+                File.WriteAllText(file, "");
+            else
+                File.Delete(file);
+        }
+
+        public static bool WaitFor(Func<bool> done, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            return done();
+        }
+
+        public override void Dispose()
+        {
+            foreach (SensorPort port in Global.SensorPorts)
+                port.LinkChecking = false;
+            Frammer.Close();
+            Global.SensorPorts.Clear();
+            base.Dispose();
+        }
+    }
+
+    public class ObbevexTeachTests : IClassFixture<ObbevexRp1>
+    {
+        readonly ObbevexRp1 m_Rp1;
+
+        public ObbevexTeachTests(ObbevexRp1 rp1)
+        {
+            m_Rp1 = rp1;
+            m_Rp1.Detach(false);
+            Assert.True(ObbevexRp1.WaitFor(() => m_Rp1.Port.Sensor != null && m_Rp1.Port.IsSensorLinked && m_Rp1.SensorUnlocked(), 20));
+        }
+
+        static T Field<T>(object form, string field)
+        {
+            return (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        static void Call(object form, string method, params object[] args)
+        {
+            form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+        }
+
+        // Runs a step, closing the message boxes it shows; gives their texts.
+        static string[] Answering(Action step)
+        {
+            System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null)
+                {
+                    texts.Add(string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)));
+                    box.Close();
+                }
+            };
+            timer.Start();
+            step();
+            timer.Dispose();
+            return texts.ToArray();
+        }
+
+        // Shows the form and picks the sensor in its list, which reads the sensor's map.
+        static T ShowWithSensor<T>(T form) where T : Form
+        {
+            form.Show();
+            Field<ComboBox>(form, "comboBoxSensorPorts").SelectedIndex = 0;
+            return form;
+        }
+
+        /// <summary>
+        /// Each teach from FormTeach runs to its last step: Next where the wizard offers it, the
+        /// Rp1 taken off the sensor's face while the sensor teaches, put back for the next step.
+        /// </summary>
+        [Theory]
+        [InlineData("buttonTeachSensingRange")]
+        [InlineData("buttonTeachPositionSensing")]
+        [InlineData("buttonTeachBandSensing")]
+        [InlineData("buttonTeachBackgroundRejection")]
+        [InlineData("buttonTeachRecalibrateMaximumRange")]
+        public void TeachRunsToItsLastStep(string teachButton)
+        {
+            FormTeach teach = ShowWithSensor(new FormTeach());
+            Field<Button>(teach, teachButton).PerformClick();
+            Form wizard = Application.OpenForms.Cast<Form>().Last();
+            Button next = Field<Button>(wizard, "buttonNext");
+            Button ok = Field<Button>(wizard, "buttonOK");
+            int detached = 0;
+            bool done = ObbevexRp1.WaitFor(() =>
+            {
+                bool teaching = !next.Visible && !ok.Visible;
+                if (teaching && detached % 2 == 0 || !teaching && detached % 2 == 1)
+                {
+                    m_Rp1.Detach(teaching);
+                    detached++;
+                }
+                if (next.Visible && next.Enabled)
+                    next.PerformClick();
+                return ok.Visible;
+            }, 60);
+            m_Rp1.Detach(false);
+            ok.PerformClick();
+            teach.Close();
+            Assert.True(done);
+            // taken off and put back once per teach step, twice where the release point is taught first
+            Assert.Equal(teachButton == "buttonTeachBandSensing" || teachButton == "buttonTeachPositionSensing" ? 4 : 2, detached);
+        }
+
+        /// <summary>
+        /// A locked sensor does not take a teach command (its reply is not the command's echo).
+        /// </summary>
+        [Fact]
+        public void LockedSensorIsNotTaught()
+        {
+            m_Rp1.Port.LinkChecking = false;
+            Assert.Equal(0, m_Rp1.Port.SetLockout());
+            Assert.False(m_Rp1.Port.SetOperatePoint(1, true));
+            m_Rp1.Port.LinkChecking = true;
+        }
+
+        /// <summary>
+        /// The read progress FormTeach shows keeps a reported position outside its range within
+        /// the bar.
+        /// </summary>
+        [Fact]
+        public void TeachProgressOutOfRangeIsHeldAtTheEnd()
+        {
+            FormTeach teach = new FormTeach();
+            teach.StatusProgressChange(this, new StatusProgressEventArgs(0, 120, 100));
+            Call(teach, "timerProgress_Tick", this, EventArgs.Empty);
+            Assert.Equal(100, Field<ProgressBar>(teach, "progressBar1").Value);
+            teach.Dispose();
+        }
+
+        /// <summary>
+        /// Advance Data lists the sensor's data as read from the stand-in.
+        /// </summary>
+        [Fact]
+        public void AdvanceDataShowsTheSensorsData()
+        {
+            FormDiagnostics form = ShowWithSensor(new FormDiagnostics());
+            ListViewItem[] rows = Field<ListView>(form, "listView1").Items.Cast<ListViewItem>().ToArray();
+            form.Close();
+            Assert.Equal("View sensor data", Field<Label>(form, "labelSelectRead").Text);
+            Assert.Contains(rows, r => r.Text == "Date/Time of last update" && r.SubItems[1].Text == m_Rp1.Port.SensorMap.Value(EMemoryID.DATETIME));
+        }
+
+        /// <summary>
+        /// QuickSets: N.C. reaches the sensor and Program Sensor flashes it; the sensor's committed
+        /// memory then reads normally closed.
+        /// </summary>
+        [Fact]
+        public void QuickSetReachesTheSensorAndIsFlashed()
+        {
+            FormQuickSets form = ShowWithSensor(new FormQuickSets());
+            Field<RadioButton>(form, "radioButtonNC").Checked = true;
+            Button program = Field<Button>(form, "buttonSaveChanges");
+            bool changed = program.Enabled;
+            string[] shown = Answering(program.PerformClick);
+            form.Close();
+            Assert.True(changed);
+            Assert.Single(shown);
+
+            bool flashed = false;
+            Assert.True(m_Rp1.Port.CheckFlash(ref flashed));
+            Assert.True(flashed);
+            Sensor sensor = new Sensor(m_Rp1.Port, 0u);
+            Assert.True(sensor.SensorToMap(EModes.eCONFIG));
+            Assert.Equal("False", sensor.SensorMap.RawValue(EMemoryID.TYPEFLAG1RST0));
+        }
+    }
+}
