@@ -221,4 +221,44 @@ namespace Tests
             Assert.Equal("False", sensor.SensorMap.RawValue(EMemoryID.TYPEFLAG1RST0));
         }
     }
+
+    public class ObbevexHelpTests
+    {
+        /// <summary>
+        /// Help > Contents: offered when the help page is in \windows, and Global.Exec reaches
+        /// coredll's ShellExecuteEx, which runs the help viewer there with the page; the viewer
+        /// stand-in hands it to xdg-open (played here by a script that keeps what it gets).
+        /// </summary>
+        [Fact]
+        public void HelpContentsOpensThePageInTheHelpViewer()
+        {
+            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
+            Directory.CreateDirectory("/windows");
+            File.Copy(Path.Combine(root, "ObbevexView", "windows", "Obbevex.htm"), "/windows/Obbevex.htm", true);
+            File.Copy(Path.Combine(root, "stubs", "cewindows", "peghelp.exe"), "/windows/peghelp.exe", true);
+            string bin = Path.Combine(Path.GetTempPath(), "xdg-" + System.Diagnostics.Process.GetCurrentProcess().Id);
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + bin + "/opened\n");
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                System.Diagnostics.Process.Start("chmod", "+x /windows/peghelp.exe " + bin + "/xdg-open").WaitForExit();
+                FormMain main = new FormMain(null);
+                MenuItem contents = (MenuItem)typeof(FormMain).GetField("menuItemHelpContents", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+                contents.Enabled = false;
+                typeof(FormMain).GetMethod("menuItemHelp_Popup", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { null, EventArgs.Empty });
+                Assert.True(contents.Enabled);
+                contents.PerformClick();
+                Assert.True(ObbevexRp1.WaitFor(() => File.Exists(Path.Combine(bin, "opened")), 10));
+                Assert.Equal("file:/windows/Obbevex.htm#Main_Contents", File.ReadAllText(Path.Combine(bin, "opened")).Trim());
+                main.Dispose();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(bin, true);
+            }
+        }
+    }
 }
