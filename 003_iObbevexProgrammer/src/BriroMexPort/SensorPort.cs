@@ -1941,13 +1941,13 @@ namespace BriroMexPort
        
         /// <summary>
         /// Return codes: 0 means success (Ack, echo, or the expected byte when that is non-zero), 1
-        /// means Nack1, and 2 means an unexpected reply. If the exchange fails, the result stays 0.
+        /// means Nack1, and 2 means an unexpected reply or none.
         /// With FlashCheck, the method waits up to about 30 seconds for the sensor to come back
         /// unlocked and then asks whether the flash finished.
         /// </summary>
         private int SendSingle(BralaVex.ESensorCMD eSensorCmd, byte ExpectedResponseByte, bool FlashCheck)
         {
-            int result = 0;
+            int result = 2;
             String strDBG = "SendSingle(" + eSensorCmd.ToString() + ")";
             short additionalBytesToSkip = 0;
             
