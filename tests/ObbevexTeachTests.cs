@@ -171,6 +171,24 @@ namespace Tests
         }
 
         /// <summary>
+        /// QuickSets: a command the sensor does not answer (the Rp1 off its face) leaves nothing
+        /// to program.
+        /// </summary>
+        [Fact]
+        public void UnansweredQuickSetIsNotOfferedForProgramming()
+        {
+            FormQuickSets form = ShowWithSensor(new FormQuickSets());
+            m_Rp1.Port.LinkChecking = false;
+            m_Rp1.Detach(true);
+            Field<RadioButton>(form, "radioButtonNC").Checked = true;
+            bool offered = Field<Button>(form, "buttonSaveChanges").Enabled;
+            m_Rp1.Detach(false);
+            m_Rp1.Port.LinkChecking = true;
+            form.Close();
+            Assert.False(offered);
+        }
+
+        /// <summary>
         /// The read progress FormTeach shows keeps a reported position outside its range within
         /// the bar.
         /// </summary>
