@@ -91,10 +91,10 @@ namespace Tests
             form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
         }
 
-        // Runs a step, closing the message boxes it shows; gives their texts.
-        static string[] Answering(Action step)
+        // Runs a step, closing the message boxes it shows; gives how many it showed.
+        static int Answering(Action step)
         {
-            System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
+            int shown = 0;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 100;
             timer.Tick += delegate
@@ -102,14 +102,14 @@ namespace Tests
                 Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
                 if (box != null)
                 {
-                    texts.Add(string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)));
+                    shown++;
                     box.Close();
                 }
             };
             timer.Start();
             step();
             timer.Dispose();
-            return texts.ToArray();
+            return shown;
         }
 
         // Shows the form and picks the sensor in its list, which reads the sensor's map.
@@ -226,10 +226,10 @@ namespace Tests
             Field<RadioButton>(form, "radioButtonNC").Checked = true;
             Button program = Field<Button>(form, "buttonSaveChanges");
             bool changed = program.Enabled;
-            string[] shown = Answering(program.PerformClick);
+            int shown = Answering(program.PerformClick);
             form.Close();
             Assert.True(changed);
-            Assert.Single(shown);
+            Assert.Equal(1, shown);
 
             bool flashed = false;
             Assert.True(m_Rp1.Port.CheckFlash(ref flashed));
