@@ -1,0 +1,282 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BralaVex;
+using BriroMex;
+using BriroMexPort;
+using iObbevex_Programmer;
+using iObbevex_Programmer.Forms;
+using PeldaTia;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The stand-in in its Rp1 mode, its one sensor in ObbevexView's Global.SensorPorts as the
+    /// main window's scan leaves it.
+    /// </summary>
+    public class ObbevexRp1 : TrayRun
+    {
+        public readonly COMFrammer Frammer;
+
+        public ObbevexRp1() : base("obbevex-rp1", "--mode rp1")
+        {
+            Frammer = new COMFrammer(1, 0, 9600, Global.SensorPorts);
+            Assert.True(WaitFor(() => Port.Sensor != null, 20));
+        }
+
+        public SensorPort Port { get { return (SensorPort)Global.SensorPorts[0]; } }
+
+        // The sensor's own answer to the status query: linked and unlocked.
+        public bool SensorUnlocked()
+        {
+            SelreRo.DataPacket packet = new SelreRo.DataPacket();
+            packet.AddSend(ESensorCMD.ReadStatusByteMaster);
+            packet.ExpectedReturnCount = 1;
+            return Frammer.SendData(packet) && packet.m_RcvdData[0] == (byte)ESensorCMD.Primary_Hardware_Linked_and_sensor_Unlocked;
+        }
+
+        // Takes the Rp1 off the sensor's face or puts it back, as the teach steps ask.
+        public void Detach(bool off)
+        {
+            string file = Path.Combine(Folder, "detached");
+            if (off)
+                File.WriteAllText(file, "");
+            else
+                File.Delete(file);
+        }
+
+        public static bool WaitFor(Func<bool> done, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            return done();
+        }
+
+        public override void Dispose()
+        {
+            foreach (SensorPort port in Global.SensorPorts)
+                port.LinkChecking = false;
+            Frammer.Close();
+            Global.SensorPorts.Clear();
+            base.Dispose();
+        }
+    }
+
+    public class ObbevexTeachTests : IClassFixture<ObbevexRp1>
+    {
+        readonly ObbevexRp1 m_Rp1;
+
+        public ObbevexTeachTests(ObbevexRp1 rp1)
+        {
+            m_Rp1 = rp1;
+            m_Rp1.Detach(false);
+            Assert.True(ObbevexRp1.WaitFor(() => m_Rp1.Port.Sensor != null && m_Rp1.Port.IsSensorLinked && m_Rp1.SensorUnlocked(), 20));
+        }
+
+        static T Field<T>(object form, string field)
+        {
+            return (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        static void Call(object form, string method, params object[] args)
+        {
+            form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+        }
+
+        // Runs a step, closing the message boxes it shows; gives how many it showed.
+        static int Answering(Action step)
+        {
+            int shown = 0;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null)
+                {
+                    shown++;
+                    box.Close();
+                }
+            };
+            timer.Start();
+            step();
+            timer.Dispose();
+            return shown;
+        }
+
+        // Shows the form and picks the sensor in its list, which reads the sensor's map.
+        static T ShowWithSensor<T>(T form) where T : Form
+        {
+            form.Show();
+            Field<ComboBox>(form, "comboBoxSensorPorts").SelectedIndex = 0;
+            return form;
+        }
+
+        /// <summary>
+        /// Each teach from FormTeach runs to its last step: Next where the wizard offers it, the
+        /// Rp1 taken off the sensor's face while the sensor teaches, put back for the next step.
+        /// </summary>
+        [Theory]
+        [InlineData("buttonTeachSensingRange")]
+        [InlineData("buttonTeachPositionSensing")]
+        [InlineData("buttonTeachBandSensing")]
+        [InlineData("buttonTeachBackgroundRejection")]
+        [InlineData("buttonTeachRecalibrateMaximumRange")]
+        public void TeachRunsToItsLastStep(string teachButton)
+        {
+            FormTeach teach = ShowWithSensor(new FormTeach());
+            Field<Button>(teach, teachButton).PerformClick();
+            Form wizard = Application.OpenForms.Cast<Form>().Last();
+            Button next = Field<Button>(wizard, "buttonNext");
+            Button ok = Field<Button>(wizard, "buttonOK");
+            int detached = 0;
+            bool done = ObbevexRp1.WaitFor(() =>
+            {
+                bool teaching = !next.Visible && !ok.Visible;
+                if (teaching && detached % 2 == 0 || !teaching && detached % 2 == 1)
+                {
+                    m_Rp1.Detach(teaching);
+                    detached++;
+                }
+                if (next.Visible && next.Enabled)
+                    next.PerformClick();
+                return ok.Visible;
+            }, 60);
+            m_Rp1.Detach(false);
+            ok.PerformClick();
+            teach.Close();
+            Assert.True(done);
+            // taken off and put back once per teach step, twice where the release point is taught first
+            Assert.Equal(teachButton == "buttonTeachBandSensing" || teachButton == "buttonTeachPositionSensing" ? 4 : 2, detached);
+        }
+
+        /// <summary>
+        /// A locked sensor does not take a teach command (its reply is not the command's echo).
+        /// </summary>
+        [Fact]
+        public void LockedSensorIsNotTaught()
+        {
+            m_Rp1.Port.LinkChecking = false;
+            Assert.Equal(0, m_Rp1.Port.SetLockout());
+            Assert.False(m_Rp1.Port.SetOperatePoint(1, true));
+            m_Rp1.Port.LinkChecking = true;
+        }
+
+        /// <summary>
+        /// QuickSets: a command the sensor does not answer (the Rp1 off its face) leaves nothing
+        /// to program.
+        /// </summary>
+        [Fact]
+        public void UnansweredQuickSetIsNotOfferedForProgramming()
+        {
+            FormQuickSets form = ShowWithSensor(new FormQuickSets());
+            m_Rp1.Port.LinkChecking = false;
+            m_Rp1.Detach(true);
+            Field<RadioButton>(form, "radioButtonNC").Checked = true;
+            bool offered = Field<Button>(form, "buttonSaveChanges").Enabled;
+            m_Rp1.Detach(false);
+            m_Rp1.Port.LinkChecking = true;
+            form.Close();
+            Assert.False(offered);
+        }
+
+        /// <summary>
+        /// The read progress FormTeach shows keeps a reported position outside its range within
+        /// the bar.
+        /// </summary>
+        [Fact]
+        public void TeachProgressOutOfRangeIsHeldAtTheEnd()
+        {
+            FormTeach teach = new FormTeach();
+            teach.StatusProgressChange(this, new StatusProgressEventArgs(0, 120, 100));
+            Call(teach, "timerProgress_Tick", this, EventArgs.Empty);
+            Assert.Equal(100, Field<ProgressBar>(teach, "progressBar1").Value);
+            teach.Dispose();
+        }
+
+        /// <summary>
+        /// Advance Data lists the sensor's data as read from the stand-in.
+        /// </summary>
+        [Fact]
+        public void AdvanceDataShowsTheSensorsData()
+        {
+            FormDiagnostics form = ShowWithSensor(new FormDiagnostics());
+            ListViewItem[] rows = Field<ListView>(form, "listView1").Items.Cast<ListViewItem>().ToArray();
+            form.Close();
+            Assert.Equal("View sensor data", Field<Label>(form, "labelSelectRead").Text);
+            Assert.Contains(rows, r => r.Text == "Date/Time of last update" && r.SubItems[1].Text == m_Rp1.Port.SensorMap.Value(EMemoryID.DATETIME));
+        }
+
+        /// <summary>
+        /// QuickSets: N.C. reaches the sensor and Program Sensor flashes it; the sensor's committed
+        /// memory then reads normally closed.
+        /// </summary>
+        [Fact]
+        public void QuickSetReachesTheSensorAndIsFlashed()
+        {
+            FormQuickSets form = ShowWithSensor(new FormQuickSets());
+            Field<RadioButton>(form, "radioButtonNC").Checked = true;
+            Button program = Field<Button>(form, "buttonSaveChanges");
+            bool changed = program.Enabled;
+            int shown = Answering(program.PerformClick);
+            form.Close();
+            Assert.True(changed);
+            Assert.Equal(1, shown);
+
+            bool flashed = false;
+            Assert.True(m_Rp1.Port.CheckFlash(ref flashed));
+            Assert.True(flashed);
+            Sensor sensor = new Sensor(m_Rp1.Port, 0u);
+            Assert.True(sensor.SensorToMap(EModes.eCONFIG));
+            Assert.Equal("False", sensor.SensorMap.RawValue(EMemoryID.TYPEFLAG1RST0));
+        }
+    }
+
+    public class ObbevexHelpTests
+    {
+        /// <summary>
+        /// Help > Contents: offered when the help page is in \windows, and Global.Exec reaches
+        /// coredll's ShellExecuteEx, which runs the help viewer there with the page; the viewer
+        /// stand-in hands it to xdg-open (played here by a script that keeps what it gets).
+        /// </summary>
+        [Fact]
+        public void HelpContentsOpensThePageInTheHelpViewer()
+        {
+            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
+            Directory.CreateDirectory("/windows");
+            File.Copy(Path.Combine(root, "ObbevexView", "windows", "Obbevex.htm"), "/windows/Obbevex.htm", true);
+            File.Copy(Path.Combine(root, "stubs", "cewindows", "peghelp.exe"), "/windows/peghelp.exe", true);
+            string bin = Path.Combine(Path.GetTempPath(), "xdg-" + System.Diagnostics.Process.GetCurrentProcess().Id);
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + bin + "/opened\n");
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                System.Diagnostics.Process.Start("chmod", "+x /windows/peghelp.exe " + bin + "/xdg-open").WaitForExit();
+                FormMain main = new FormMain(null);
+                MenuItem contents = (MenuItem)typeof(FormMain).GetField("menuItemHelpContents", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+                contents.Enabled = false;
+                typeof(FormMain).GetMethod("menuItemHelp_Popup", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { null, EventArgs.Empty });
+                Assert.True(contents.Enabled);
+                contents.PerformClick();
+                Assert.True(ObbevexRp1.WaitFor(() => File.Exists(Path.Combine(bin, "opened")), 10));
+                Assert.Equal("file:/windows/Obbevex.htm#Main_Contents", File.ReadAllText(Path.Combine(bin, "opened")).Trim());
+                main.Dispose();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(bin, true);
+            }
+        }
+    }
+}
