@@ -8,6 +8,8 @@ using System.Windows.Forms;
 using BralaVex;
 using BriroMex;
 using BriroMexPort;
+using CrystalDecisions.CrystalReports.Engine;
+using CrystalDecisions.Windows.Forms;
 using TrayProgrammer.Controls;
 using TrayProgrammer.Forms;
 using Xunit;
@@ -37,18 +39,16 @@ namespace Tests
 			m_Timer.Interval = 50;
 			m_Timer.Tick += delegate
 			{
-				foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+				Form[] forms = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray();
+				Form[] messages = forms.Where(f => f.GetType().Name == "MessageBoxForm").ToArray();
+				foreach (Form message in messages)
 				{
-					if (!form.Visible)
-						continue;
-					if (form.GetType().Name == "MessageBoxForm")
-					{
-						m_Messages.Add(form.Controls.Cast<Control>().Select(c => c.Text).FirstOrDefault(t => t.Length > 2) ?? form.Text);
-						form.Close();
-					}
-					else
-						m_Answer(form);
+					m_Messages.Add(message.Text);
+					message.Close();
 				}
+				if (messages.Length == 0)
+					foreach (Form form in forms)
+						m_Answer(form);
 			};
 			m_Timer.Start();
 		}
@@ -56,6 +56,8 @@ namespace Tests
 		public void Dispose()
 		{
 			m_Timer.Dispose();
+			foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+				form.Dispose();
 			UseDatabase(m_OldDBPath);
 			Directory.Delete(m_Folder, true);
 		}
@@ -81,7 +83,7 @@ namespace Tests
 					c.Text = file;
 			foreach (Control c in form.Controls)
 				if (c is Button && (c.Text == "Open" || c.Text == "Save"))
-					((Button)c).PerformClick();
+					form.BeginInvoke(new MethodInvoker(((Button)c).PerformClick));
 			return true;
 		}
 
@@ -125,7 +127,8 @@ namespace Tests
 				if (!(form is T))
 					return false;
 				fill((T)form);
-				Find<Button>(form, button).PerformClick();
+				// after this tick, so a message the click shows meets a running timer
+				form.BeginInvoke(new MethodInvoker(Find<Button>(form, button).PerformClick));
 				return true;
 			};
 		}
@@ -215,6 +218,115 @@ namespace Tests
 			Find<Button>(db, "buttonDeleteLeft").PerformClick();
 			Assert.Equal(new object[] { "Cfg2" }, db.ConfigurationList(true, "New").ToArray());
 			Assert.Null(db.DbData("Cfg1"));
+		}
+
+		[Fact]
+		public void ModelDataDatabaseConvertsIntoTheNewList()
+		{
+			// an earlier program's ModelData.mdb, made from the shipped schema
+			string modelData = Path.Combine(m_Folder, "ModelData.mdb");
+			using (Mono.Data.Sqlite.SqliteConnection connection = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + modelData))
+			{
+				connection.Open();
+				new Mono.Data.Sqlite.SqliteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ModelData.sql")) +
+					"INSERT INTO TBL_Configurations (Configuration, EEprom_String, VoltType) VALUES ('Old 1', 'PNP/Sourcing, Normally Open', 'DC');",
+					connection).ExecuteNonQuery();
+			}
+			ucDatabase db = ShowDatabase();
+			m_Answer = f => AnswerFile(f, modelData);
+			db.RunConversion(1);
+			Assert.Equal(new object[] { "Old 1" }, db.ConfigurationList(true, "New").ToArray());
+			Assert.Equal("DC", db.DbData("Old 1").VoltType);
+			Assert.NotEmpty(db.DbData("Old 1").EEprom_Data);
+		}
+
+		[Fact]
+		public void CloneSerialNumberCounterIsKeptInTheDatabase()
+		{
+			PropertyInfo counter = typeof(UCClone).GetProperty("DBSerialNumber", BindingFlags.NonPublic | BindingFlags.Instance);
+			counter.SetValue(new UCClone(), 5);
+			Assert.Equal(1000, counter.GetValue(LoadedClone()));
+			counter.SetValue(new UCClone(), 1001);
+			Assert.Equal(1001, counter.GetValue(LoadedClone()));
+		}
+
+		// the Clone tab's control, loaded
+		static UCClone LoadedClone()
+		{
+			UCClone clone = new UCClone();
+			Form form = new Form();
+			form.Controls.Add(clone);
+			form.Show();
+			Application.DoEvents();
+			return clone;
+		}
+
+		[Fact]
+		public void ReportShowsTheStoredConfigurationsInTheOrderPicked()
+		{
+			Save("Cfg1", 30);
+			Save("Cfg2", 10);
+			FormReport form = new FormReport("by Serial Number");
+			form.Show();
+			Application.DoEvents();
+			ReportDocument report = (ReportDocument)Find<CrystalReportViewer>(form, "crystalReportViewer1").ReportSource;
+			Assert.Equal(new object[] { "Cfg2", "Cfg1" }, report.Rows.Cast<System.Data.DataRowView>().Select(r => r["ConfigurationName"]).ToArray());
+		}
+
+		[Fact]
+		public void OptionsOfferTheStoredPickLists()
+		{
+			Save("Cfg1", 1);
+			FormDatabase lists = new FormDatabase("");
+			ucDatabase db = Find<ucDatabase>(lists, "ucDatabase1");
+			lists.Show();
+			Find<ComboBox>(db, "comboBoxLeft").SelectedItem = "New";
+			Find<ComboBox>(db, "comboBoxRight").Text = "Line 4";
+			Find<ListBox>(db, "listBoxLeft").SelectedIndex = 0;
+			db.MoveRight();
+
+			FormOptions options = new FormOptions();
+			options.Show();
+			Application.DoEvents();
+			Assert.Contains("Line 4", Find<ComboBox>(options, "comboBoxDefaultPick").Items.Cast<string>());
+		}
+
+		[Fact]
+		public void DuplicateListNameIsRefused()
+		{
+			ComboBox lists = new ComboBox();
+			lists.Items.AddRange(new object[] { "New", "Line 4" });
+			using (Form_NewCustomerSensorList form = new Form_NewCustomerSensorList(lists))
+			{
+				m_Answer = OkThenCancel<Form_NewCustomerSensorList>(d => Find<TextBox>(d, "textBoxName").Text = "line 4");
+				Assert.Equal(DialogResult.Cancel, form.ShowDialog());
+			}
+			Assert.Equal(1, m_Messages.Count);
+		}
+
+		[Fact]
+		public void ConfigurationWithoutANameIsNotSaved()
+		{
+			using (FormSensorData form = new FormSensorData(new ComboBox()))
+			{
+				m_Answer = OkThenCancel<FormSensorData>(d => d.Comment1 = "no name");
+				Assert.Equal(DialogResult.Cancel, form.ShowDialog());
+			}
+			Assert.Equal(1, m_Messages.Count);
+		}
+
+		// fills the dialog in and clicks OK; once a message has shown, clicks Cancel
+		Func<Form, bool> OkThenCancel<T>(Action<T> fill) where T : Form
+		{
+			bool ok = false;
+			return delegate(Form form)
+			{
+				if (!ok)
+					ok = Click<T>("buttonOK", fill)(form);
+				else if (m_Messages.Count > 0)
+					Click<T>("buttonCancel", delegate { })(form);
+				return true;
+			};
 		}
 	}
 }
