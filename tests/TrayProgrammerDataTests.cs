@@ -328,5 +328,71 @@ namespace Tests
 				return true;
 			};
 		}
+
+		[Fact]
+		public void SupervisorModeAsksForThePasswordSetInOptions()
+		{
+			// Tools > Options > Setup Password
+			using (FormPasswordSetup setup = new FormPasswordSetup())
+			{
+				m_Answer = Click<FormPasswordSetup>("buttonOK", f => Find<TextBox>(f, "textBoxNew").Text = Find<TextBox>(f, "textBoxConfirm").Text = "pw");
+				Assert.Equal(DialogResult.OK, setup.ShowDialog());
+			}
+
+			// View > Supervisor mode: a wrong password is refused, the stored one let in
+			TrayProgrammer.MainForm main = new TrayProgrammer.MainForm(false, "");
+			main.Show();
+			Application.DoEvents();
+			string[] entries = new string[] { "wrong", "pw" };
+			int entry = 0;
+			m_Answer = f => m_Messages.Count == entry && Click<FormPasswordRequest>("buttonOK", d => Find<TextBox>(d, "textBoxPassword").Text = entries[entry++])(f);
+			typeof(TrayProgrammer.MainForm).GetMethod("menuItemViewSuper_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+			Assert.True(TrayProgrammer.MainForm.g_ModeSupervisor);
+			Assert.Equal(1, m_Messages.Count);
+		}
+
+		[Fact]
+		public void CrossReferenceImportAddsTheCatalogueModelsAndWritesItsReports()
+		{
+			// the cross-reference source the control reads from the working folder (test data)
+			string folder = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = m_Folder;
+			try
+			{
+				using (Mono.Data.Sqlite.SqliteConnection connection = new Mono.Data.Sqlite.SqliteConnection("Data Source=CrossReference.mdb"))
+				{
+					connection.Open();
+					new Mono.Data.Sqlite.SqliteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CrossReference.sql")) +
+						"INSERT INTO ObbevexCrossReference (Model_Number, Brand, Voltage_Type, Operating_Mode, Output_Type, Sensing_Range, Diameter, Shielding, [_Length - Overall], [_Material - Housing]) " +
+						"VALUES ('AB-12 3', 'Acme', 'DC', 'N.O.', 'PNP', '4mm', '12mm', 'Shielded', 50, 'Brass');" +
+						"INSERT INTO ObbevexCrossReference (Model_Number, Brand, Voltage_Type, Operating_Mode, Output_Type, Sensing_Range, Diameter, Shielding) " +
+						"VALUES ('XY-99', 'Acme', 'DC', 'N.O.', 'ANALOG', '4mm', '12mm', 'Shielded');", connection).ExecuteNonQuery();
+				}
+				FormCrossRefImport form = new FormCrossRefImport();
+				form.Show();
+				Application.DoEvents();
+				try
+				{
+					Find<Button>(form, "buttonStartImport").PerformClick();
+				}
+				catch (System.ComponentModel.Win32Exception)
+				{
+					// the import ends by opening its exception file with the desktop's program for it
+				}
+				Assert.Equal(new object[] { "AB-12 3" }, new ucDatabase().ConfigurationList(true, "Acme").ToArray());
+				Assert.Contains("XY-99", File.ReadAllText("CrossRefImportExceptions.txt"));
+
+				// c:\ is the folder c: in the working folder under MONO_IOMAP
+				Directory.CreateDirectory("c:");
+				Find<Button>(form, "buttonBldXref").PerformClick();
+				Assert.Contains("* AB-12 3", File.ReadAllText("c:/CrossReference.txt"));
+				Find<Button>(form, "buttonGenXMLfile").PerformClick();
+				Assert.Contains("AB-12 3", File.ReadAllText("c:/dataset.xml"));
+			}
+			finally
+			{
+				Environment.CurrentDirectory = folder;
+			}
+		}
 	}
 }

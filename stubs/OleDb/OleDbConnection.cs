@@ -48,9 +48,6 @@ namespace System.Data.OleDb
 					if (equals > 0 && string.Compare(part.Substring(0, equals).Trim(), "Data Source", true) == 0)
 						source = part.Substring(equals + 1).Trim().Trim('"');
 				}
-				// a drive letter goes, as MONO_IOMAP drops it from the program's other paths
-				if (Path.DirectorySeparatorChar == '/' && source.Length > 1 && source[1] == ':')
-					source = source.Substring(2);
 				return source.Replace('\\', Path.DirectorySeparatorChar);
 			}
 		}
