@@ -512,8 +512,8 @@ namespace PeldaTia
                 trayInterface.AddSend(address);
                 trayInterface.AddSend((byte)2);//2 characters
 
-                byte lsc = (byte)(val & 0x000F);
-                byte msc = (byte)((val >> 8) & 0x000F);
+                byte lsc = (byte)(val & 0x00FF);
+                byte msc = (byte)((val >> 8) & 0x00FF);
                 trayInterface.AddSend(msc);
                 trayInterface.AddSend(lsc);
 
@@ -1731,7 +1731,7 @@ namespace PeldaTia
                         // its second byte becomes the error code. Only a reply byte that is the
                         // ones' complement of the command is mapped to text; command 0x12 with
                         // reply 0xED is one example.
-                        if (p.m_RcvdData[0] != p.m_SendData[0])
+                        if (bCompleteMessReceived && p.m_RcvdData[0] != p.m_SendData[0])
                         {
                             p.ErrorCode = p.m_RcvdData[1];
                             if (0xff == (p.m_RcvdData[0] + p.m_SendData[0]))
