@@ -274,7 +274,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void OptionsOfferTheStoredPickLists()
+		public void OptionsOfferTheStoredPickListsAndKeepTheOnePicked()
 		{
 			Save("Cfg1", 1);
 			FormDatabase lists = new FormDatabase("");
@@ -288,7 +288,11 @@ namespace Tests
 			FormOptions options = new FormOptions();
 			options.Show();
 			Application.DoEvents();
-			Assert.Contains("Line 4", Find<ComboBox>(options, "comboBoxDefaultPick").Items.Cast<string>());
+			ComboBox pick = Find<ComboBox>(options, "comboBoxDefaultPick");
+			Assert.Contains("Line 4", pick.Items.Cast<string>());
+			pick.SelectedItem = "Line 4";
+			Find<Button>(options, "buttonApply").PerformClick();
+			Assert.Equal("Line 4", new CytaVel.RegistrySettings().DefaultPick);
 		}
 
 		[Fact]
@@ -330,7 +334,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void SupervisorModeAsksForThePasswordSetInOptions()
+		public void SupervisorModeAsksForThePasswordSetInOptionsAndMaintenanceModeLeavesIt()
 		{
 			// Tools > Options > Setup Password
 			using (FormPasswordSetup setup = new FormPasswordSetup())
@@ -349,6 +353,9 @@ namespace Tests
 			typeof(TrayProgrammer.MainForm).GetMethod("menuItemViewSuper_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
 			Assert.True(TrayProgrammer.MainForm.g_ModeSupervisor);
 			Assert.Equal(1, m_Messages.Count);
+			// View > Maintenance mode
+			typeof(TrayProgrammer.MainForm).GetMethod("menuItemViewMaint_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+			Assert.False(TrayProgrammer.MainForm.g_ModeSupervisor);
 		}
 
 		[Fact]
