@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Data.OleDb;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -276,14 +275,13 @@ namespace Tests
 		[Fact]
 		public void OptionsOfferTheStoredPickListsAndKeepTheOnePicked()
 		{
+			// saved into the default pick list
+			CytaVel.RegistrySettings settings = new CytaVel.RegistrySettings();
+			settings.DefaultPick = "Line 4";
+			settings.SaveSettings();
 			Save("Cfg1", 1);
-			FormDatabase lists = new FormDatabase("");
-			ucDatabase db = Find<ucDatabase>(lists, "ucDatabase1");
-			lists.Show();
-			Find<ComboBox>(db, "comboBoxLeft").SelectedItem = "New";
-			Find<ComboBox>(db, "comboBoxRight").Text = "Line 4";
-			Find<ListBox>(db, "listBoxLeft").SelectedIndex = 0;
-			db.MoveRight();
+			settings.DefaultPick = "New";
+			settings.SaveSettings();
 
 			FormOptions options = new FormOptions();
 			options.Show();
