@@ -44,6 +44,8 @@ namespace Tests
 				{
 					m_Messages.Add(message.Text);
 					message.Close();
+					// Mono's finalizer of a form still owned lays out its owner, disposed by then
+					message.Owner = null;
 				}
 				if (messages.Length == 0)
 					foreach (Form form in forms)
@@ -55,7 +57,11 @@ namespace Tests
 		public void Dispose()
 		{
 			m_Timer.Dispose();
-			foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+			Form[] forms = Application.OpenForms.Cast<Form>().ToArray();
+			foreach (Form form in forms)
+				foreach (Form owned in form.OwnedForms)
+					owned.Owner = null;
+			foreach (Form form in forms)
 				form.Dispose();
 			UseDatabase(m_OldDBPath);
 			Directory.Delete(m_Folder, true);
