@@ -288,10 +288,13 @@ namespace Tests
 			Save("Cfg1", 1);
 			settings.DefaultPick = "New";
 			settings.SaveSettings();
+			Save("Cfg2", 2);
 
 			FormOptions options = new FormOptions();
 			options.Show();
 			Application.DoEvents();
+			// the tray button clones a configuration of the default pick list
+			Assert.Equal(new object[] { "Cfg2" }, Find<ComboBox>(options, "comboBoxButtonConfig").Items.Cast<object>().ToArray());
 			ComboBox pick = Find<ComboBox>(options, "comboBoxDefaultPick");
 			Assert.Contains("Line 4", pick.Items.Cast<string>());
 			pick.SelectedItem = "Line 4";
