@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Data.OleDb;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -8,6 +7,8 @@ using System.Windows.Forms;
 using BralaVex;
 using BriroMex;
 using BriroMexPort;
+using CrystalDecisions.CrystalReports.Engine;
+using CrystalDecisions.Windows.Forms;
 using TrayProgrammer.Controls;
 using TrayProgrammer.Forms;
 using Xunit;
@@ -37,18 +38,18 @@ namespace Tests
 			m_Timer.Interval = 50;
 			m_Timer.Tick += delegate
 			{
-				foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+				Form[] forms = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray();
+				Form[] messages = forms.Where(f => f.GetType().Name == "MessageBoxForm").ToArray();
+				foreach (Form message in messages)
 				{
-					if (!form.Visible)
-						continue;
-					if (form.GetType().Name == "MessageBoxForm")
-					{
-						m_Messages.Add(form.Controls.Cast<Control>().Select(c => c.Text).FirstOrDefault(t => t.Length > 2) ?? form.Text);
-						form.Close();
-					}
-					else
-						m_Answer(form);
+					m_Messages.Add(message.Text);
+					message.Close();
+					// Mono's finalizer of a form still owned lays out its owner, disposed by then
+					message.Owner = null;
 				}
+				if (messages.Length == 0)
+					foreach (Form form in forms)
+						m_Answer(form);
 			};
 			m_Timer.Start();
 		}
@@ -56,6 +57,12 @@ namespace Tests
 		public void Dispose()
 		{
 			m_Timer.Dispose();
+			Form[] forms = Application.OpenForms.Cast<Form>().ToArray();
+			foreach (Form form in forms)
+				foreach (Form owned in form.OwnedForms)
+					owned.Owner = null;
+			foreach (Form form in forms)
+				form.Dispose();
 			UseDatabase(m_OldDBPath);
 			Directory.Delete(m_Folder, true);
 		}
@@ -81,7 +88,7 @@ namespace Tests
 					c.Text = file;
 			foreach (Control c in form.Controls)
 				if (c is Button && (c.Text == "Open" || c.Text == "Save"))
-					((Button)c).PerformClick();
+					form.BeginInvoke(new MethodInvoker(((Button)c).PerformClick));
 			return true;
 		}
 
@@ -125,7 +132,8 @@ namespace Tests
 				if (!(form is T))
 					return false;
 				fill((T)form);
-				Find<Button>(form, button).PerformClick();
+				// after this tick, so a message the click shows meets a running timer
+				form.BeginInvoke(new MethodInvoker(Find<Button>(form, button).PerformClick));
 				return true;
 			};
 		}
@@ -215,6 +223,190 @@ namespace Tests
 			Find<Button>(db, "buttonDeleteLeft").PerformClick();
 			Assert.Equal(new object[] { "Cfg2" }, db.ConfigurationList(true, "New").ToArray());
 			Assert.Null(db.DbData("Cfg1"));
+		}
+
+		[Fact]
+		public void ModelDataDatabaseConvertsIntoTheNewList()
+		{
+			// an earlier program's ModelData.mdb, made from the shipped schema
+			string modelData = Path.Combine(m_Folder, "ModelData.mdb");
+			using (Mono.Data.Sqlite.SqliteConnection connection = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + modelData))
+			{
+				connection.Open();
+				new Mono.Data.Sqlite.SqliteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ModelData.sql")) +
+					"INSERT INTO TBL_Configurations (Configuration, EEprom_String, VoltType) VALUES ('Old 1', 'PNP/Sourcing, Normally Open', 'DC');",
+					connection).ExecuteNonQuery();
+			}
+			ucDatabase db = ShowDatabase();
+			m_Answer = f => AnswerFile(f, modelData);
+			db.RunConversion(1);
+			Assert.Equal(new object[] { "Old 1" }, db.ConfigurationList(true, "New").ToArray());
+			Assert.Equal("DC", db.DbData("Old 1").VoltType);
+			Assert.NotEmpty(db.DbData("Old 1").EEprom_Data);
+		}
+
+		[Fact]
+		public void CloneSerialNumberCounterIsKeptInTheDatabase()
+		{
+			PropertyInfo counter = typeof(UCClone).GetProperty("DBSerialNumber", BindingFlags.NonPublic | BindingFlags.Instance);
+			counter.SetValue(new UCClone(), 5);
+			Assert.Equal(1000, counter.GetValue(LoadedClone()));
+			counter.SetValue(new UCClone(), 1001);
+			Assert.Equal(1001, counter.GetValue(LoadedClone()));
+		}
+
+		// the Clone tab's control, loaded
+		static UCClone LoadedClone()
+		{
+			UCClone clone = new UCClone();
+			Form form = new Form();
+			form.Controls.Add(clone);
+			form.Show();
+			Application.DoEvents();
+			return clone;
+		}
+
+		[Fact]
+		public void ReportShowsTheStoredConfigurationsInTheOrderPicked()
+		{
+			Save("Cfg1", 30);
+			Save("Cfg2", 10);
+			FormReport form = new FormReport("by Serial Number");
+			form.Show();
+			Application.DoEvents();
+			ReportDocument report = (ReportDocument)Find<CrystalReportViewer>(form, "crystalReportViewer1").ReportSource;
+			Assert.Equal(new object[] { "Cfg2", "Cfg1" }, report.Rows.Cast<System.Data.DataRowView>().Select(r => r["ConfigurationName"]).ToArray());
+		}
+
+		[Fact]
+		public void OptionsOfferTheStoredPickListsAndKeepTheOnePicked()
+		{
+			// saved into the default pick list
+			CytaVel.RegistrySettings settings = new CytaVel.RegistrySettings();
+			settings.DefaultPick = "Line 4";
+			settings.SaveSettings();
+			Save("Cfg1", 1);
+			settings.DefaultPick = "New";
+			settings.SaveSettings();
+			Save("Cfg2", 2);
+
+			FormOptions options = new FormOptions();
+			options.Show();
+			Application.DoEvents();
+			// the tray button clones a configuration of the default pick list
+			Assert.Equal(new object[] { "Cfg2" }, Find<ComboBox>(options, "comboBoxButtonConfig").Items.Cast<object>().ToArray());
+			ComboBox pick = Find<ComboBox>(options, "comboBoxDefaultPick");
+			Assert.Contains("Line 4", pick.Items.Cast<string>());
+			pick.SelectedItem = "Line 4";
+			Find<Button>(options, "buttonApply").PerformClick();
+			Assert.Equal("Line 4", new CytaVel.RegistrySettings().DefaultPick);
+		}
+
+		[Fact]
+		public void DuplicateListNameIsRefused()
+		{
+			ComboBox lists = new ComboBox();
+			lists.Items.AddRange(new object[] { "New", "Line 4" });
+			using (Form_NewCustomerSensorList form = new Form_NewCustomerSensorList(lists))
+			{
+				m_Answer = OkThenCancel<Form_NewCustomerSensorList>(d => Find<TextBox>(d, "textBoxName").Text = "line 4");
+				Assert.Equal(DialogResult.Cancel, form.ShowDialog());
+			}
+			Assert.Equal(1, m_Messages.Count);
+		}
+
+		[Fact]
+		public void ConfigurationWithoutANameIsNotSaved()
+		{
+			using (FormSensorData form = new FormSensorData(new ComboBox()))
+			{
+				m_Answer = OkThenCancel<FormSensorData>(d => d.Comment1 = "no name");
+				Assert.Equal(DialogResult.Cancel, form.ShowDialog());
+			}
+			Assert.Equal(1, m_Messages.Count);
+		}
+
+		// fills the dialog in and clicks OK; once a message has shown, clicks Cancel
+		Func<Form, bool> OkThenCancel<T>(Action<T> fill) where T : Form
+		{
+			bool ok = false;
+			return delegate(Form form)
+			{
+				if (!ok)
+					ok = Click<T>("buttonOK", fill)(form);
+				else if (m_Messages.Count > 0)
+					Click<T>("buttonCancel", delegate { })(form);
+				return true;
+			};
+		}
+
+		[Fact]
+		public void SupervisorModeAsksForThePasswordSetInOptionsAndMaintenanceModeLeavesIt()
+		{
+			// Tools > Options > Setup Password
+			using (FormPasswordSetup setup = new FormPasswordSetup())
+			{
+				m_Answer = Click<FormPasswordSetup>("buttonOK", f => Find<TextBox>(f, "textBoxNew").Text = Find<TextBox>(f, "textBoxConfirm").Text = "pw");
+				Assert.Equal(DialogResult.OK, setup.ShowDialog());
+			}
+
+			// View > Supervisor mode: a wrong password is refused, the stored one let in
+			TrayProgrammer.MainForm main = new TrayProgrammer.MainForm(false, "");
+			main.Show();
+			Application.DoEvents();
+			string[] entries = new string[] { "wrong", "pw" };
+			int entry = 0;
+			m_Answer = f => m_Messages.Count == entry && Click<FormPasswordRequest>("buttonOK", d => Find<TextBox>(d, "textBoxPassword").Text = entries[entry++])(f);
+			typeof(TrayProgrammer.MainForm).GetMethod("menuItemViewSuper_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+			Assert.True(TrayProgrammer.MainForm.g_ModeSupervisor);
+			Assert.Equal(1, m_Messages.Count);
+			// View > Maintenance mode
+			typeof(TrayProgrammer.MainForm).GetMethod("menuItemViewMaint_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+			Assert.False(TrayProgrammer.MainForm.g_ModeSupervisor);
+		}
+
+		[Fact]
+		public void CrossReferenceImportAddsTheCatalogueModelsAndWritesItsReports()
+		{
+			// the cross-reference source the control reads from the working folder (test data)
+			string folder = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = m_Folder;
+			try
+			{
+				using (Mono.Data.Sqlite.SqliteConnection connection = new Mono.Data.Sqlite.SqliteConnection("Data Source=CrossReference.mdb"))
+				{
+					connection.Open();
+					new Mono.Data.Sqlite.SqliteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CrossReference.sql")) +
+						"INSERT INTO ObbevexCrossReference (Model_Number, Brand, Voltage_Type, Operating_Mode, Output_Type, Sensing_Range, Diameter, Shielding, [_Length - Overall], [_Material - Housing]) " +
+						"VALUES ('AB-12 3', 'Acme', 'DC', 'N.O.', 'PNP', '4mm', '12mm', 'Shielded', 50, 'Brass');" +
+						"INSERT INTO ObbevexCrossReference (Model_Number, Brand, Voltage_Type, Operating_Mode, Output_Type, Sensing_Range, Diameter, Shielding) " +
+						"VALUES ('XY-99', 'Acme', 'DC', 'N.O.', 'ANALOG', '4mm', '12mm', 'Shielded');", connection).ExecuteNonQuery();
+				}
+				FormCrossRefImport form = new FormCrossRefImport();
+				form.Show();
+				Application.DoEvents();
+				try
+				{
+					Find<Button>(form, "buttonStartImport").PerformClick();
+				}
+				catch (System.ComponentModel.Win32Exception)
+				{
+					// the import ends by opening its exception file with the desktop's program for it
+				}
+				Assert.Equal(new object[] { "AB-12 3" }, new ucDatabase().ConfigurationList(true, "Acme").ToArray());
+				Assert.Contains("XY-99", File.ReadAllText("CrossRefImportExceptions.txt"));
+
+				// c:\ is the folder c: in the working folder under MONO_IOMAP
+				Directory.CreateDirectory("c:");
+				Find<Button>(form, "buttonBldXref").PerformClick();
+				Assert.Contains("* AB-12 3", File.ReadAllText("c:/CrossReference.txt"));
+				Find<Button>(form, "buttonGenXMLfile").PerformClick();
+				Assert.Contains("AB-12 3", File.ReadAllText("c:/dataset.xml"));
+			}
+			finally
+			{
+				Environment.CurrentDirectory = folder;
+			}
 		}
 	}
 }
