@@ -211,7 +211,7 @@ namespace BralaVex
 	/// Flag is a bit test, and 2 to 7 are the six comparisons.
 	/// </summary>
 	public enum ETestType  : byte{ None = 0, Flag = 1, LT = 2, LE = 3, EQ = 4, GE = 5, GT = 6, NE = 7,
-								Match = Flag, LessOrEqual = LE, ERANGE = LE, ERang = LE, eMaxRange = LE, CloneConfirm = LE };
+								Match = EQ, LessOrEqual = LE, ERANGE = LE, ERang = LE, eMaxRange = LE, CloneConfirm = LE };
 	public enum EListType : byte{ None = 0, ECONST = 1, List = 2, ERang = 3, Desc = 4, EList = List, EEnum = List, EBIT = List};
 	public enum EDevice : byte
 	{

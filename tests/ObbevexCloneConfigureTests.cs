@@ -1,0 +1,229 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BralaVex;
+using BriroMex;
+using BriroMexPort;
+using iObbevex_Programmer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// ObbevexView started by FormMain.Main against the tray stand-in (two slots), driven by a
+    /// timer on its own UI thread as a user would: steps run one after the other once the scan has
+    /// found both sensors; message boxes are answered (their texts kept) and the clone warning is
+    /// accepted.
+    /// </summary>
+    class ObbevexRun
+    {
+        public readonly List<string> Messages = new List<string>();
+        public Form Main;
+        public bool AcceptCloneWarning = true;
+        readonly List<Func<bool>> m_Steps = new List<Func<bool>>();
+        int m_Step;
+        bool m_Busy;
+
+        /// <summary>
+        /// A step is tried on every tick until it returns true; it runs on the UI thread after
+        /// the tick has returned, so what it starts may run its own message loops.
+        /// </summary>
+        public ObbevexRun Then(Func<bool> step)
+        {
+            m_Steps.Add(step);
+            return this;
+        }
+
+        public ObbevexRun Then(Action action)
+        {
+            return Then(() => { action(); return true; });
+        }
+
+        public static SensorPort Port(int index)
+        {
+            return (SensorPort)Global.SensorPorts[index];
+        }
+
+        public static T OpenForm<T>() where T : Form
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form is T)
+                    return (T)form;
+            }
+            return null;
+        }
+
+        public static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        public static void Call(object o, string name, params object[] args)
+        {
+            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        /// <summary>
+        /// Runs the program until every step is done (then closes it) or the time is up; true
+        /// when every step was done.
+        /// </summary>
+        public bool Run(string[] args, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                AnswerDialogs();
+                if (Main == null && Application.OpenForms.Count > 0)
+                    Main = Application.OpenForms[0];
+                if (Main == null || m_Busy)
+                    return;
+                bool linked = Global.SensorPorts.Count == 2;
+                foreach (SensorPort port in Global.SensorPorts)
+                    linked &= port.Sensor != null && port.IsSensorLinked;
+                if ((linked && m_Step == m_Steps.Count) || DateTime.Now > end)
+                {
+                    timer.Stop();
+                    Main.Close();
+                    return;
+                }
+                if (!linked)
+                    return;
+                m_Busy = true;
+                Main.BeginInvoke((MethodInvoker)delegate
+                {
+                    try
+                    {
+                        if (m_Steps[m_Step]())
+                            m_Step++;
+                    }
+                    finally
+                    {
+                        m_Busy = false;
+                    }
+                });
+            };
+            timer.Start();
+            typeof(FormMain).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
+            timer.Dispose();
+            return m_Step == m_Steps.Count;
+        }
+
+        void AnswerDialogs()
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form.GetType().Name == "MessageBoxForm" && form.Visible)
+                {
+                    Messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+                    form.DialogResult = DialogResult.Cancel;
+                    return;
+                }
+                Panel warning = form.Controls["panelWarning"] as Panel;
+                if (warning != null && warning.Enabled)
+                {
+                    ((Button)warning.Controls[AcceptCloneWarning ? "buttonWarningOK" : "buttonWarningCancel"]).PerformClick();
+                }
+            }
+        }
+    }
+
+    public class ObbevexCloneTests
+    {
+        const string SensorFiles = @"\My Documents";
+
+        /// <summary>
+        /// Writes a value into the sensor of a slot and commits it.
+        /// </summary>
+        static void Program(SensorPort port, EMemoryID id, string value)
+        {
+            Assert.Equal(0, port.LoadSensorMap(EModes.eCONFIG));
+            port.SensorMap.Value(id, value);
+            Assert.True(port.SaveSensorMap(EModes.eCONFIG));
+            Assert.True(port.Flash());
+        }
+
+        /// <summary>
+        /// What the stand-in's sensor of a slot holds, read afresh.
+        /// </summary>
+        static string Read(SensorPort port, EMemoryID id)
+        {
+            Sensor sensor = new Sensor(port, 0u);
+            Assert.True(sensor.SensorToMap(EModes.eCONFIG));
+            return sensor.SensorMap.RawValue(id);
+        }
+
+        static Control Find(Control parent, string textStart)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (control.Text.TrimStart().StartsWith(textStart))
+                    return control;
+            }
+            throw new InvalidOperationException("no control " + textStart);
+        }
+
+        static Button Next(Form clone)
+        {
+            return (Button)clone.Controls["buttonNext"];
+        }
+
+        /// <summary>
+        /// In the clone wizard, from the sensor data panel on: the destination(s), then Next until
+        /// the clone has run.
+        /// </summary>
+        static void CloneTo(ObbevexRun run, params string[] destinations)
+        {
+            run.Then(() => ((Panel)Clone().Controls["panelSensorData"]).Enabled)
+                .Then(() => Next(Clone()).PerformClick());
+            run.Then(delegate
+            {
+                Panel destination = (Panel)Clone().Controls["panelDestination"];
+                ((CheckBox)Find(destination, "Database")).Checked = false;
+                foreach (string name in destinations)
+                    ((CheckBox)Find(destination, name)).Checked = true;
+            });
+            run.Then(() => ((Panel)Clone().Controls["panelDestination"]).Enabled && Next(Clone()).Enabled)
+                .Then(() => Next(Clone()).PerformClick())
+                .Then(() => ((Panel)Clone().Controls["panelClone"]).Enabled)
+                .Then(() => Next(Clone()).PerformClick())
+                .Then(() => Clone() == null);
+        }
+
+        static Form Clone()
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form.GetType().Name == "FormClone")
+                    return form;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void CloneFromOneSensorToTheOther()
+        {
+            ObbevexRun run = new ObbevexRun();
+            run.Then(() => Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "1357"))
+                .Then(() => Program(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST, "2468"))
+                .Then(() => ((Button)run.Main.Controls["buttonClone"]).PerformClick())
+                .Then(() => Clone() != null)
+                .Then(() => ((RadioButton)Find(Clone().Controls["panelSource"], "Stn 1")).Checked = true);
+            CloneTo(run, "Stn 2");
+            string cloned = null;
+            run.Then(() => cloned = Read(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST));
+
+            using (new TrayRun("obbevex-clone", "--slots 2"))
+            {
+                Assert.True(run.Run(new string[0], 90), string.Join("; ", run.Messages));
+            }
+            Assert.Equal("1357", cloned);
+            Assert.Contains(ZalvaRel.CyneNo.ResString(145), run.Messages);
+        }
+    }
+}
