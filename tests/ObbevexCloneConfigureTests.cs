@@ -71,6 +71,11 @@ namespace Tests
         /// Runs the program until every step is done (then closes it) or the time is up; true
         /// when every step was done.
         /// </summary>
+        public string Failure
+        {
+            get { return "step " + m_Step + " of " + m_Steps.Count + "; messages: " + string.Join("; ", Messages); }
+        }
+
         public bool Run(string[] args, int seconds)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
@@ -188,10 +193,23 @@ namespace Tests
                 foreach (string name in destinations)
                     ((CheckBox)Find(destination, name)).Checked = true;
             });
-            run.Then(() => ((Panel)Clone().Controls["panelDestination"]).Enabled && Next(Clone()).Enabled)
-                .Then(() => Next(Clone()).PerformClick())
-                .Then(() => ((Panel)Clone().Controls["panelClone"]).Enabled)
-                .Then(() => Next(Clone()).PerformClick())
+            RunClone(run);
+        }
+
+        /// <summary>
+        /// Next up to the clone panel, then Next once more to clone.
+        /// </summary>
+        static void RunClone(ObbevexRun run)
+        {
+            run.Then(delegate
+            {
+                if (((Panel)Clone().Controls["panelClone"]).Enabled)
+                    return true;
+                if (Next(Clone()).Enabled)
+                    Next(Clone()).PerformClick();
+                return false;
+            });
+            run.Then(() => Next(Clone()).PerformClick())
                 .Then(() => Clone() == null);
         }
 
@@ -220,10 +238,130 @@ namespace Tests
 
             using (new TrayRun("obbevex-clone", "--slots 2"))
             {
-                Assert.True(run.Run(new string[0], 90), string.Join("; ", run.Messages));
+                Assert.True(run.Run(new string[0], 90), run.Failure);
             }
             Assert.Equal("1357", cloned);
             Assert.Contains(ZalvaRel.CyneNo.ResString(145), run.Messages);
+        }
+
+        static void StartCloneFrom(ObbevexRun run, string source)
+        {
+            run.Then(() => ((Button)run.Main.Controls["buttonClone"]).PerformClick())
+                .Then(() => Clone() != null)
+                .Then(() => ((RadioButton)Find(Clone().Controls["panelSource"], source)).Checked = true);
+        }
+
+        [Fact]
+        public void CloneFromASensorToAFileAndFromTheFileToAnotherSensor()
+        {
+            string name = "clone-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".ipx2";
+            Directory.CreateDirectory(SensorFiles);
+            ObbevexRun run = new ObbevexRun();
+            run.Then(() => Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "1470"))
+                .Then(() => Program(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST, "2580"));
+            StartCloneFrom(run, "Stn 1");
+            run.Then(() => ((Panel)Clone().Controls["panelSensorData"]).Enabled)
+                .Then(() => Next(Clone()).PerformClick())
+                .Then(delegate
+                {
+                    Panel destination = (Panel)Clone().Controls["panelDestination"];
+                    ((CheckBox)Find(destination, "Database")).Checked = false;
+                    ((CheckBox)Find(destination, "Sensor File")).Checked = true;
+                })
+                .Then(delegate
+                {
+                    ListView files = (ListView)Clone().Controls["panelDstSensorFile"].Controls["listViewDstSensorFiles"];
+                    files.Items.Add(name).Selected = true;
+                })
+;
+            RunClone(run);
+            StartCloneFrom(run, "Sensor File");
+            run.Then(delegate
+            {
+                ListView files = (ListView)Clone().Controls["panelSrcSensorFile"].Controls["listViewSrcSensorFiles"];
+                foreach (ListViewItem item in files.Items)
+                    item.Selected = (item.Text == name);
+            });
+            CloneTo(run, "Stn 2");
+            string cloned = null;
+            run.Then(() => cloned = Read(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST));
+
+            try
+            {
+                using (new TrayRun("obbevex-clone-file", "--slots 2"))
+                {
+                    Assert.True(run.Run(new string[0], 120), run.Failure);
+                }
+                Sensor saved = new Sensor((SensorPort)null, 0u);
+                Assert.True(saved.DeserializeSensor(new MemoryStream(File.ReadAllBytes(Path.Combine(SensorFiles, name)))));
+                Assert.Equal("1470", saved.SensorMap.RawValue(EMemoryID.OPRANGE1RST));
+                Assert.Equal("1470", cloned);
+            }
+            finally
+            {
+                File.Delete(Path.Combine(SensorFiles, name));
+            }
+        }
+
+        /// <summary>
+        /// A .ipx2 file named on the command line opens the clone wizard on its data once the scan
+        /// has found the tray.
+        /// </summary>
+        [Fact]
+        public void FileGivenOnTheCommandLineIsClonedToASensor()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "command-line-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".ipx2");
+            Sensor sensor = new Sensor(null, ESensorType.G4, EModelType.e18S, EVoltageType.DC, 20, 0u);
+            sensor.SensorMap.Value(EMemoryID.SWREV, "68");
+            sensor.SensorMap.Value(EMemoryID.OPRANGE1RST, "1593");
+            Assert.True(sensor.SerializeSensor(file));
+            ObbevexRun run = new ObbevexRun();
+            run.Then(() => Clone() != null);
+            CloneTo(run, "Stn 1");
+            string cloned = null;
+            run.Then(() => cloned = Read(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST));
+
+            try
+            {
+                using (new TrayRun("obbevex-clone-arg", "--slots 2"))
+                {
+                    Assert.True(run.Run(new string[] { file }, 90), run.Failure);
+                }
+                Assert.Equal("1593", cloned);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// With the button mode "slot 1 to slot 2", the tray's button clones slot 1 into slot 2.
+        /// </summary>
+        [Fact]
+        public void TrayButtonClonesTheFirstSlotIntoTheSecond()
+        {
+            ObbevexRun run = new ObbevexRun();
+            string cloned = null;
+            Global.Settings.SetValue(SettingKeys.ButtonMode, (int)EButtonMode.e1To2);
+            try
+            {
+                using (TrayRun tray = new TrayRun("obbevex-clone-button", "--slots 2"))
+                {
+                    run.Then(() => Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "1682"))
+                        .Then(() => Program(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST, "2793"))
+                        .Then(() => File.WriteAllText(Path.Combine(tray.Folder, "button"), ""))
+                        .Then(() => Clone() != null)
+                        .Then(() => Clone() == null)
+                        .Then(() => cloned = Read(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST));
+                    Assert.True(run.Run(new string[0], 90), run.Failure);
+                }
+            }
+            finally
+            {
+                Global.Settings.SetValue(SettingKeys.ButtonMode, (int)EButtonMode.None);
+            }
+            Assert.Equal("1682", cloned);
         }
     }
 }
