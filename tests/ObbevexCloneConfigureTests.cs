@@ -156,7 +156,7 @@ namespace Tests
         /// <summary>
         /// What the stand-in's sensor of a slot holds, read afresh.
         /// </summary>
-        static string Read(SensorPort port, EMemoryID id)
+        internal static string Read(SensorPort port, EMemoryID id)
         {
             Sensor sensor = new Sensor(port, 0u);
             Assert.True(sensor.SensorToMap(EModes.eCONFIG));
@@ -362,6 +362,90 @@ namespace Tests
                 Global.Settings.SetValue(SettingKeys.ButtonMode, (int)EButtonMode.None);
             }
             Assert.Equal("1682", cloned);
+        }
+    }
+
+    public class ObbevexConfigureTests
+    {
+        public static Form OpenForm(string typeName)
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form.GetType().Name == typeName)
+                    return form;
+            }
+            return null;
+        }
+
+        static T Field<T>(Form form, string name)
+        {
+            return (T)ObbevexRun.Field(form, name);
+        }
+
+        /// <summary>
+        /// A tray stand-in whose two sensors are made from an image of a G3 sensor.
+        /// </summary>
+        static TrayRun G3Tray(string name, string image)
+        {
+            new Sensor(null, ESensorType.G3, EModelType.e30S, EVoltageType.DC, 20, 0u).SerializeSensor(image);
+            return new TrayRun(name, "--slots 2 --image " + image);
+        }
+
+        /// <summary>
+        /// Opens Configure and reads the first sensor.
+        /// </summary>
+        static void OpenConfigure(ObbevexRun run)
+        {
+            run.Then(() => ((Button)run.Main.Controls["buttonConfigure"]).PerformClick())
+                .Then(() => OpenForm("FormConfigure") != null && Field<ComboBox>(OpenForm("FormConfigure"), "comboBoxSensorPorts").Items.Count == 2)
+                .Then(() => Field<ComboBox>(OpenForm("FormConfigure"), "comboBoxSensorPorts").SelectedIndex = 0)
+                .Then(() => Field<Label>(OpenForm("FormConfigure"), "labelSelectRead").Text == "Program sensor");
+        }
+
+        /// <summary>
+        /// Picks a line of the configuration list, changes a value in the form it opens, closes it.
+        /// </summary>
+        static void Change(ObbevexRun run, string line, string formName, Action<Form> change)
+        {
+            run.Then(delegate
+            {
+                ListView options = Field<ListView>(OpenForm("FormConfigure"), "listViewConfigurationOptions");
+                foreach (ListViewItem item in options.Items)
+                    item.Selected = (item.Text == line);
+            });
+            run.Then(() => OpenForm(formName) != null && OpenForm(formName).Visible)
+                .Then(() => change(OpenForm(formName)))
+                .Then(() => OpenForm(formName).Close())
+                .Then(() => OpenForm(formName) == null || !OpenForm(formName).Visible);
+        }
+
+        /// <summary>
+        /// A value changed in a configuration form is written and flashed by Program Sensor.
+        /// </summary>
+        [Fact]
+        public void ConfigureChangesAValueAndProgramsTheSensor()
+        {
+            ObbevexRun run = new ObbevexRun();
+            OpenConfigure(run);
+            bool before = false;
+            run.Then(delegate { before = ObbevexRun.Port(0).SensorMap.RawValue(EMemoryID.TIMEFLAG1RST2) == "True"; });
+            Change(run, "Output On / Off Delay", "FormConfigureOutputDelay", delegate(Form form)
+            {
+                // a click: the box changes, then its Click handler runs
+                CheckBox onDelay = Field<CheckBox>(form, "checkBoxOnDelayEnabled");
+                onDelay.Checked = !onDelay.Checked;
+                ObbevexRun.Call(form, "checkBoxOnDelayEnabled_Click", onDelay, EventArgs.Empty);
+            });
+            run.Then(() => Field<Button>(OpenForm("FormConfigure"), "buttonProgramSensor").PerformClick());
+            string programmed = null;
+            run.Then(() => programmed = ObbevexCloneTests.Read(ObbevexRun.Port(0), EMemoryID.TIMEFLAG1RST2));
+
+            using (new TrayRun("obbevex-configure", "--slots 2"))
+            {
+                Assert.True(run.Run(new string[0], 90), run.Failure);
+            }
+            Assert.Contains("Programming complete", run.Messages);
+            Assert.Equal((!before).ToString(), programmed);
         }
     }
 }
