@@ -145,7 +145,7 @@ namespace Tests
         /// <summary>
         /// Writes a value into the sensor of a slot and commits it.
         /// </summary>
-        static void Program(SensorPort port, EMemoryID id, string value)
+        internal static void Program(SensorPort port, EMemoryID id, string value)
         {
             Assert.Equal(0, port.LoadSensorMap(EModes.eCONFIG));
             port.SensorMap.Value(id, value);
@@ -447,5 +447,32 @@ namespace Tests
             Assert.Contains("Programming complete", run.Messages);
             Assert.Equal((!before).ToString(), programmed);
         }
-    }
+    
+        /// <summary>
+        /// Tools > User Configuration > Store keeps the sensor's configuration, Restore brings it
+        /// back; Tools > Restore Factory Defaults brings back the factory's.
+        /// </summary>
+        [Fact]
+        public void UserConfigurationIsStoredAndRestoredAndFactoryDefaultsRestored()
+        {
+            ObbevexRun run = new ObbevexRun();
+            string restored = null, factory = null;
+            run.Then(() => ObbevexCloneTests.Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "1111"));
+            OpenConfigure(run);
+            run.Then(() => Field<MenuItem>(OpenForm("FormConfigure"), "menuItemUserConfigurationStore").PerformClick())
+                .Then(() => ObbevexCloneTests.Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "2222"))
+                .Then(() => Field<MenuItem>(OpenForm("FormConfigure"), "menuItemUserConfigurationRestore").PerformClick())
+                .Then(() => restored = ObbevexCloneTests.Read(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST))
+                .Then(() => Field<MenuItem>(OpenForm("FormConfigure"), "menuItemRestoreFactoryDefaults").PerformClick())
+                .Then(() => factory = ObbevexCloneTests.Read(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST));
+
+            using (new TrayRun("obbevex-user-configuration", "--slots 2"))
+            {
+                Assert.True(run.Run(new string[0], 90), run.Failure);
+            }
+            Assert.Equal(new[] { "Success", "Success", "Success" }, run.Messages);
+            Assert.Equal("1111", restored);
+            Assert.Equal("0", factory);
+        }
+}
 }

@@ -216,10 +216,13 @@ namespace TrayStandIn
                     m_Factory = (byte[])m_Ram.Clone();
                     return new byte[] { Ack };
                 case ESensorCMD.UserCnfgRestore:
+                    // a restored configuration is committed, as FlashQuery then tells
                     m_Ram = (byte[])m_User.Clone();
+                    m_Eeprom = (byte[])m_Ram.Clone();
                     return new byte[] { Ack };
                 case ESensorCMD.FactoryRestore:
                     m_Ram = (byte[])m_Factory.Clone();
+                    m_Eeprom = (byte[])m_Ram.Clone();
                     return new byte[] { Ack };
                 case ESensorCMD.ClearErrorCode:
                     m_ErrorCode = 0;
