@@ -228,10 +228,8 @@ namespace Tests
         {
             ObbevexRun run = new ObbevexRun();
             run.Then(() => Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "1357"))
-                .Then(() => Program(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST, "2468"))
-                .Then(() => ((Button)run.Main.Controls["buttonClone"]).PerformClick())
-                .Then(() => Clone() != null)
-                .Then(() => ((RadioButton)Find(Clone().Controls["panelSource"], "Stn 1")).Checked = true);
+                .Then(() => Program(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST, "2468"));
+            StartCloneFrom(run, "Stn 1");
             CloneTo(run, "Stn 2");
             string cloned = null;
             run.Then(() => cloned = Read(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST));
@@ -242,6 +240,30 @@ namespace Tests
             }
             Assert.Equal("1357", cloned);
             Assert.Contains(ZalvaRel.CyneNo.ResString(145), run.Messages);
+        }
+
+        /// <summary>
+        /// Sensors the clone finds incompatible are written only when the user accepts the
+        /// warning; cancelled, the destination keeps its configuration.
+        /// </summary>
+        [Fact]
+        public void IncompatibleCloneIsNotWrittenWhenTheWarningIsCancelled()
+        {
+            ObbevexRun run = new ObbevexRun();
+            run.AcceptCloneWarning = false;
+            run.Then(() => Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "1357"))
+                .Then(() => Program(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST, "2468"));
+            StartCloneFrom(run, "Stn 1");
+            CloneTo(run, "Stn 2");
+            string kept = null;
+            run.Then(() => kept = Read(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST));
+
+            using (new TrayRun("obbevex-clone-cancel", "--slots 2"))
+            {
+                Assert.True(run.Run(new string[0], 90), run.Failure);
+            }
+            Assert.Equal("2468", kept);
+            Assert.Equal(new[] { ZalvaRel.CyneNo.ResString(528) }, run.Messages);
         }
 
         static void StartCloneFrom(ObbevexRun run, string source)
