@@ -84,8 +84,8 @@ namespace Tests
             timer.Tick += delegate
             {
                 AnswerDialogs();
-                if (Main == null && Application.OpenForms.Count > 0)
-                    Main = Application.OpenForms[0];
+                if (Main == null)
+                    Main = OpenForm<FormMain>();
                 if (Main == null || m_Busy)
                     return;
                 bool linked = Global.SensorPorts.Count == 2;
@@ -94,6 +94,12 @@ namespace Tests
                 if ((linked && m_Step == m_Steps.Count) || DateTime.Now > end)
                 {
                     timer.Stop();
+                    // the forms left open go with the program
+                    foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
+                    {
+                        if (form != Main)
+                            form.Close();
+                    }
                     Main.Close();
                     return;
                 }
