@@ -1,0 +1,506 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BralaVex;
+using BriroMex;
+using BriroMexPort;
+using iObbevex_Programmer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// ObbevexView started by FormMain.Main against the tray stand-in (two slots), driven by a
+    /// timer on its own UI thread as a user would: steps run one after the other once the scan has
+    /// found both sensors; message boxes are answered (their texts kept) and the clone warning is
+    /// accepted.
+    /// </summary>
+    class ObbevexRun
+    {
+        public readonly List<string> Messages = new List<string>();
+        public Form Main;
+        public bool AcceptCloneWarning = true;
+        readonly List<Func<bool>> m_Steps = new List<Func<bool>>();
+        int m_Step;
+        bool m_Busy;
+
+        /// <summary>
+        /// A step is tried on every tick until it returns true; it runs on the UI thread after
+        /// the tick has returned, so what it starts may run its own message loops.
+        /// </summary>
+        public ObbevexRun Then(Func<bool> step)
+        {
+            m_Steps.Add(step);
+            return this;
+        }
+
+        public ObbevexRun Then(Action action)
+        {
+            return Then(() => { action(); return true; });
+        }
+
+        public static SensorPort Port(int index)
+        {
+            return (SensorPort)Global.SensorPorts[index];
+        }
+
+        public static T OpenForm<T>() where T : Form
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form is T)
+                    return (T)form;
+            }
+            return null;
+        }
+
+        public static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        public static void Call(object o, string name, params object[] args)
+        {
+            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        /// <summary>
+        /// Runs the program until every step is done (then closes it) or the time is up; true
+        /// when every step was done.
+        /// </summary>
+        public string Failure
+        {
+            get { return "step " + m_Step + " of " + m_Steps.Count + "; messages: " + string.Join("; ", Messages); }
+        }
+
+        public bool Run(string[] args, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                AnswerDialogs();
+                if (Main == null)
+                    Main = OpenForm<FormMain>();
+                if (Main == null || m_Busy)
+                    return;
+                bool linked = Global.SensorPorts.Count == 2;
+                foreach (SensorPort port in Global.SensorPorts)
+                    linked &= port.Sensor != null && port.IsSensorLinked;
+                if ((linked && m_Step == m_Steps.Count) || DateTime.Now > end)
+                {
+                    timer.Stop();
+                    // the forms left open go with the program
+                    foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
+                    {
+                        if (form != Main)
+                            form.Close();
+                    }
+                    Main.Close();
+                    return;
+                }
+                if (!linked)
+                    return;
+                m_Busy = true;
+                Main.BeginInvoke((MethodInvoker)delegate
+                {
+                    try
+                    {
+                        if (m_Steps[m_Step]())
+                            m_Step++;
+                    }
+                    finally
+                    {
+                        m_Busy = false;
+                    }
+                });
+            };
+            timer.Start();
+            typeof(FormMain).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
+            timer.Dispose();
+            return m_Step == m_Steps.Count;
+        }
+
+        void AnswerDialogs()
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form.GetType().Name == "MessageBoxForm" && form.Visible)
+                {
+                    Messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+                    form.DialogResult = DialogResult.Cancel;
+                    return;
+                }
+                Panel warning = form.Controls["panelWarning"] as Panel;
+                if (warning != null && warning.Enabled)
+                {
+                    ((Button)warning.Controls[AcceptCloneWarning ? "buttonWarningOK" : "buttonWarningCancel"]).PerformClick();
+                }
+            }
+        }
+    }
+
+    public class ObbevexCloneTests
+    {
+        const string SensorFiles = @"\My Documents";
+
+        /// <summary>
+        /// Writes a value into the sensor of a slot and commits it.
+        /// </summary>
+        internal static void Program(SensorPort port, EMemoryID id, string value)
+        {
+            Assert.Equal(0, port.LoadSensorMap(EModes.eCONFIG));
+            port.SensorMap.Value(id, value);
+            Assert.True(port.SaveSensorMap(EModes.eCONFIG));
+            Assert.True(port.Flash());
+        }
+
+        /// <summary>
+        /// What the stand-in's sensor of a slot holds, read afresh.
+        /// </summary>
+        internal static string Read(SensorPort port, EMemoryID id)
+        {
+            Sensor sensor = new Sensor(port, 0u);
+            Assert.True(sensor.SensorToMap(EModes.eCONFIG));
+            return sensor.SensorMap.RawValue(id);
+        }
+
+        static Control Find(Control parent, string textStart)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (control.Text.TrimStart().StartsWith(textStart))
+                    return control;
+            }
+            throw new InvalidOperationException("no control " + textStart);
+        }
+
+        static Button Next(Form clone)
+        {
+            return (Button)clone.Controls["buttonNext"];
+        }
+
+        /// <summary>
+        /// In the clone wizard, from the sensor data panel on: the destination(s), then Next until
+        /// the clone has run.
+        /// </summary>
+        static void CloneTo(ObbevexRun run, params string[] destinations)
+        {
+            run.Then(() => ((Panel)Clone().Controls["panelSensorData"]).Enabled)
+                .Then(() => Next(Clone()).PerformClick());
+            run.Then(delegate
+            {
+                Panel destination = (Panel)Clone().Controls["panelDestination"];
+                ((CheckBox)Find(destination, "Database")).Checked = false;
+                foreach (string name in destinations)
+                    ((CheckBox)Find(destination, name)).Checked = true;
+            });
+            RunClone(run);
+        }
+
+        /// <summary>
+        /// Next up to the clone panel, then Next once more to clone.
+        /// </summary>
+        static void RunClone(ObbevexRun run)
+        {
+            run.Then(delegate
+            {
+                if (((Panel)Clone().Controls["panelClone"]).Enabled)
+                    return true;
+                if (Next(Clone()).Enabled)
+                    Next(Clone()).PerformClick();
+                return false;
+            });
+            run.Then(() => Next(Clone()).PerformClick())
+                .Then(() => Clone() == null);
+        }
+
+        static Form Clone()
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form.GetType().Name == "FormClone")
+                    return form;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void CloneFromOneSensorToTheOther()
+        {
+            ObbevexRun run = new ObbevexRun();
+            run.Then(() => Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "1357"))
+                .Then(() => Program(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST, "2468"));
+            StartCloneFrom(run, "Stn 1");
+            CloneTo(run, "Stn 2");
+            string cloned = null;
+            run.Then(() => cloned = Read(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST));
+
+            using (new TrayRun("obbevex-clone", "--slots 2"))
+            {
+                Assert.True(run.Run(new string[0], 90), run.Failure);
+            }
+            Assert.Equal("1357", cloned);
+            Assert.Contains(ZalvaRel.CyneNo.ResString(145), run.Messages);
+        }
+
+        /// <summary>
+        /// Sensors the clone finds incompatible are written only when the user accepts the
+        /// warning; cancelled, the destination keeps its configuration.
+        /// </summary>
+        [Fact]
+        public void IncompatibleCloneIsNotWrittenWhenTheWarningIsCancelled()
+        {
+            ObbevexRun run = new ObbevexRun();
+            run.AcceptCloneWarning = false;
+            run.Then(() => Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "1357"))
+                .Then(() => Program(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST, "2468"));
+            StartCloneFrom(run, "Stn 1");
+            CloneTo(run, "Stn 2");
+            string kept = null;
+            run.Then(() => kept = Read(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST));
+
+            using (new TrayRun("obbevex-clone-cancel", "--slots 2"))
+            {
+                Assert.True(run.Run(new string[0], 90), run.Failure);
+            }
+            Assert.Equal("2468", kept);
+            Assert.Equal(new[] { ZalvaRel.CyneNo.ResString(528) }, run.Messages);
+        }
+
+        static void StartCloneFrom(ObbevexRun run, string source)
+        {
+            run.Then(() => ((Button)run.Main.Controls["buttonClone"]).PerformClick())
+                .Then(() => Clone() != null)
+                .Then(() => ((RadioButton)Find(Clone().Controls["panelSource"], source)).Checked = true);
+        }
+
+        [Fact]
+        public void CloneFromASensorToAFileAndFromTheFileToAnotherSensor()
+        {
+            string name = "clone-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".ipx2";
+            Directory.CreateDirectory(SensorFiles);
+            ObbevexRun run = new ObbevexRun();
+            run.Then(() => Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "1470"))
+                .Then(() => Program(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST, "2580"));
+            StartCloneFrom(run, "Stn 1");
+            run.Then(() => ((Panel)Clone().Controls["panelSensorData"]).Enabled)
+                .Then(() => Next(Clone()).PerformClick())
+                .Then(delegate
+                {
+                    Panel destination = (Panel)Clone().Controls["panelDestination"];
+                    ((CheckBox)Find(destination, "Database")).Checked = false;
+                    ((CheckBox)Find(destination, "Sensor File")).Checked = true;
+                })
+                .Then(delegate
+                {
+                    ListView files = (ListView)Clone().Controls["panelDstSensorFile"].Controls["listViewDstSensorFiles"];
+                    files.Items.Add(name).Selected = true;
+                })
+;
+            RunClone(run);
+            StartCloneFrom(run, "Sensor File");
+            run.Then(delegate
+            {
+                ListView files = (ListView)Clone().Controls["panelSrcSensorFile"].Controls["listViewSrcSensorFiles"];
+                foreach (ListViewItem item in files.Items)
+                    item.Selected = (item.Text == name);
+            });
+            CloneTo(run, "Stn 2");
+            string cloned = null;
+            run.Then(() => cloned = Read(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST));
+
+            try
+            {
+                using (new TrayRun("obbevex-clone-file", "--slots 2"))
+                {
+                    Assert.True(run.Run(new string[0], 120), run.Failure);
+                }
+                Sensor saved = new Sensor((SensorPort)null, 0u);
+                Assert.True(saved.DeserializeSensor(new MemoryStream(File.ReadAllBytes(Path.Combine(SensorFiles, name)))));
+                Assert.Equal("1470", saved.SensorMap.RawValue(EMemoryID.OPRANGE1RST));
+                Assert.Equal("1470", cloned);
+            }
+            finally
+            {
+                File.Delete(Path.Combine(SensorFiles, name));
+            }
+        }
+
+        /// <summary>
+        /// A .ipx2 file named on the command line opens the clone wizard on its data once the scan
+        /// has found the tray.
+        /// </summary>
+        [Fact]
+        public void FileGivenOnTheCommandLineIsClonedToASensor()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "command-line-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".ipx2");
+            Sensor sensor = new Sensor(null, ESensorType.G4, EModelType.e18S, EVoltageType.DC, 20, 0u);
+            sensor.SensorMap.Value(EMemoryID.SWREV, "68");
+            sensor.SensorMap.Value(EMemoryID.OPRANGE1RST, "1593");
+            Assert.True(sensor.SerializeSensor(file));
+            ObbevexRun run = new ObbevexRun();
+            run.Then(() => Clone() != null);
+            CloneTo(run, "Stn 1");
+            string cloned = null;
+            run.Then(() => cloned = Read(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST));
+
+            try
+            {
+                using (new TrayRun("obbevex-clone-arg", "--slots 2"))
+                {
+                    Assert.True(run.Run(new string[] { file }, 90), run.Failure);
+                }
+                Assert.Equal("1593", cloned);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// With the button mode "slot 1 to slot 2", the tray's button clones slot 1 into slot 2.
+        /// </summary>
+        [Fact]
+        public void TrayButtonClonesTheFirstSlotIntoTheSecond()
+        {
+            ObbevexRun run = new ObbevexRun();
+            string cloned = null;
+            Global.Settings.SetValue(SettingKeys.ButtonMode, (int)EButtonMode.e1To2);
+            try
+            {
+                using (TrayRun tray = new TrayRun("obbevex-clone-button", "--slots 2"))
+                {
+                    run.Then(() => Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "1682"))
+                        .Then(() => Program(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST, "2793"))
+                        .Then(() => File.WriteAllText(Path.Combine(tray.Folder, "button"), ""))
+                        .Then(() => Clone() != null)
+                        .Then(() => Clone() == null)
+                        .Then(() => cloned = Read(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST));
+                    Assert.True(run.Run(new string[0], 90), run.Failure);
+                }
+            }
+            finally
+            {
+                Global.Settings.SetValue(SettingKeys.ButtonMode, (int)EButtonMode.None);
+            }
+            Assert.Equal("1682", cloned);
+        }
+    }
+
+    public class ObbevexConfigureTests
+    {
+        public static Form OpenForm(string typeName)
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form.GetType().Name == typeName)
+                    return form;
+            }
+            return null;
+        }
+
+        static T Field<T>(Form form, string name)
+        {
+            return (T)ObbevexRun.Field(form, name);
+        }
+
+        /// <summary>
+        /// A tray stand-in whose two sensors are made from an image of a G3 sensor.
+        /// </summary>
+        static TrayRun G3Tray(string name, string image)
+        {
+            new Sensor(null, ESensorType.G3, EModelType.e30S, EVoltageType.DC, 20, 0u).SerializeSensor(image);
+            return new TrayRun(name, "--slots 2 --image " + image);
+        }
+
+        /// <summary>
+        /// Opens Configure and reads the first sensor.
+        /// </summary>
+        static void OpenConfigure(ObbevexRun run)
+        {
+            run.Then(() => ((Button)run.Main.Controls["buttonConfigure"]).PerformClick())
+                .Then(() => OpenForm("FormConfigure") != null && Field<ComboBox>(OpenForm("FormConfigure"), "comboBoxSensorPorts").Items.Count == 2)
+                .Then(() => Field<ComboBox>(OpenForm("FormConfigure"), "comboBoxSensorPorts").SelectedIndex = 0)
+                .Then(() => Field<Label>(OpenForm("FormConfigure"), "labelSelectRead").Text == "Program sensor");
+        }
+
+        /// <summary>
+        /// Picks a line of the configuration list, changes a value in the form it opens, closes it.
+        /// </summary>
+        static void Change(ObbevexRun run, string line, string formName, Action<Form> change)
+        {
+            run.Then(delegate
+            {
+                ListView options = Field<ListView>(OpenForm("FormConfigure"), "listViewConfigurationOptions");
+                foreach (ListViewItem item in options.Items)
+                    item.Selected = (item.Text == line);
+            });
+            run.Then(() => OpenForm(formName) != null && OpenForm(formName).Visible)
+                .Then(() => change(OpenForm(formName)))
+                .Then(() => OpenForm(formName).Close())
+                .Then(() => OpenForm(formName) == null || !OpenForm(formName).Visible);
+        }
+
+        /// <summary>
+        /// A value changed in a configuration form is written and flashed by Program Sensor.
+        /// </summary>
+        [Fact]
+        public void ConfigureChangesAValueAndProgramsTheSensor()
+        {
+            ObbevexRun run = new ObbevexRun();
+            OpenConfigure(run);
+            bool before = false;
+            run.Then(delegate { before = ObbevexRun.Port(0).SensorMap.RawValue(EMemoryID.TIMEFLAG1RST2) == "True"; });
+            Change(run, "Output On / Off Delay", "FormConfigureOutputDelay", delegate(Form form)
+            {
+                // a click: the box changes, then its Click handler runs
+                CheckBox onDelay = Field<CheckBox>(form, "checkBoxOnDelayEnabled");
+                onDelay.Checked = !onDelay.Checked;
+                ObbevexRun.Call(form, "checkBoxOnDelayEnabled_Click", onDelay, EventArgs.Empty);
+            });
+            run.Then(() => Field<Button>(OpenForm("FormConfigure"), "buttonProgramSensor").PerformClick());
+            string programmed = null;
+            run.Then(() => programmed = ObbevexCloneTests.Read(ObbevexRun.Port(0), EMemoryID.TIMEFLAG1RST2));
+
+            using (new TrayRun("obbevex-configure", "--slots 2"))
+            {
+                Assert.True(run.Run(new string[0], 90), run.Failure);
+            }
+            Assert.Contains("Programming complete", run.Messages);
+            Assert.Equal((!before).ToString(), programmed);
+        }
+    
+        /// <summary>
+        /// Tools > User Configuration > Store keeps the sensor's configuration, Restore brings it
+        /// back; Tools > Restore Factory Defaults brings back the factory's.
+        /// </summary>
+        [Fact]
+        public void UserConfigurationIsStoredAndRestoredAndFactoryDefaultsRestored()
+        {
+            ObbevexRun run = new ObbevexRun();
+            string restored = null, factory = null;
+            run.Then(() => ObbevexCloneTests.Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "1111"));
+            OpenConfigure(run);
+            run.Then(() => Field<MenuItem>(OpenForm("FormConfigure"), "menuItemUserConfigurationStore").PerformClick())
+                .Then(() => ObbevexCloneTests.Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "2222"))
+                .Then(() => Field<MenuItem>(OpenForm("FormConfigure"), "menuItemUserConfigurationRestore").PerformClick())
+                .Then(() => restored = ObbevexCloneTests.Read(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST))
+                .Then(() => Field<MenuItem>(OpenForm("FormConfigure"), "menuItemRestoreFactoryDefaults").PerformClick())
+                .Then(() => factory = ObbevexCloneTests.Read(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST));
+
+            using (new TrayRun("obbevex-user-configuration", "--slots 2"))
+            {
+                Assert.True(run.Run(new string[0], 90), run.Failure);
+            }
+            Assert.Equal(new[] { "Success", "Success", "Success" }, run.Messages);
+            Assert.Equal("1111", restored);
+            Assert.Equal("0", factory);
+        }
+}
+}
