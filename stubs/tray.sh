@@ -2,6 +2,7 @@
 # Starts or stops the tray stand-in (stubs/tray) on a serial pseudo-terminal pair made by socat.
 #   stubs/tray.sh start [--dir RUN] [--slots N] [--mode tray|rp1] [--port N] [--image FILE.ipx2]
 #   stubs/tray.sh button [--dir RUN]     one press of the tray button
+#   stubs/tray.sh lift|place [--dir RUN] the Rp1 taken off the sensor's face / put back on it
 #   stubs/tray.sh stop [--dir RUN]
 # RUN (default: run/ at the top of the repository) gets the link COM<port> (default COM1) to the
 # programs' end; start the programs (or tests) with RUN as working folder and
@@ -35,7 +36,7 @@ case "$action" in
         stop
         exe="$here/tray/bin/Debug/net48/Tray.exe"
         [ -f "$exe" ] || dotnet build "$here/tray/Tray.csproj" -nologo -v q >/dev/null || exit 1
-        rm -f "$run/COM$port" "$run/tray" "$run/button"
+        rm -f "$run/COM$port" "$run/tray" "$run/button" "$run/lifted"
         socat "pty,raw,echo=0,link=$run/COM$port" "pty,raw,echo=0,link=$run/tray" >"$run/socat.log" 2>&1 &
         echo $! >"$run/socat.pid"
         for i in $(seq 50); do [ -e "$run/tray" ] && [ -e "$run/COM$port" ] && break; sleep 0.1; done
@@ -47,6 +48,8 @@ case "$action" in
         echo "tray stand-in: $what on $run/COM$port"
         ;;
     button) touch "$run/button" ;;
+    lift) touch "$run/lifted" ;;
+    place) rm -f "$run/lifted" ;;
     stop) stop ;;
-    *) echo "usage: $0 start|stop|button [--dir RUN] [--slots N] [--mode tray|rp1] [--port N] [--image FILE.ipx2]" >&2; exit 2 ;;
+    *) echo "usage: $0 start|stop|button|lift|place [--dir RUN] [--slots N] [--mode tray|rp1] [--port N] [--image FILE.ipx2]" >&2; exit 2 ;;
 esac

@@ -6,7 +6,9 @@
 // from a .ipx2 file), answers from what it holds and keeps what is written.
 //
 // Usage: mono Tray.exe <pty> [slots] [tray|rp1] [sensor.ipx2]
-// A file named "button" in the working folder is taken as one press of the tray button.
+// A file named "button" in the working folder is taken as one press of the tray button; while a
+// file named "lifted" is there, the Rp1 is off the sensor's face (it answers its status 0xFF and
+// passes nothing to the sensor).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -388,6 +390,11 @@ namespace TrayStandIn
             if (message[0] == (byte)ESensorCMD.ReturnCPORT)
             {
                 return new byte[] { Rp1Firmware };
+            }
+            if (File.Exists("lifted"))
+            {
+                // the Rp1 alone: its own status, no sensor behind it
+                return (message[0] == (byte)ESensorCMD.ReadStatusByteMaster) ? new byte[] { 0xFF } : null;
             }
             byte[] answer = sensor.Command(message, false);
             if (answer != null && answer.Length == 4 &&
