@@ -66,6 +66,7 @@ namespace Tests
                 finally
                 {
                     check.Stop();
+                    TrayProgrammerCloneTeachTests.EndMain();
                 }
             }
             Assert.Equal(2, found);

@@ -3000,6 +3000,12 @@ namespace TrayProgrammer
         //----------------------------------------------------------------------------
         internal void DeviceStatusChange(int PortID, byte item, byte val)
         {
+            // Raised from the frammer's status timer thread; the clone it may start shows forms.
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Frammer.DeviceStatusChangeHandler(DeviceStatusChange), new object[] { PortID, item, val });
+                return;
+            }
             // Only bit 0 of val is examined, and only for status item 4 (Tp1) and item 1 (the
             // Tp1S tray button). Every other item and bit pattern is ignored.
             switch ((BralaVex.EDevice)item)

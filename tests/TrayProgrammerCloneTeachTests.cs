@@ -1,0 +1,464 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using BralaVex;
+using BriroMex;
+using BriroMexPort;
+using SelreRo;
+using TrayProgrammer.Controls;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace Tests
+{
+	/// <summary>
+	/// TrayProgrammer's Clone and Teach tabs through their own controls, against the tray stand-in
+	/// (a tray, or the Rp1 for Teach), with a TrayProgrammer.mdb in a new folder. Modal dialogs
+	/// are answered as a user would, by a timer on the test's thread.
+	/// </summary>
+	public class TrayProgrammerCloneTeachTests : IDisposable
+	{
+		readonly string m_Folder = Path.Combine(Path.GetTempPath(), "tpclone-" + Guid.NewGuid().ToString("N"));
+		readonly string m_OldDBPath = new CytaVel.RegistrySettings().DBPath;
+		readonly Timer m_Timer = new Timer();
+		Func<Form, bool> m_Answer = delegate { return false; };
+		readonly ArrayList m_Messages = new ArrayList();
+		readonly ArrayList m_Warnings = new ArrayList();
+		CommunicationPortCollection m_Ports;
+		readonly ArrayList m_SensorPorts = new ArrayList();
+
+		// the Windows stand-in's FlashWindow: with FALSE it clears the flash and tells whether it was on
+		[DllImport("libuser32.so")]
+		static extern int FlashWindow(int hwnd, int bInvert);
+
+		public TrayProgrammerCloneTeachTests()
+		{
+			Directory.CreateDirectory(m_Folder);
+			TrayProgrammerDataTests.UseDatabase(Path.Combine(m_Folder, "TrayProgrammer.mdb"));
+			// message boxes are noted and closed, a clone warning is noted and accepted
+			m_Timer.Interval = 50;
+			m_Timer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+				{
+					if (!form.Visible || m_Answer(form))
+						continue;
+					if (form.GetType().Name == "MessageBoxForm")
+					{
+						// Mono's message box draws its text, kept in this field
+						m_Messages.Add(form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+						form.Close();
+					}
+					else if (form.GetType().Name == "ExitQuestion")
+						form.AcceptButton.PerformClick();
+					else if (form.GetType().Name == "FormCloneWarning")
+					{
+						m_Warnings.Add(Find<TextBox>(form, "textBoxDetails").Text);
+						Find<Button>(form, "buttonOK").PerformClick();
+					}
+				}
+			};
+			m_Timer.Start();
+		}
+
+		public void Dispose()
+		{
+			m_Timer.Dispose();
+			if (m_Ports != null)
+			{
+				foreach (SensorPort port in m_SensorPorts)
+					port.LinkChecking = false;
+				m_Ports.Item(0).DetapeldaTia();
+			}
+			foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+				form.Close();
+			TrayProgrammerDataTests.UseDatabase(m_OldDBPath);
+			Directory.Delete(m_Folder, true);
+		}
+
+		static T Find<T>(Control parent, string name) where T : Control
+		{
+			return parent.Controls.Find(name, true).OfType<T>().First();
+		}
+
+		// the stand-in's sensor ports, once each holds its sensor
+		ArrayList SensorPorts()
+		{
+			m_Ports = new CommunicationPortCollection("1", new Hashtable());
+			m_Ports.Item(0).AttapeldaTia(m_SensorPorts);
+			for (int i = 0; i < 300 && m_SensorPorts.Cast<SensorPort>().Any(p => p.Sensor == null); i++)
+				Thread.Sleep(100);
+			Assert.DoesNotContain(m_SensorPorts.Cast<SensorPort>(), p => p.Sensor == null);
+			return m_SensorPorts;
+		}
+
+		static SensorPort Port(ArrayList ports, int slot)
+		{
+			return ports.Cast<SensorPort>().First(p => p.TraySlot == slot);
+		}
+
+		// a configuration value read from the sensor itself
+		static string SensorValue(SensorPort port, EMemoryID id)
+		{
+			Sensor sensor = new Sensor(port, 0u);
+			Assert.True(sensor.SensorToMap(EModes.eCONFIG));
+			return sensor.SensorMap.RawValue(id);
+		}
+
+		static void Program(SensorPort port, EMemoryID id, string value)
+		{
+			Assert.Equal(0, port.LoadSensorMap(EModes.eCONFIG));
+			port.SensorMap.Value(id, value);
+			Assert.True(port.SaveSensorMap(EModes.eCONFIG));
+			Assert.True(port.Flash());
+		}
+
+		// the Clone tab with its rows for these ports
+		static UCClone ShowClone(ArrayList ports)
+		{
+			Form host = new Form();
+			host.Size = new System.Drawing.Size(640, 440);
+			UCClone clone = new UCClone();
+			host.Controls.Add(clone);
+			host.Show();
+			clone.SensorPorts = ports;
+			Application.DoEvents();
+			return clone;
+		}
+
+		static void Check<T>(UCClone clone, string row) where T : ButtonBase
+		{
+			T button = Find<T>(clone, row);
+			if (button is RadioButton)
+				((RadioButton)(object)button).Checked = true;
+			else
+				((CheckBox)(object)button).Checked = true;
+			Application.DoEvents();
+		}
+
+		static void StartCloning(UCClone clone)
+		{
+			Find<Button>(clone, "buttonClone").PerformClick();
+			Application.DoEvents();
+		}
+
+		[Fact]
+		public void CloneFromOneSensorToTheOthersWarnsThenFlashes()
+		{
+			using (new TrayRun("tp-clone", "--slots 3"))
+			{
+				ArrayList ports = SensorPorts();
+				Program(Port(ports, 1), EMemoryID.OPRANGE1RST, "2345");
+				UCClone clone = ShowClone(ports);
+				Check<RadioButton>(clone, Port(ports, 1).PortDescription);
+				Check<CheckBox>(clone, Port(ports, 2).PortDescription);
+				Check<CheckBox>(clone, Port(ports, 3).PortDescription);
+				StartCloning(clone);
+
+				Assert.Equal(2, m_Warnings.Count);
+				Assert.Equal(new object[] { ZalvaRel.CyneNo.ResString(145) }, m_Messages.ToArray());
+				Assert.Equal("2345", SensorValue(Port(ports, 2), EMemoryID.OPRANGE1RST));
+				Assert.Equal("2345", SensorValue(Port(ports, 3), EMemoryID.OPRANGE1RST));
+				// the flashes at the end leave the window flashing
+				Assert.Equal(1, FlashWindow(clone.Handle.ToInt32(), 0));
+			}
+		}
+			// a sensor image file saved by the library, as another TrayProgrammer would save it
+		string SensorFile(EModelType model, uint serialNumber)
+		{
+			Sensor sensor = new Sensor(null, ESensorType.G4, model, EVoltageType.DC, 20, 0u);
+			sensor.SensorMap.Value(EMemoryID.SWREV, "68");
+			sensor.SensorMap.Value(EMemoryID.SERIALNUMBER, serialNumber.ToString());
+			sensor.SensorMap.Value(EMemoryID.OPRANGE1RST, "2345");
+			string file = Path.Combine(m_Folder, model + "-" + serialNumber + ".ipx2");
+			Assert.True(sensor.SerializeSensor(file));
+			return file;
+		}
+
+		[Fact]
+		public void CloneToAnIpx2FileAndFromOne()
+		{
+			using (new TrayRun("tp-clone", "--slots 2"))
+			{
+				ArrayList ports = SensorPorts();
+				Program(Port(ports, 1), EMemoryID.OPRANGE1RST, "2345");
+				string file = Path.Combine(m_Folder, "Stn1.ipx2");
+				m_Answer = f => TrayProgrammerDataTests.AnswerFile(f, file);
+				UCClone clone = ShowClone(ports);
+				Check<RadioButton>(clone, Port(ports, 1).PortDescription);
+				Check<CheckBox>(clone, "Sensor.ipx2");
+				StartCloning(clone);
+				Assert.True(File.Exists(file));
+
+				// the file is the source for the sensor in slot 2
+				Find<Button>(clone, "buttonReselect").PerformClick();
+				Check<RadioButton>(clone, "Sensor.ipx2");
+				Check<CheckBox>(clone, Port(ports, 2).PortDescription);
+				StartCloning(clone);
+				Assert.Equal(new object[] { ZalvaRel.CyneNo.ResString(145), ZalvaRel.CyneNo.ResString(145) }, m_Messages.ToArray());
+				Assert.Equal("2345", SensorValue(Port(ports, 2), EMemoryID.OPRANGE1RST));
+			}
+		}
+
+		[Fact]
+		public void IncompatibleCloneCancelledAtItsWarningLeavesTheSensor()
+		{
+			using (new TrayRun("tp-clone", "--slots 1"))
+			{
+				ArrayList ports = SensorPorts();
+				string before = SensorValue(Port(ports, 1), EMemoryID.OPRANGE1RST);
+				string file = SensorFile(EModelType.e30S, 77);
+				m_Answer = delegate(Form f)
+				{
+					if (f.GetType().Name != "FormCloneWarning")
+						return TrayProgrammerDataTests.AnswerFile(f, file);
+					m_Warnings.Add(Find<TextBox>(f, "textBoxDetails").Text);
+					Find<Button>(f, "buttonCancel").PerformClick();
+					return true;
+				};
+				UCClone clone = ShowClone(ports);
+				Check<RadioButton>(clone, "Sensor.ipx2");
+				Check<CheckBox>(clone, Port(ports, 1).PortDescription);
+				StartCloning(clone);
+				Assert.Contains("Incompatible models", (string)m_Warnings[0]);
+				Assert.Equal(new object[] { ZalvaRel.CyneNo.ResString(528) }, m_Messages.ToArray());
+				Assert.Equal(before, SensorValue(Port(ports, 1), EMemoryID.OPRANGE1RST));
+			}
+		}
+
+		[Fact]
+		public void SuperUserCloneGivesASensorWithoutSerialNumberTheCountersNext()
+		{
+			string key = (string)typeof(CytaVel.RegistrySettings).GetField("sWindowKEY", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(new CytaVel.RegistrySettings());
+			using (Microsoft.Win32.RegistryKey settings = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("SOFTWARE").CreateSubKey(key))
+				settings.SetValue("UserAccessLevel", (int)EPassword.eDEVELOPER2);
+			try
+			{
+				using (new TrayRun("tp-clone", "--slots 2 --image " + SensorFile(EModelType.e18S, 0)))
+				{
+					ArrayList ports = SensorPorts();
+					UCClone clone = ShowClone(ports);
+					// the counter's first value, as the program stores it
+					PropertyInfo counter = typeof(UCClone).GetProperty("DBSerialNumber", BindingFlags.NonPublic | BindingFlags.Instance);
+					counter.SetValue(clone, 1);
+					Check<RadioButton>(clone, Port(ports, 1).PortDescription);
+					Check<CheckBox>(clone, Port(ports, 2).PortDescription);
+					StartCloning(clone);
+					Assert.Equal("1001", SensorValue(Port(ports, 2), EMemoryID.SERIALNUMBER));
+					Assert.Equal("0", SensorValue(Port(ports, 1), EMemoryID.SERIALNUMBER));
+					// a new Clone tab reads the counter from the database
+					Assert.Equal(1001, counter.GetValue(ShowClone(ports)));
+				}
+			}
+			finally
+			{
+				using (Microsoft.Win32.RegistryKey settings = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("SOFTWARE").CreateSubKey(key))
+					settings.DeleteValue("UserAccessLevel", false);
+			}
+		}
+
+		static object Field(object o, string name)
+		{
+			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		// TrayProgrammer started as the README says; once its sensors are linked, 'job' is called
+		// on each tick until it returns true, then File > Exit
+		static void RunMain(int sensors, Func<Form, ArrayList, bool> job)
+		{
+			Type mainForm = typeof(TrayProgrammer.MainForm);
+			bool busy = false, closing = false;
+			DateTime end = DateTime.Now.AddSeconds(120);
+			Timer check = new Timer();
+			check.Interval = 200;
+			check.Tick += delegate
+			{
+				Form main = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType() == mainForm);
+				if (main == null || busy || closing)
+					return;
+				// the tips and registration questions that follow 10 s after start are not part of this
+				((Timer)Field(main, "timerShowTips")).Enabled = false;
+				ArrayList ports = (ArrayList)Field(main, "m_SensorPorts");
+				busy = true;
+				if ((ports.Count == sensors && ports.Cast<SensorPort>().All(p => p.Sensor != null && p.IsSensorLinked) && job(main, ports))
+					|| DateTime.Now > end)
+				{
+					closing = true;
+					main.BeginInvoke(new MethodInvoker(((MenuItem)Field(main, "menuItemFileExit")).PerformClick));
+				}
+				busy = false;
+			};
+			check.Start();
+			try
+			{
+				mainForm.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[] { "NOSPLASH" } });
+			}
+			finally
+			{
+				check.Stop();
+				EndMain();
+			}
+		}
+
+		/// <summary>
+		/// What the end of TrayProgrammer's process does for its single-instance mutex, so that
+		/// the next test can start it again; on the thread that ran Main.
+		/// </summary>
+		internal static void EndMain()
+		{
+			FieldInfo field = typeof(TrayProgrammer.MainForm).GetField("gM1", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static);
+			Mutex running = (Mutex)field.GetValue(null);
+			running.ReleaseMutex();
+			running.Close();
+			field.SetValue(null, null);
+		}
+
+		[Fact]
+		public void FileImportOfAnIpx2FileClonesIt()
+		{
+			string file = SensorFile(EModelType.e18S, 4711);
+			string copied = null;
+			int flashing = 0;
+			using (new TrayRun("tp-clone", "--slots 1"))
+			{
+				RunMain(1, delegate(Form main, ArrayList ports)
+				{
+					m_Answer = f => TrayProgrammerDataTests.AnswerFile(f, file);
+					((MenuItem)Field(main, "menuItemFileOpen")).PerformClick();
+					UCClone clone = (UCClone)Field(main, "ucClone1");
+					Check<CheckBox>(clone, Port(ports, 1).PortDescription);
+					StartCloning(clone);
+					copied = SensorValue(Port(ports, 1), EMemoryID.OPRANGE1RST);
+					flashing = FlashWindow(clone.Handle.ToInt32(), 0);
+					return true;
+				});
+			}
+			Assert.Equal(new object[] { ZalvaRel.CyneNo.ResString(145) }, m_Messages.ToArray());
+			Assert.Equal("2345", copied);
+			Assert.Equal(1, flashing);
+		}
+
+		[Fact]
+		public void TrayButtonClonesSlotOneToTwo()
+		{
+			CytaVel.RegistrySettings settings = new CytaVel.RegistrySettings();
+			settings.ButtonMode = (int)EButtonMode.e1To2;
+			settings.SaveSettings();
+			string copied = null;
+			int flashing = 0;
+			try
+			{
+				using (TrayRun tray = new TrayRun("tp-clone", "--slots 2"))
+				{
+					RunMain(2, delegate(Form main, ArrayList ports)
+					{
+						if (copied == null)
+						{
+							Program(Port(ports, 1), EMemoryID.OPRANGE1RST, "2345");
+							copied = "";
+							File.WriteAllText(Path.Combine(tray.Folder, "button"), "");
+						}
+						if (m_Messages.Count == 0)
+							return false;
+						copied = SensorValue(Port(ports, 2), EMemoryID.OPRANGE1RST);
+						flashing = FlashWindow(((Control)Field(main, "ucClone1")).Handle.ToInt32(), 0);
+						return true;
+					});
+				}
+			}
+			finally
+			{
+				settings.ButtonMode = (int)EButtonMode.None;
+				settings.SaveSettings();
+			}
+			Assert.Equal(1, m_Warnings.Count);
+			Assert.Equal(new object[] { ZalvaRel.CyneNo.ResString(145) }, m_Messages.ToArray());
+			Assert.Equal("2345", copied);
+			Assert.Equal(1, flashing);
+		}
+
+		// a teach control on the Teach tab's wizard area, for this port
+		static ucBase ShowTeach(string control, SensorPort port)
+		{
+			Form host = new Form();
+			host.Size = new System.Drawing.Size(320, 420);
+			ucBase teach = (ucBase)Activator.CreateInstance(typeof(ucBase).Assembly.GetType("TrayProgrammer.Controls." + control), true);
+			teach.Dock = DockStyle.Fill;
+			host.Controls.Add(teach);
+			host.Show();
+			teach.Sensorport = port;
+			Application.DoEvents();
+			return teach;
+		}
+
+		// Next at each step; a step that teaches waits for the Rp1 to leave the sensor's face, so
+		// it is lifted meanwhile, and put back for the next step. True when the teach ends in OK.
+		static bool Teach(ucBase teach, SensorPort port, string folder)
+		{
+			string lifted = Path.Combine(folder, "lifted");
+			Button next = Find<Button>(teach, "buttonNext");
+			Button ok = Find<Button>(teach, "buttonOk");
+			DateTime end = DateTime.Now.AddSeconds(60);
+			while (!ok.Visible && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				if (!next.Visible || !next.Enabled)
+				{
+					Thread.Sleep(50);
+					continue;
+				}
+				Thread lift = new Thread(delegate() { Thread.Sleep(1500); File.WriteAllText(lifted, ""); });
+				lift.Start();
+				next.PerformClick();
+				lift.Join();
+				File.Delete(lifted);
+			}
+			return ok.Visible;
+		}
+
+		[Theory]
+		[InlineData("UCTeachSensingRangeAndHysteresis")]
+		[InlineData("UCTeachPositionSensing")]
+		[InlineData("UCTeachBandSensing")]
+		[InlineData("UCTeachBackgroundRejection")]
+		[InlineData("UCRecalibrateMaxRange")]
+		public void TeachOverTheRp1RunsToItsEnd(string control)
+		{
+			using (TrayRun rp1 = new TrayRun("tp-teach", "--mode rp1"))
+			{
+				SensorPort port = (SensorPort)SensorPorts()[0];
+				Assert.Equal(EDevice.Rp1, port.DeviceType);
+				// the Teach tab loads the sensor's map first
+				Assert.Equal(0, port.LoadSensorMap(EModes.eCONFIG));
+				ucBase teach = ShowTeach(control, port);
+				Assert.True(teach.ControlEnabled);
+				Assert.True(Teach(teach, port, rp1.Folder));
+				Assert.Empty(m_Messages);
+			}
+		}
+
+		[Fact]
+		public void TeachOfALockedSensorFailsAndStartsOver()
+		{
+			using (TrayRun rp1 = new TrayRun("tp-teach", "--mode rp1"))
+			{
+				SensorPort port = (SensorPort)SensorPorts()[0];
+				Assert.Equal(0, port.LoadSensorMap(EModes.eCONFIG));
+				ucBase teach = ShowTeach("UCTeachBackgroundRejection", port);
+				// link polling would unlock it again
+				port.LinkChecking = false;
+				Assert.Equal(0, port.SetLockout());
+				Find<Button>(teach, "buttonNext").PerformClick();
+				Application.DoEvents();
+				Assert.Equal(new object[] { ZalvaRel.CyneNo.ResString(10116) }, m_Messages.ToArray());
+				Assert.False(Find<Button>(teach, "buttonOk").Visible);
+				Assert.Equal(1, Find<NumericUpDown>(teach, "numericUpDownTeachStep").Value);
+			}
+		}
+	}
+}
