@@ -60,7 +60,7 @@ namespace Tests
 			Directory.Delete(m_Folder, true);
 		}
 
-		static void UseDatabase(string path)
+		internal static void UseDatabase(string path)
 		{
 			// the settings key the installer makes, where RegistrySettings looks
 			string key = (string)typeof(CytaVel.RegistrySettings).GetField("sWindowKEY", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(new CytaVel.RegistrySettings());

@@ -57,6 +57,18 @@ namespace TrayStandIn
             sensor.SensorMap.Value(EMemoryID.SWREV, DefaultVersion(type).ToString());
             sensor.SensorMap.Value(EMemoryID.HDWREV, "1");
             sensor.SensorMap.Value(EMemoryID.SERIALNUMBER, serialNumber.ToString());
+            // the factory's ranges in hundredths of a millimetre (an 18 mm sensor's), set to the defaults
+            string[] ranges = { "MAXRANGEOP", "800", "MAXRANGEREL", "960", "DEFRANGE1OP", "500", "DEFRANGE1REL", "600",
+                "DEFRANGE2OP", "500", "DEFRANGE2REL", "600", "OPRANGE1RST", "500", "RELRANGE1RST", "600", "OPRANGE2RST", "500", "RELRANGE2RST", "600" };
+            for (int i = 0; i < ranges.Length; i += 2)
+            {
+                sensor.SensorMap.Value((EMemoryID)Enum.Parse(typeof(EMemoryID), ranges[i]), ranges[i + 1]);
+            }
+            // the factory's program matrix: every setting may be programmed
+            for (EMemoryID id = EMemoryID.PRGMATRIX11; id <= EMemoryID.PRGMATRIX68; id++)
+            {
+                sensor.SensorMap.Value(id, "1");
+            }
             return new SensorImage(sensor);
         }
 
@@ -220,6 +232,9 @@ namespace TrayStandIn
                     return new byte[] { Ack };
                 case ESensorCMD.FactoryRestore:
                     m_Ram = (byte[])m_Factory.Clone();
+                    return new byte[] { Ack };
+                case ESensorCMD.ConvertRange2Counts:
+                    // the sensor works its count thresholds out of the ranges; the stand-in keeps no counts
                     return new byte[] { Ack };
                 case ESensorCMD.ClearErrorCode:
                     m_ErrorCode = 0;

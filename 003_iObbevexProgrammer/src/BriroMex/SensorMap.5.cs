@@ -36,62 +36,60 @@ namespace BriroMex
             // bit items at 22 to 27.
             AddMemMapItem(EMemoryID.PRGMATRIX, 22, EReadWrite.eRD, EMemoryType.ELONG, 6, 0, 0, 0, EListType.None);
 
-            // The bit flags fill the block from its top byte down. TYPEFLAG1/TIMEFLAG1 use byte
-            // 27, TYPEFLAG2/TIMEFLAG2 use 26, and so on to TYPEFLAG6 at 22. Bit 0 is the type flag
-            // and bits 1 to 7 are the time flags, where a byte carries both.
-            AddMemMapItem(EMemoryID.TYPEFLAG1RST0, 27, EReadWrite.eRD, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1073, 1146);
-            AddMemMapItem(EMemoryID.TIMEFLAG1RST0, 27, EReadWrite.eRD, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1015, 1091);
-            AddMemMapItem(EMemoryID.TIMEFLAG1RST1, 27, EReadWrite.eRD, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1048, 1124);
-            AddMemMapItem(EMemoryID.TIMEFLAG1RST2, 27, EReadWrite.eRD, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1005, 1079);
-            AddMemMapItem(EMemoryID.TIMEFLAG1RST3, 27, EReadWrite.eRD, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1038, 1112);
-            AddMemMapItem(EMemoryID.TIMEFLAG1RST4, 27, EReadWrite.eRD, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1025, 1100);
-            AddMemMapItem(EMemoryID.TIMEFLAG1RST5, 27, EReadWrite.eRD, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1058, 1132);
-            AddMemMapItem(EMemoryID.TIMEFLAG1RST6, 27, EReadWrite.eRD, EMemoryType.EBIT, 1, 7, 0, 0, EListType.EList, 1069, 1142);
-            AddMemMapItem(EMemoryID.TYPEFLAG2RST0, 26, EReadWrite.eRD, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1018, 1093);
-            AddMemMapItem(EMemoryID.TIMEFLAG2RST0, 26, EReadWrite.eRD, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1051, 1126);
-            AddMemMapItem(EMemoryID.TIMEFLAG2RST1, 26, EReadWrite.eRD, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1006, 1080);
-            AddMemMapItem(EMemoryID.TIMEFLAG2RST2, 26, EReadWrite.eRD, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1039, 1113);
-            AddMemMapItem(EMemoryID.TIMEFLAG2RST3, 26, EReadWrite.eRD, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1074, 1148);
-            AddMemMapItem(EMemoryID.TIMEFLAG2RST4, 26, EReadWrite.eRD, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1024, 1099);
-            AddMemMapItem(EMemoryID.TIMEFLAG2RST5, 26, EReadWrite.eRD, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1057, 1131);
-            AddMemMapItem(EMemoryID.TIMEFLAG2RST6, 26, EReadWrite.eRD, EMemoryType.EBIT, 1, 7, 0, 0, EListType.EList, 1029, 1104);
-            // From byte 25 down, all eight bits of each byte are type flags.
-            AddMemMapItem(EMemoryID.TYPEFLAG3RST0, 25, EReadWrite.eRD, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1062, 1136);
-            AddMemMapItem(EMemoryID.TYPEFLAG3RST1, 25, EReadWrite.eRD, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1017, 1092);
-            AddMemMapItem(EMemoryID.TYPEFLAG3RST2, 25, EReadWrite.eRD, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1050, 1125);
-            AddMemMapItem(EMemoryID.TYPEFLAG3RST3, 25, EReadWrite.eRD, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1012, 1086);
-            AddMemMapItem(EMemoryID.TYPEFLAG3RST4, 25, EReadWrite.eRD, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1045, 1119);
-            AddMemMapItem(EMemoryID.TYPEFLAG3RST5, 25, EReadWrite.eRD, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1001, 1076);
-            AddMemMapItem(EMemoryID.TYPEFLAG3RST6, 25, EReadWrite.eRD, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1034, 1109);
-            AddMemMapItem(EMemoryID.TYPEFLAG3RST7, 25, EReadWrite.eRD, EMemoryType.EBIT, 1, 7, 0, 0, EListType.EList, 1070, 1145);
-            AddMemMapItem(EMemoryID.TYPEFLAG4RST0, 24, EReadWrite.eRD, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1002, 1077);
-            AddMemMapItem(EMemoryID.TYPEFLAG4RST1, 24, EReadWrite.eRD, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1035, 1110);
-            AddMemMapItem(EMemoryID.TYPEFLAG4RST2, 24, EReadWrite.eRD, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1027, 1102);
-            AddMemMapItem(EMemoryID.TYPEFLAG4RST3, 24, EReadWrite.eRD, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1060, 1134);
-            AddMemMapItem(EMemoryID.TYPEFLAG4RST4, 24, EReadWrite.eRD, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1013, 1087);
-            AddMemMapItem(EMemoryID.TYPEFLAG4RST5, 24, EReadWrite.eRD, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1046, 1120);
-            AddMemMapItem(EMemoryID.TYPEFLAG4RST6, 24, EReadWrite.eRD, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1068, 1144);
-            AddMemMapItem(EMemoryID.TYPEFLAG4RST7, 24, EReadWrite.eRD, EMemoryType.EBIT, 1, 7, 0, 0, EListType.EList, 1068, 1144);
-            AddMemMapItem(EMemoryID.TYPEFLAG5RST0, 23, EReadWrite.eRD, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1068, 1144);
-            AddMemMapItem(EMemoryID.TYPEFLAG5RST1, 23, EReadWrite.eRD, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1068, 1144);
-            AddMemMapItem(EMemoryID.TYPEFLAG5RST2, 23, EReadWrite.eRD, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1068, 1144);
-            AddMemMapItem(EMemoryID.TYPEFLAG5RST3, 23, EReadWrite.eRD, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1068, 1144);
-            AddMemMapItem(EMemoryID.TYPEFLAG5RST4, 23, EReadWrite.eRD, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1068, 1144);
-            AddMemMapItem(EMemoryID.TYPEFLAG5RST5, 23, EReadWrite.eRD, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1068, 1144);
-            AddMemMapItem(EMemoryID.TYPEFLAG5RST6, 23, EReadWrite.eRD, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1068, 1144);
-            AddMemMapItem(EMemoryID.TYPEFLAG5RST7, 23, EReadWrite.eRD, EMemoryType.EBIT, 1, 7, 0, 0, EListType.EList, 1068, 1144);
-            AddMemMapItem(EMemoryID.TYPEFLAG6RST0, 22, EReadWrite.eRD, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1068, 1144);
-            AddMemMapItem(EMemoryID.TYPEFLAG6RST1, 22, EReadWrite.eRD, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1068, 1144);
-            AddMemMapItem(EMemoryID.TYPEFLAG6RST2, 22, EReadWrite.eRD, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1068, 1144);
-            AddMemMapItem(EMemoryID.TYPEFLAG6RST3, 22, EReadWrite.eRD, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1068, 1144);
-            AddMemMapItem(EMemoryID.TYPEFLAG6RST4, 22, EReadWrite.eRD, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1068, 1144);
-            AddMemMapItem(EMemoryID.TYPEFLAG6RST5, 22, EReadWrite.eRD, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1068, 1144);
-            AddMemMapItem(EMemoryID.TYPEFLAG6RST6, 22, EReadWrite.eRD, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1068, 1144);
-            AddMemMapItem(EMemoryID.TYPEFLAG6RST7, 22, EReadWrite.eRD, EMemoryType.EBIT, 1, 7, 0, 0, EListType.EList, 1068, 1144);
+            // The program matrix bits fill the block from its top byte down: row 1 (PRGMATRIX11
+            // to PRGMATRIX18, bits 0 to 7) uses byte 27, row 2 uses 26, and so on to row 6 at 22.
+            AddMemMapItem(EMemoryID.PRGMATRIX11, 27, EReadWrite.eRD, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1073, 1146);
+            AddMemMapItem(EMemoryID.PRGMATRIX12, 27, EReadWrite.eRD, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1015, 1091);
+            AddMemMapItem(EMemoryID.PRGMATRIX13, 27, EReadWrite.eRD, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1048, 1124);
+            AddMemMapItem(EMemoryID.PRGMATRIX14, 27, EReadWrite.eRD, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1005, 1079);
+            AddMemMapItem(EMemoryID.PRGMATRIX15, 27, EReadWrite.eRD, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1038, 1112);
+            AddMemMapItem(EMemoryID.PRGMATRIX16, 27, EReadWrite.eRD, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1025, 1100);
+            AddMemMapItem(EMemoryID.PRGMATRIX17, 27, EReadWrite.eRD, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1058, 1132);
+            AddMemMapItem(EMemoryID.PRGMATRIX18, 27, EReadWrite.eRD, EMemoryType.EBIT, 1, 7, 0, 0, EListType.EList, 1069, 1142);
+            AddMemMapItem(EMemoryID.PRGMATRIX21, 26, EReadWrite.eRD, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1018, 1093);
+            AddMemMapItem(EMemoryID.PRGMATRIX22, 26, EReadWrite.eRD, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1051, 1126);
+            AddMemMapItem(EMemoryID.PRGMATRIX23, 26, EReadWrite.eRD, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1006, 1080);
+            AddMemMapItem(EMemoryID.PRGMATRIX24, 26, EReadWrite.eRD, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1039, 1113);
+            AddMemMapItem(EMemoryID.PRGMATRIX25, 26, EReadWrite.eRD, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1074, 1148);
+            AddMemMapItem(EMemoryID.PRGMATRIX26, 26, EReadWrite.eRD, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1024, 1099);
+            AddMemMapItem(EMemoryID.PRGMATRIX27, 26, EReadWrite.eRD, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1057, 1131);
+            AddMemMapItem(EMemoryID.PRGMATRIX28, 26, EReadWrite.eRD, EMemoryType.EBIT, 1, 7, 0, 0, EListType.EList, 1029, 1104);
+            AddMemMapItem(EMemoryID.PRGMATRIX31, 25, EReadWrite.eRD, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1062, 1136);
+            AddMemMapItem(EMemoryID.PRGMATRIX32, 25, EReadWrite.eRD, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1017, 1092);
+            AddMemMapItem(EMemoryID.PRGMATRIX33, 25, EReadWrite.eRD, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1050, 1125);
+            AddMemMapItem(EMemoryID.PRGMATRIX34, 25, EReadWrite.eRD, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1012, 1086);
+            AddMemMapItem(EMemoryID.PRGMATRIX35, 25, EReadWrite.eRD, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1045, 1119);
+            AddMemMapItem(EMemoryID.PRGMATRIX36, 25, EReadWrite.eRD, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1001, 1076);
+            AddMemMapItem(EMemoryID.PRGMATRIX37, 25, EReadWrite.eRD, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1034, 1109);
+            AddMemMapItem(EMemoryID.PRGMATRIX38, 25, EReadWrite.eRD, EMemoryType.EBIT, 1, 7, 0, 0, EListType.EList, 1070, 1145);
+            AddMemMapItem(EMemoryID.PRGMATRIX41, 24, EReadWrite.eRD, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1002, 1077);
+            AddMemMapItem(EMemoryID.PRGMATRIX42, 24, EReadWrite.eRD, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1035, 1110);
+            AddMemMapItem(EMemoryID.PRGMATRIX43, 24, EReadWrite.eRD, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1027, 1102);
+            AddMemMapItem(EMemoryID.PRGMATRIX44, 24, EReadWrite.eRD, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1060, 1134);
+            AddMemMapItem(EMemoryID.PRGMATRIX45, 24, EReadWrite.eRD, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1013, 1087);
+            AddMemMapItem(EMemoryID.PRGMATRIX46, 24, EReadWrite.eRD, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1046, 1120);
+            AddMemMapItem(EMemoryID.PRGMATRIX47, 24, EReadWrite.eRD, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1068, 1144);
+            AddMemMapItem(EMemoryID.PRGMATRIX48, 24, EReadWrite.eRD, EMemoryType.EBIT, 1, 7, 0, 0, EListType.EList, 1068, 1144);
+            AddMemMapItem(EMemoryID.PRGMATRIX51, 23, EReadWrite.eRD, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1068, 1144);
+            AddMemMapItem(EMemoryID.PRGMATRIX52, 23, EReadWrite.eRD, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1068, 1144);
+            AddMemMapItem(EMemoryID.PRGMATRIX53, 23, EReadWrite.eRD, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1068, 1144);
+            AddMemMapItem(EMemoryID.PRGMATRIX54, 23, EReadWrite.eRD, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1068, 1144);
+            AddMemMapItem(EMemoryID.PRGMATRIX55, 23, EReadWrite.eRD, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1068, 1144);
+            AddMemMapItem(EMemoryID.PRGMATRIX56, 23, EReadWrite.eRD, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1068, 1144);
+            AddMemMapItem(EMemoryID.PRGMATRIX57, 23, EReadWrite.eRD, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1068, 1144);
+            AddMemMapItem(EMemoryID.PRGMATRIX58, 23, EReadWrite.eRD, EMemoryType.EBIT, 1, 7, 0, 0, EListType.EList, 1068, 1144);
+            AddMemMapItem(EMemoryID.PRGMATRIX61, 22, EReadWrite.eRD, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1068, 1144);
+            AddMemMapItem(EMemoryID.PRGMATRIX62, 22, EReadWrite.eRD, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1068, 1144);
+            AddMemMapItem(EMemoryID.PRGMATRIX63, 22, EReadWrite.eRD, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1068, 1144);
+            AddMemMapItem(EMemoryID.PRGMATRIX64, 22, EReadWrite.eRD, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1068, 1144);
+            AddMemMapItem(EMemoryID.PRGMATRIX65, 22, EReadWrite.eRD, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1068, 1144);
+            AddMemMapItem(EMemoryID.PRGMATRIX66, 22, EReadWrite.eRD, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1068, 1144);
+            AddMemMapItem(EMemoryID.PRGMATRIX67, 22, EReadWrite.eRD, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1068, 1144);
+            AddMemMapItem(EMemoryID.PRGMATRIX68, 22, EReadWrite.eRD, EMemoryType.EBIT, 1, 7, 0, 0, EListType.EList, 1068, 1144);
             // The date is stored in four bytes, 28 to 31, and it is one of the few settings
             // written back to the sensor in this block.
             AddMemMapItem(EMemoryID.DATETIME, 28, EReadWrite.eRW, EMemoryType.EDATE, 4, 0, 0, 0, EListType.None);
-            AddMemMapItem(EMemoryID.COUNTBUFFERMASK, 32, EReadWrite.eRW, EMemoryType.EBYTE, 1, 0, 0, 0, EListType.EList, 1072, 1147, 1155, 1160); // CH9951
+            AddMemMapItem(EMemoryID.COUNTBUFFERMASKRST, 32, EReadWrite.eRW, EMemoryType.EBYTE, 1, 0, 0, 0, EListType.EList, 1072, 1147, 1155, 1160); // CH9951
             AddMemMapItem(EMemoryID.OPERFREQSPD1, 33, EReadWrite.eRD, EMemoryType.EBYTE, 1, 0, 0, 0, EListType.None);
             AddMemMapItem(EMemoryID.OPERFREQSPD2, 34, EReadWrite.eRD, EMemoryType.EBYTE, 1, 0, 0, 0, EListType.None);
             AddMemMapItem(EMemoryID.OPERFREQSPD3, 35, EReadWrite.eRD, EMemoryType.EBYTE, 1, 0, 0, 0, EListType.None);
@@ -103,25 +101,25 @@ namespace BriroMex
 
             // Byte 49 holds eight independent writable flags, bits 0 to 7. Reusing a bit index
             // here would make two settings overwrite each other.
-            AddMemMapItem(EMemoryID.COUNTMODE, 49, EReadWrite.eRW, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1021, 1096);
-            AddMemMapItem(EMemoryID.DIAGNOSTICFLAG, 49, EReadWrite.eRW, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1016, 1106);
-            AddMemMapItem(EMemoryID.CONDBUFFERFLAG, 49, EReadWrite.eRW, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1023, 1098);
-            AddMemMapItem(EMemoryID.OPEXTRAZFLAG, 49, EReadWrite.eRW, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1008, 1082);
-            AddMemMapItem(EMemoryID.THERMCOMPFLAG, 49, EReadWrite.eRW, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1022, 1097);
-            AddMemMapItem(EMemoryID.NODETECTFLAG, 49, EReadWrite.eRW, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1004, 1078);
-            AddMemMapItem(EMemoryID.NORMTURNONDLYFLAG, 49, EReadWrite.eRW, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1020, 1095);
-            AddMemMapItem(EMemoryID.TOOCLOSEFLAG, 49, EReadWrite.eRW, EMemoryType.EBIT, 1, 7, 0, 0, EListType.EList, 1067, 1143);
+            AddMemMapItem(EMemoryID.TYPEFLAG1RST0, 49, EReadWrite.eRW, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1021, 1096);
+            AddMemMapItem(EMemoryID.TYPEFLAG1RST1, 49, EReadWrite.eRW, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1016, 1106);
+            AddMemMapItem(EMemoryID.TYPEFLAG1RST2, 49, EReadWrite.eRW, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1023, 1098);
+            AddMemMapItem(EMemoryID.TYPEFLAG1RST3, 49, EReadWrite.eRW, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1008, 1082);
+            AddMemMapItem(EMemoryID.TYPEFLAG1RST4, 49, EReadWrite.eRW, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1022, 1097);
+            AddMemMapItem(EMemoryID.TYPEFLAG1RST5, 49, EReadWrite.eRW, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1004, 1078);
+            AddMemMapItem(EMemoryID.TYPEFLAG1RST6, 49, EReadWrite.eRW, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1020, 1095);
+            AddMemMapItem(EMemoryID.TYPEFLAG1RST7, 49, EReadWrite.eRW, EMemoryType.EBIT, 1, 7, 0, 0, EListType.EList, 1067, 1143);
             // Only bits 0 and 1 of byte 50 are mapped.
-            AddMemMapItem(EMemoryID.SENSETYPEFLAG1, 50, EReadWrite.eRW, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1000, 1089);
-            AddMemMapItem(EMemoryID.SENSETYPEFLAG2, 50, EReadWrite.eRW, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1000, 1088);
+            AddMemMapItem(EMemoryID.SENSETYPEFLAG1RST1, 50, EReadWrite.eRW, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1000, 1089);
+            AddMemMapItem(EMemoryID.SENSETYPEFLAG1RST2, 50, EReadWrite.eRW, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1000, 1088);
             // Byte 51 uses bits 0 to 6, and bit 7 is left unmapped.
-            AddMemMapItem(EMemoryID.TEACH1FLAG, 51, EReadWrite.eRW, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1032, 1107);
-            AddMemMapItem(EMemoryID.TEACH2FLAG, 51, EReadWrite.eRW, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1010, 1084);
-            AddMemMapItem(EMemoryID.OUTPUTFLAG, 51, EReadWrite.eRW, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1011, 1085);
-            AddMemMapItem(EMemoryID.PNPORNPNFLAG, 51, EReadWrite.eRW, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1009, 1083);
-            AddMemMapItem(EMemoryID.NORMOPENCLOSEDFLAG, 51, EReadWrite.eRW, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1030, 1105);
-            AddMemMapItem(EMemoryID.ANALOGOUTFLAG, 51, EReadWrite.eRW, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1026, 1101);
-            AddMemMapItem(EMemoryID.HEALTHFLAG, 51, EReadWrite.eRW, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1033, 1108);
+            AddMemMapItem(EMemoryID.TIMEFLAG1RST0, 51, EReadWrite.eRW, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1032, 1107);
+            AddMemMapItem(EMemoryID.TIMEFLAG1RST1, 51, EReadWrite.eRW, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1010, 1084);
+            AddMemMapItem(EMemoryID.TIMEFLAG1RST2, 51, EReadWrite.eRW, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1011, 1085);
+            AddMemMapItem(EMemoryID.TIMEFLAG1RST3, 51, EReadWrite.eRW, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1009, 1083);
+            AddMemMapItem(EMemoryID.TIMEFLAG1RST4, 51, EReadWrite.eRW, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1030, 1105);
+            AddMemMapItem(EMemoryID.TIMEFLAG1RST5, 51, EReadWrite.eRW, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1026, 1101);
+            AddMemMapItem(EMemoryID.TIMEFLAG1RST6, 51, EReadWrite.eRW, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1033, 1108);
             // The channel 1 values take bytes 52 to 63 in two-byte steps. Nothing is mapped from
             // 64 to 79.
             AddMemMapItem(EMemoryID.OPRANGE1RST, 52, EReadWrite.eRW, EMemoryType.EINT, 2, 0, 0, 65535, EListType.ERang);
@@ -131,24 +129,24 @@ namespace BriroMex
             AddMemMapItem(EMemoryID.OVERSPEEDLIMIT1RST, 60, EReadWrite.eRW, EMemoryType.EINT, 2, 0, 0, 65535, EListType.ERang);
             AddMemMapItem(EMemoryID.UNDERSPEEDLIMIT1RST, 62, EReadWrite.eRW, EMemoryType.EINT, 2, 0, 0, 65535, EListType.ERang);
             // Byte 80 is fully used, bits 0 to 7.
-            AddMemMapItem(EMemoryID.IDENTOUTPUTFUNCTIONRST, 80, EReadWrite.eRW, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1054, 1128);
-            AddMemMapItem(EMemoryID.CONDPNPFUNCTIONRST, 80, EReadWrite.eRW, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1049, 1138);
-            AddMemMapItem(EMemoryID.NORMOPENCLOSEDRST, 80, EReadWrite.eRW, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1056, 1130);
-            AddMemMapItem(EMemoryID.ATTRIBUTEFLAGSRST, 80, EReadWrite.eRW, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1041, 1115);
-            AddMemMapItem(EMemoryID.ANALOGOUTFLAGRST, 80, EReadWrite.eRW, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1055, 1129);
-            AddMemMapItem(EMemoryID.TEACH1FLAGRST, 80, EReadWrite.eRW, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1037, 1111);
-            AddMemMapItem(EMemoryID.TEACH2FLAGRST, 80, EReadWrite.eRW, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1053, 1127);
-            AddMemMapItem(EMemoryID.COUNTBUFFERMASKRST, 80, EReadWrite.eRW, EMemoryType.EBIT, 1, 7, 0, 0, EListType.EList, 1067, 1143);
+            AddMemMapItem(EMemoryID.TYPEFLAG2RST0, 80, EReadWrite.eRW, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1054, 1128);
+            AddMemMapItem(EMemoryID.TYPEFLAG2RST1, 80, EReadWrite.eRW, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1049, 1138);
+            AddMemMapItem(EMemoryID.TYPEFLAG2RST2, 80, EReadWrite.eRW, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1056, 1130);
+            AddMemMapItem(EMemoryID.TYPEFLAG2RST3, 80, EReadWrite.eRW, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1041, 1115);
+            AddMemMapItem(EMemoryID.TYPEFLAG2RST4, 80, EReadWrite.eRW, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1055, 1129);
+            AddMemMapItem(EMemoryID.TYPEFLAG2RST5, 80, EReadWrite.eRW, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1037, 1111);
+            AddMemMapItem(EMemoryID.TYPEFLAG2RST6, 80, EReadWrite.eRW, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1053, 1127);
+            AddMemMapItem(EMemoryID.TYPEFLAG2RST7, 80, EReadWrite.eRW, EMemoryType.EBIT, 1, 7, 0, 0, EListType.EList, 1067, 1143);
             // Only bits 0 and 1 of byte 81 are mapped.
-            AddMemMapItem(EMemoryID.NORMRESETDLYFLAG, 81, EReadWrite.eRW, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1000, 1122);
-            AddMemMapItem(EMemoryID.NORMRETRIGDLYFLAG, 81, EReadWrite.eRW, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1000, 1121);
-            AddMemMapItem(EMemoryID.MISCFLAGRST0, 82, EReadWrite.eRW, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1064, 1139);
-            AddMemMapItem(EMemoryID.MISCFLAGRST1, 82, EReadWrite.eRW, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1042, 1116);
-            AddMemMapItem(EMemoryID.MISCFLAGRST2, 82, EReadWrite.eRW, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1044, 1118);
-            AddMemMapItem(EMemoryID.MISCFLAGRST3, 82, EReadWrite.eRW, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1043, 1117);
-            AddMemMapItem(EMemoryID.MISCFLAGRST4, 82, EReadWrite.eRW, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1063, 1137);
-            AddMemMapItem(EMemoryID.MISCFLAGRST5, 82, EReadWrite.eRW, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1059, 1133);
-            AddMemMapItem(EMemoryID.MISCFLAGRST6, 82, EReadWrite.eRW, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1065, 1140);
+            AddMemMapItem(EMemoryID.SENSETYPEFLAG2RST1, 81, EReadWrite.eRW, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1000, 1122);
+            AddMemMapItem(EMemoryID.SENSETYPEFLAG2RST2, 81, EReadWrite.eRW, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1000, 1121);
+            AddMemMapItem(EMemoryID.TIMEFLAG2RST0, 82, EReadWrite.eRW, EMemoryType.EBIT, 1, 0, 0, 0, EListType.EList, 1064, 1139);
+            AddMemMapItem(EMemoryID.TIMEFLAG2RST1, 82, EReadWrite.eRW, EMemoryType.EBIT, 1, 1, 0, 0, EListType.EList, 1042, 1116);
+            AddMemMapItem(EMemoryID.TIMEFLAG2RST2, 82, EReadWrite.eRW, EMemoryType.EBIT, 1, 2, 0, 0, EListType.EList, 1044, 1118);
+            AddMemMapItem(EMemoryID.TIMEFLAG2RST3, 82, EReadWrite.eRW, EMemoryType.EBIT, 1, 3, 0, 0, EListType.EList, 1043, 1117);
+            AddMemMapItem(EMemoryID.TIMEFLAG2RST4, 82, EReadWrite.eRW, EMemoryType.EBIT, 1, 4, 0, 0, EListType.EList, 1063, 1137);
+            AddMemMapItem(EMemoryID.TIMEFLAG2RST5, 82, EReadWrite.eRW, EMemoryType.EBIT, 1, 5, 0, 0, EListType.EList, 1059, 1133);
+            AddMemMapItem(EMemoryID.TIMEFLAG2RST6, 82, EReadWrite.eRW, EMemoryType.EBIT, 1, 6, 0, 0, EListType.EList, 1065, 1140);
             // The channel 2 values mirror channel 1 at bytes 83 to 94, the same six settings in
             // the same order.
             AddMemMapItem(EMemoryID.OPRANGE2RST, 83, EReadWrite.eRW, EMemoryType.EINT, 2, 0, 0, 65535, EListType.ERang);

@@ -1,0 +1,197 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BralaVex;
+using BriroMex;
+using BriroMexPort;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// TrayProgrammer's sensor jobs against the tray stand-in: the program is started by its Main,
+    /// and a timer on the test's thread plays the user, one step after another; message boxes are
+    /// noted and closed, other dialogs go to the test's answer.
+    /// </summary>
+    public class TrayProgrammerConfigureTests
+    {
+        static readonly EMemoryID[] Settings = { EMemoryID.TYPEFLAG1RST2, EMemoryID.TYPEFLAG1RST0,
+            EMemoryID.OPRANGE1RST, EMemoryID.COUNTBUFFERMASKRST, EMemoryID.TIMEFLAG1RST2,
+            EMemoryID.DELAYONTIME1RST, EMemoryID.TIMEFLAG1RST5, EMemoryID.OVERSPEEDLIMIT1RST };
+
+        readonly List<string> m_Messages = new List<string>();
+        readonly List<string> m_Dialogs = new List<string>();
+        Func<Form, bool> m_Answer = delegate { return false; };
+
+        static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        static void Click(object o, string name)
+        {
+            object c = Field(o, name);
+            c.GetType().GetMethod("PerformClick").Invoke(c, null);
+        }
+
+        static Dictionary<EMemoryID, string> Read(SensorMap map)
+        {
+            return Settings.ToDictionary(id => id, id => map.RawValue(id));
+        }
+
+        /// <summary>
+        /// The sensor's memory as the stand-in holds it, read by a new Sensor over the same link.
+        /// </summary>
+        static Dictionary<EMemoryID, string> ReadSensor(SensorPort port)
+        {
+            Sensor sensor = new Sensor(port, 0u);
+            Assert.True(sensor.SensorToMap(EModes.eCONFIG));
+            return Read(sensor.SensorMap);
+        }
+
+        /// <summary>
+        /// Starts TrayProgrammer on a tray with two sensors and runs the steps, each once it
+        /// returns true, with the main form and its sensor ports; then File > Exit.
+        /// </summary>
+        void RunProgram(params Func<Form, ArrayList, bool>[] steps)
+        {
+            Type mainForm = typeof(TrayProgrammer.MainForm);
+            int step = -1;
+            bool busy = false;
+            DateTime end = DateTime.Now.AddSeconds(120);
+            Exception failure = null;
+            // a timer does not tick again while its own tick waits in a dialog: one for dialogs, one for steps
+            Timer dialogs = new Timer();
+            dialogs.Interval = 100;
+            dialogs.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!form.Visible || form.GetType() == mainForm)
+                        continue;
+                    if (form.GetType().Name == "ExitQuestion")
+                        form.AcceptButton.PerformClick();
+                    else if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        m_Messages.Add(form.Controls.Cast<Control>().Select(c => c.Text).FirstOrDefault(t => t.Length > 2) ?? form.Text);
+                        form.Close();
+                    }
+                    else if (!m_Answer(form))
+                    {
+                        m_Dialogs.Add(form.GetType().Name);
+                        form.Close();
+                    }
+                }
+            };
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                Form main = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType() == mainForm && f.Visible);
+                if (main == null || busy || step >= steps.Length)
+                    return;
+                ArrayList ports = (ArrayList)Field(main, "m_SensorPorts");
+                busy = true;
+                try
+                {
+                    if (step < 0)
+                    {
+                        // the tips and registration questions 10 s after start are not part of these jobs
+                        ((Timer)Field(main, "timerShowTips")).Enabled = false;
+                        if (ports.Count == 2 && ports.Cast<SensorPort>().All(p => p.Sensor != null && p.IsSensorLinked))
+                            step = 0;
+                    }
+                    else if (steps[step](main, ports))
+                        step++;
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                    step = steps.Length;
+                }
+                busy = false;
+                if (step >= steps.Length || DateTime.Now > end)
+                {
+                    step = steps.Length;
+                    main.BeginInvoke(new MethodInvoker(((MenuItem)Field(main, "menuItemFileExit")).PerformClick));
+                }
+            };
+            string oldDBPath = new CytaVel.RegistrySettings().DBPath;
+            using (TrayRun tray = new TrayRun("trayprogrammer-configure", "--slots 2"))
+            {
+                TrayProgrammerDataTests.UseDatabase(System.IO.Path.Combine(tray.Folder, "TrayProgrammer.mdb"));
+                timer.Start();
+                dialogs.Start();
+                try
+                {
+                    mainForm.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[] { "NOSPLASH" } });
+                }
+                finally
+                {
+                    timer.Stop();
+                    dialogs.Stop();
+                    TrayProgrammerDataTests.UseDatabase(oldDBPath);
+                }
+            }
+            if (failure != null)
+                throw new Exception("step " + step, failure);
+            Assert.Equal(steps.Length, step);
+        }
+
+        [Fact]
+        public void ConfigureChangesProgramsRestoresAndRefreshes()
+        {
+            Dictionary<EMemoryID, string> initial = null, before = null, changed = null, programmed = null, restored = null;
+            SensorPort port = null;
+            bool refreshed = false;
+            RunProgram(
+                (main, ports) =>
+                {
+                    // Supervisor mode (no password is stored), Configure tab, first sensor
+                    Click(main, "menuItemViewSuper");
+                    ((TabControl)Field(main, "tabControl1")).SelectedIndex = 1;
+                    ((ComboBox)Field(main, "comboBoxConfigureSensor")).SelectedIndex = 1;
+                    port = (SensorPort)Field(main, "m_SensorPort");
+                    Assert.NotNull(port);
+                    initial = ReadSensor(port);
+                    before = Read(port.SensorMap);
+                    // each control changes its values as a user would
+                    Click(Field(main, "ucOutputType1"), before[EMemoryID.TYPEFLAG1RST2] == "True" ? "m_radiobuttonOutputTypePNP" : "m_radiobuttonOutputTypeNPN");
+                    Click(Field(main, "ucOutputMode1"), before[EMemoryID.TYPEFLAG1RST0] == "True" ? "m_radiobuttonOutputModeNC" : "m_radiobuttonOutputModeNO");
+                    ((NumericUpDown)Field(Field(main, "ucRange1"), "numericUpDownOperate")).Value = 4.2m;
+                    TrackBar rate = (TrackBar)Field(Field(main, "ucResponeTime1"), "trackBarSampleRate");
+                    rate.Value = rate.Value == rate.Maximum ? rate.Minimum : rate.Maximum;
+                    object delay = Field(main, "ucOutputOnOffDelay1");
+                    ((CheckBox)Field(delay, "checkBoxOnDelayEnabled")).Checked = true;
+                    ((NumericUpDown)Field(delay, "numericUpDownDelayOn")).Value = 120;
+                    object speed = Field(main, "ucOverUnderSpeed1");
+                    ((CheckBox)Field(speed, "checkBoxOverEnabled")).Checked = true;
+                    NumericUpDown over = (NumericUpDown)Field(speed, "numericUpDownOverSpeed");
+                    over.Value = over.Minimum + over.Increment;
+                    changed = Read(port.SensorMap);
+                    Click(main, "buttonProgram");
+                    programmed = ReadSensor(port);
+                    return true;
+                },
+                (main, ports) =>
+                {
+                    Click(main, "buttonRestoreFactoryDefaults");
+                    restored = ReadSensor(port);
+                    // the restore drops the selection: pick the sensor again, then Refresh
+                    ((ComboBox)Field(main, "comboBoxConfigureSensor")).SelectedIndex = 1;
+                    port.SensorMap.Value(EMemoryID.OPRANGE1RST, "100");
+                    Click(main, "buttonRefresh");
+                    refreshed = ((NumericUpDown)Field(Field(main, "ucRange1"), "numericUpDownOperate")).Value == 5m;
+                    return true;
+                });
+            Assert.Equal(new[] { "FormDisplayConfiguration" }, m_Dialogs);
+            string wrong = string.Join(" ", Settings.Where(id => before[id] == changed[id] || changed[id] != programmed[id] || initial[id] != restored[id])
+                .Select(id => id + ":" + initial[id] + "/" + before[id] + "/" + changed[id] + "/" + programmed[id] + "/" + restored[id]));
+            Assert.True(wrong == "", wrong);
+            Assert.True(refreshed);
+        }
+    }
+}
