@@ -25,6 +25,8 @@ namespace Tests
         readonly List<string> m_Messages = new List<string>();
         readonly List<string> m_Dialogs = new List<string>();
         Func<Form, bool> m_Answer = delegate { return false; };
+        // forms a step shows itself, left to the step
+        readonly List<Form> m_Own = new List<Form>();
 
         static object Field(object o, string name)
         {
@@ -33,8 +35,26 @@ namespace Tests
 
         static void Click(object o, string name)
         {
-            object c = Field(o, name);
+            object c = name == "" ? o : Field(o, name);
             c.GetType().GetMethod("PerformClick").Invoke(c, null);
+        }
+
+        T Show<T>(T form) where T : Form
+        {
+            m_Own.Add(form);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        static void Call(object o, string method, params object[] arguments)
+        {
+            o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, arguments);
         }
 
         static Dictionary<EMemoryID, string> Read(SensorMap map)
@@ -47,9 +67,36 @@ namespace Tests
         /// </summary>
         static Dictionary<EMemoryID, string> ReadSensor(SensorPort port)
         {
-            Sensor sensor = new Sensor(port, 0u);
-            Assert.True(sensor.SensorToMap(EModes.eCONFIG));
-            return Read(sensor.SensorMap);
+            // after a restore the tray powers the slot down: the link check (on the forms'
+            // timers) finds the sensor again
+            for (int i = 0; ; i++)
+            {
+                if (port.IsSensorLinked && port.Sensor != null)
+                {
+                    Sensor sensor = new Sensor(port, 0u);
+                    if (sensor.SensorMap != null && sensor.SensorToMap(EModes.eCONFIG))
+                        return Read(sensor.SensorMap);
+                }
+                Assert.True(i < 100, "the sensor does not read");
+                System.Threading.Thread.Sleep(100);
+                Application.DoEvents();
+            }
+        }
+
+        /// <summary>
+        /// The mutex by which Main keeps a second copy from running stays with the test process
+        /// after Main returns; it is let go so that Main starts again.
+        /// </summary>
+        static void ReleaseInstanceMutex()
+        {
+            FieldInfo field = typeof(TrayProgrammer.MainForm).GetField("gM1", BindingFlags.NonPublic | BindingFlags.Static);
+            System.Threading.Mutex mutex = (System.Threading.Mutex)field.GetValue(null);
+            if (mutex != null)
+            {
+                mutex.ReleaseMutex();
+                mutex.Dispose();
+                field.SetValue(null, null);
+            }
         }
 
         /// <summary>
@@ -70,13 +117,13 @@ namespace Tests
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (!form.Visible || form.GetType() == mainForm)
+                    if (!form.Visible || form.GetType() == mainForm || m_Own.Contains(form))
                         continue;
                     if (form.GetType().Name == "ExitQuestion")
                         form.AcceptButton.PerformClick();
                     else if (form.GetType().Name == "MessageBoxForm")
                     {
-                        m_Messages.Add(form.Controls.Cast<Control>().Select(c => c.Text).FirstOrDefault(t => t.Length > 2) ?? form.Text);
+                        m_Messages.Add((string)Field(form, "msgbox_text"));
                         form.Close();
                     }
                     else if (!m_Answer(form))
@@ -127,17 +174,19 @@ namespace Tests
                 dialogs.Start();
                 try
                 {
+                    ReleaseInstanceMutex();
                     mainForm.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[] { "NOSPLASH" } });
                 }
                 finally
                 {
                     timer.Stop();
                     dialogs.Stop();
+                    ReleaseInstanceMutex();
                     TrayProgrammerDataTests.UseDatabase(oldDBPath);
                 }
             }
             if (failure != null)
-                throw new Exception("step " + step, failure);
+                throw new Exception("step " + step + ", messages: " + string.Join(" | ", m_Messages), failure);
             Assert.Equal(steps.Length, step);
         }
 
@@ -193,5 +242,55 @@ namespace Tests
             Assert.True(wrong == "", wrong);
             Assert.True(refreshed);
         }
-    }
+    
+        [Fact]
+        public void QuickSetsCommandsReachTheSensorThenFlash()
+        {
+            Dictionary<EMemoryID, string> programmed = null, restored = null;
+            RunProgram((main, ports) =>
+            {
+                // Program > Quick Sets, first sensor
+                TrayProgrammer.Forms.FormQuickSets form = Show(new TrayProgrammer.Forms.FormQuickSets(ports));
+                Click(Find<GroupBox>(form, "groupBoxSensors").Controls[0], "");
+                SensorPort port = (SensorPort)ports[0];
+                foreach (string name in new[] { "radioButtonNormallyOpen", "radioButtonTypeNPN", "radioButtonImmunityHigh" })
+                    Find<RadioButton>(form, name).Checked = true;
+                Click(form, "buttonSaveChanges");
+                programmed = ReadSensor(port);
+                Click(form, "buttonSaveUserCfg");
+                Find<RadioButton>(form, "radioButtonRestoreFactoryDefaults").PerformClick();
+                restored = ReadSensor(port);
+                Click(form, "buttonLoadUserCfg");
+                Assert.Equal(programmed, ReadSensor(port));
+                form.Close();
+                return true;
+            });
+            Assert.Equal("True", programmed[EMemoryID.TYPEFLAG1RST0]);
+            Assert.Equal("True", programmed[EMemoryID.TYPEFLAG1RST2]);
+            Assert.Equal("False", restored[EMemoryID.TYPEFLAG1RST0]);
+            Assert.Equal(new[] { "Success", "Success" }, m_Messages);
+        }
+
+        [Fact]
+        public void AboutProgrammingHardwareShowsTheTray()
+        {
+            string[] row = null;
+            m_Answer = form =>
+            {
+                if (form.Name != "FormHardware")
+                    return false;
+                ListView list = Find<ListView>(form, "listViewHardware");
+                row = list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text).ToArray();
+                form.Close();
+                return true;
+            };
+            RunProgram((main, ports) =>
+            {
+                Click(main, "menuItemHelpAboutPrgHardware");
+                return true;
+            });
+            Assert.Equal("COM1", row[0]);
+            Assert.Contains("32000", row[1]);
+        }
+}
 }

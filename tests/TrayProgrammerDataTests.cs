@@ -72,7 +72,7 @@ namespace Tests
 		}
 
 		// a file dialog answered with this file name
-		static bool AnswerFile(Form form, string file)
+		internal static bool AnswerFile(Form form, string file)
 		{
 			if (!form.GetType().FullName.EndsWith("DialogForm"))
 				return false;

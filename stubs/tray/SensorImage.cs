@@ -35,6 +35,12 @@ namespace TrayStandIn
             {
                 m_Ram[i] = map[i];
             }
+            // the A/D readings of the factory's test, two records of operate and release counts
+            if (map.ADDataSize > 0 && m_Ram[map.ADDataAddress] == 0)
+            {
+                byte[] readings = { 2, 0x01, 0x2C, 0x00, 0x0A, 0x01, 0x18, 0x00, 0x0C };
+                Array.Copy(readings, 0, m_Ram, map.ADDataAddress, readings.Length);
+            }
             m_Eeprom = (byte[])m_Ram.Clone();
             m_User = (byte[])m_Ram.Clone();
             m_Factory = (byte[])m_Ram.Clone();
@@ -228,11 +234,20 @@ namespace TrayStandIn
                     m_Factory = (byte[])m_Ram.Clone();
                     return new byte[] { Ack };
                 case ESensorCMD.UserCnfgRestore:
+                    // a restored configuration is committed, as the programs' flash query after it expects
                     m_Ram = (byte[])m_User.Clone();
+                    m_Eeprom = (byte[])m_Ram.Clone();
                     return new byte[] { Ack };
                 case ESensorCMD.FactoryRestore:
                     m_Ram = (byte[])m_Factory.Clone();
+                    m_Eeprom = (byte[])m_Ram.Clone();
                     return new byte[] { Ack };
+                case ESensorCMD.ADErase:
+                    {
+                        SensorMap map = m_Sensor.SensorMap;
+                        Array.Clear(m_Ram, map.ADDataAddress, map.ADDataSize);
+                        break;
+                    }
                 case ESensorCMD.ConvertRange2Counts:
                     // the sensor works its count thresholds out of the ranges; the stand-in keeps no counts
                     return new byte[] { Ack };
