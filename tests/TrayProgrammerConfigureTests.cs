@@ -292,5 +292,92 @@ namespace Tests
             Assert.Equal("COM1", row[0]);
             Assert.Contains("32000", row[1]);
         }
+
+        [Fact]
+        public void DiagnosticsEditsSavesAndKeepsADAndSwapDataAndSavesToTheDatabase()
+        {
+            string folder = System.IO.Path.GetTempPath(), file = null;
+            string csv = System.IO.Path.Combine(folder, "tp-ad-" + Guid.NewGuid().ToString("N") + ".csv");
+            string swap = System.IO.Path.Combine(folder, "tp-swap-" + Guid.NewGuid().ToString("N") + ".ipxc");
+            string swapIn = swap + "2.ipxc";
+            byte[] swapData = Enumerable.Range(0, 512).Select(i => (byte)(i % 251)).ToArray();
+            System.IO.File.WriteAllBytes(swapIn, swapData);
+            Dictionary<EMemoryID, string> saved = null;
+            byte[] swapBefore = null, adAfterErase = null, swapAfterLoad = null;
+            object record = null;
+            m_Answer = form =>
+            {
+                if (form.Name == "FormRangeEdit")
+                {
+                    Find<NumericUpDown>(form, "numericUpDownValue").Value = 450;
+                    Find<Button>(form, "buttonOK").PerformClick();
+                    return true;
+                }
+                if (form.Name == "FormSensorData")
+                {
+                    Find<Button>(form, "buttonOK").PerformClick();
+                    return true;
+                }
+                return file != null && TrayProgrammerDataTests.AnswerFile(form, file);
+            };
+            // the super user's access level, kept in the program's settings key
+            string key = "SOFTWARE\\" + (string)Field(new CytaVel.RegistrySettings(), "sWindowKEY");
+            using (Microsoft.Win32.RegistryKey settings = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(key))
+                settings.SetValue("UserAccessLevel", 0xf00);
+            try
+            {
+                RunProgram((main, ports) =>
+                {
+                    // Super User > Diagnostics, first sensor
+                    TrayProgrammer.Forms.FormDiagnostics form = Show(new TrayProgrammer.Forms.FormDiagnostics(ports));
+                    Click(Find<GroupBox>(form, "groupBoxSensors").Controls[0], "");
+                    SensorPort port = (SensorPort)ports[0];
+                    // the property grid edits one setting, the list another
+                    object bag = Find<PropertyGrid>(form, "propertyGrid1").SelectedObject;
+                    System.ComponentModel.PropertyDescriptor delay = System.ComponentModel.TypeDescriptor.GetProperties(bag)[ZalvaRel.CyneNo.ResString(1509)];
+                    delay.SetValue(bag, "250");
+                    Assert.Equal("250", delay.GetValue(bag));
+                    ListView list = Find<ListView>(form, "listView1");
+                    list.Items.Cast<ListViewItem>().First(i => i.Text == ZalvaRel.CyneNo.ResString(1514)).Selected = true;
+                    Call(form, "listView1_MouseUp", list, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+                    Click(form, "buttonSave");
+                    saved = ReadSensor(port);
+                    // A/D data to .csv, then erased
+                    file = csv;
+                    Click(form, "buttonSaveADData");
+                    Click(form, "buttonADErase");
+                    adAfterErase = port.ADData;
+                    swapBefore = port.SwapData;
+                    // constants to the swap area, swap data saved to .ipxc, and another loaded
+                    file = swap;
+                    Click(form, "buttonConst2Swap");
+                    Click(form, "buttonSaveSwapData");
+                    file = swapIn;
+                    Click(form, "buttonLoadSwapData");
+                    swapAfterLoad = port.SwapData;
+                    // save to the database as a new record
+                    Call(form, "comboBoxDstConfiguration_DropDown", null, EventArgs.Empty);
+                    Click(form, "buttonSaveToDB");
+                    record = new TrayProgrammer.Controls.ucDatabase().DbData("S" + port.SensorMap.Value(EMemoryID.SERIALNUMBER));
+                    form.Close();
+                    return true;
+                });
+                Assert.Equal("250", saved[EMemoryID.DELAYONTIME1RST]);
+                Assert.Equal("450", saved[EMemoryID.OPRANGE1RST]);
+                Assert.Equal(new[] { "2,", "300,10", "280,12" }, System.IO.File.ReadAllLines(csv));
+                Assert.Equal(0, adAfterErase[0]);
+                Assert.Equal(swapBefore, System.IO.File.ReadAllBytes(swap));
+                Assert.Equal(swapData, swapAfterLoad);
+                Assert.NotNull(record);
+                Assert.Equal(new[] { "A/D has been erased.", "Constants have been copied." }, m_Messages);
+            }
+            finally
+            {
+                using (Microsoft.Win32.RegistryKey settings = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(key))
+                    settings.DeleteValue("UserAccessLevel", false);
+                foreach (string f in new[] { csv, swap, swapIn })
+                    System.IO.File.Delete(f);
+            }
+        }
 }
 }
