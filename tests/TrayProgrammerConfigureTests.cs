@@ -1,0 +1,383 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BralaVex;
+using BriroMex;
+using BriroMexPort;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// TrayProgrammer's sensor jobs against the tray stand-in: the program is started by its Main,
+    /// and a timer on the test's thread plays the user, one step after another; message boxes are
+    /// noted and closed, other dialogs go to the test's answer.
+    /// </summary>
+    public class TrayProgrammerConfigureTests
+    {
+        static readonly EMemoryID[] Settings = { EMemoryID.TYPEFLAG1RST2, EMemoryID.TYPEFLAG1RST0,
+            EMemoryID.OPRANGE1RST, EMemoryID.COUNTBUFFERMASKRST, EMemoryID.TIMEFLAG1RST2,
+            EMemoryID.DELAYONTIME1RST, EMemoryID.TIMEFLAG1RST5, EMemoryID.OVERSPEEDLIMIT1RST };
+
+        readonly List<string> m_Messages = new List<string>();
+        readonly List<string> m_Dialogs = new List<string>();
+        Func<Form, bool> m_Answer = delegate { return false; };
+        // forms a step shows itself, left to the step
+        readonly List<Form> m_Own = new List<Form>();
+
+        static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        static void Click(object o, string name)
+        {
+            object c = name == "" ? o : Field(o, name);
+            c.GetType().GetMethod("PerformClick").Invoke(c, null);
+        }
+
+        T Show<T>(T form) where T : Form
+        {
+            m_Own.Add(form);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        static void Call(object o, string method, params object[] arguments)
+        {
+            o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, arguments);
+        }
+
+        static Dictionary<EMemoryID, string> Read(SensorMap map)
+        {
+            return Settings.ToDictionary(id => id, id => map.RawValue(id));
+        }
+
+        /// <summary>
+        /// The sensor's memory as the stand-in holds it, read by a new Sensor over the same link.
+        /// </summary>
+        static Dictionary<EMemoryID, string> ReadSensor(SensorPort port)
+        {
+            // after a restore the tray powers the slot down: the link check (on the forms'
+            // timers) finds the sensor again
+            for (int i = 0; ; i++)
+            {
+                if (port.IsSensorLinked && port.Sensor != null)
+                {
+                    Sensor sensor = new Sensor(port, 0u);
+                    if (sensor.SensorMap != null && sensor.SensorToMap(EModes.eCONFIG))
+                        return Read(sensor.SensorMap);
+                }
+                Assert.True(i < 100, "the sensor does not read");
+                System.Threading.Thread.Sleep(100);
+                Application.DoEvents();
+            }
+        }
+
+        /// <summary>
+        /// The mutex by which Main keeps a second copy from running stays with the test process
+        /// after Main returns; it is let go so that Main starts again.
+        /// </summary>
+        static void ReleaseInstanceMutex()
+        {
+            FieldInfo field = typeof(TrayProgrammer.MainForm).GetField("gM1", BindingFlags.NonPublic | BindingFlags.Static);
+            System.Threading.Mutex mutex = (System.Threading.Mutex)field.GetValue(null);
+            if (mutex != null)
+            {
+                mutex.ReleaseMutex();
+                mutex.Dispose();
+                field.SetValue(null, null);
+            }
+        }
+
+        /// <summary>
+        /// Starts TrayProgrammer on a tray with two sensors and runs the steps, each once it
+        /// returns true, with the main form and its sensor ports; then File > Exit.
+        /// </summary>
+        void RunProgram(params Func<Form, ArrayList, bool>[] steps)
+        {
+            Type mainForm = typeof(TrayProgrammer.MainForm);
+            int step = -1;
+            bool busy = false;
+            DateTime end = DateTime.Now.AddSeconds(120);
+            Exception failure = null;
+            // a timer does not tick again while its own tick waits in a dialog: one for dialogs, one for steps
+            Timer dialogs = new Timer();
+            dialogs.Interval = 100;
+            dialogs.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!form.Visible || form.GetType() == mainForm || m_Own.Contains(form))
+                        continue;
+                    if (form.GetType().Name == "ExitQuestion")
+                        form.AcceptButton.PerformClick();
+                    else if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        m_Messages.Add((string)Field(form, "msgbox_text"));
+                        form.Close();
+                    }
+                    else if (!m_Answer(form))
+                    {
+                        m_Dialogs.Add(form.GetType().Name);
+                        form.Close();
+                    }
+                }
+            };
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                Form main = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType() == mainForm && f.Visible);
+                if (main == null || busy || step >= steps.Length)
+                    return;
+                ArrayList ports = (ArrayList)Field(main, "m_SensorPorts");
+                busy = true;
+                try
+                {
+                    if (step < 0)
+                    {
+                        // the tips and registration questions 10 s after start are not part of these jobs
+                        ((Timer)Field(main, "timerShowTips")).Enabled = false;
+                        if (ports.Count == 2 && ports.Cast<SensorPort>().All(p => p.Sensor != null && p.IsSensorLinked))
+                            step = 0;
+                    }
+                    else if (steps[step](main, ports))
+                        step++;
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                    step = steps.Length;
+                }
+                busy = false;
+                if (step >= steps.Length || DateTime.Now > end)
+                {
+                    step = steps.Length;
+                    main.BeginInvoke(new MethodInvoker(((MenuItem)Field(main, "menuItemFileExit")).PerformClick));
+                }
+            };
+            string oldDBPath = new CytaVel.RegistrySettings().DBPath;
+            using (TrayRun tray = new TrayRun("trayprogrammer-configure", "--slots 2"))
+            {
+                TrayProgrammerDataTests.UseDatabase(System.IO.Path.Combine(tray.Folder, "TrayProgrammer.mdb"));
+                timer.Start();
+                dialogs.Start();
+                try
+                {
+                    ReleaseInstanceMutex();
+                    mainForm.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[] { "NOSPLASH" } });
+                }
+                finally
+                {
+                    timer.Stop();
+                    dialogs.Stop();
+                    ReleaseInstanceMutex();
+                    TrayProgrammerDataTests.UseDatabase(oldDBPath);
+                }
+            }
+            if (failure != null)
+                throw new Exception("step " + step + ", messages: " + string.Join(" | ", m_Messages), failure);
+            Assert.Equal(steps.Length, step);
+        }
+
+        [Fact]
+        public void ConfigureChangesProgramsRestoresAndRefreshes()
+        {
+            Dictionary<EMemoryID, string> initial = null, before = null, changed = null, programmed = null, restored = null;
+            SensorPort port = null;
+            bool refreshed = false;
+            RunProgram(
+                (main, ports) =>
+                {
+                    // Supervisor mode (no password is stored), Configure tab, first sensor
+                    Click(main, "menuItemViewSuper");
+                    ((TabControl)Field(main, "tabControl1")).SelectedIndex = 1;
+                    ((ComboBox)Field(main, "comboBoxConfigureSensor")).SelectedIndex = 1;
+                    port = (SensorPort)Field(main, "m_SensorPort");
+                    Assert.NotNull(port);
+                    initial = ReadSensor(port);
+                    before = Read(port.SensorMap);
+                    // each control changes its values as a user would
+                    Click(Field(main, "ucOutputType1"), before[EMemoryID.TYPEFLAG1RST2] == "True" ? "m_radiobuttonOutputTypePNP" : "m_radiobuttonOutputTypeNPN");
+                    Click(Field(main, "ucOutputMode1"), before[EMemoryID.TYPEFLAG1RST0] == "True" ? "m_radiobuttonOutputModeNC" : "m_radiobuttonOutputModeNO");
+                    ((NumericUpDown)Field(Field(main, "ucRange1"), "numericUpDownOperate")).Value = 4.2m;
+                    TrackBar rate = (TrackBar)Field(Field(main, "ucResponeTime1"), "trackBarSampleRate");
+                    rate.Value = rate.Value == rate.Maximum ? rate.Minimum : rate.Maximum;
+                    object delay = Field(main, "ucOutputOnOffDelay1");
+                    ((CheckBox)Field(delay, "checkBoxOnDelayEnabled")).Checked = true;
+                    ((NumericUpDown)Field(delay, "numericUpDownDelayOn")).Value = 120;
+                    object speed = Field(main, "ucOverUnderSpeed1");
+                    ((CheckBox)Field(speed, "checkBoxOverEnabled")).Checked = true;
+                    NumericUpDown over = (NumericUpDown)Field(speed, "numericUpDownOverSpeed");
+                    over.Value = over.Minimum + over.Increment;
+                    changed = Read(port.SensorMap);
+                    Click(main, "buttonProgram");
+                    programmed = ReadSensor(port);
+                    return true;
+                },
+                (main, ports) =>
+                {
+                    Click(main, "buttonRestoreFactoryDefaults");
+                    restored = ReadSensor(port);
+                    // the restore drops the selection: pick the sensor again, then Refresh
+                    ((ComboBox)Field(main, "comboBoxConfigureSensor")).SelectedIndex = 1;
+                    port.SensorMap.Value(EMemoryID.OPRANGE1RST, "100");
+                    Click(main, "buttonRefresh");
+                    refreshed = ((NumericUpDown)Field(Field(main, "ucRange1"), "numericUpDownOperate")).Value == 5m;
+                    return true;
+                });
+            Assert.Equal(new[] { "FormDisplayConfiguration" }, m_Dialogs);
+            string wrong = string.Join(" ", Settings.Where(id => before[id] == changed[id] || changed[id] != programmed[id] || initial[id] != restored[id])
+                .Select(id => id + ":" + initial[id] + "/" + before[id] + "/" + changed[id] + "/" + programmed[id] + "/" + restored[id]));
+            Assert.True(wrong == "", wrong);
+            Assert.True(refreshed);
+        }
+    
+        [Fact]
+        public void QuickSetsCommandsReachTheSensorThenFlash()
+        {
+            Dictionary<EMemoryID, string> programmed = null, restored = null;
+            RunProgram((main, ports) =>
+            {
+                // Program > Quick Sets, first sensor
+                TrayProgrammer.Forms.FormQuickSets form = Show(new TrayProgrammer.Forms.FormQuickSets(ports));
+                Click(Find<GroupBox>(form, "groupBoxSensors").Controls[0], "");
+                SensorPort port = (SensorPort)ports[0];
+                foreach (string name in new[] { "radioButtonNormallyOpen", "radioButtonTypeNPN", "radioButtonImmunityHigh" })
+                    Find<RadioButton>(form, name).Checked = true;
+                Click(form, "buttonSaveChanges");
+                programmed = ReadSensor(port);
+                Click(form, "buttonSaveUserCfg");
+                Find<RadioButton>(form, "radioButtonRestoreFactoryDefaults").PerformClick();
+                restored = ReadSensor(port);
+                Click(form, "buttonLoadUserCfg");
+                Assert.Equal(programmed, ReadSensor(port));
+                form.Close();
+                return true;
+            });
+            Assert.Equal("True", programmed[EMemoryID.TYPEFLAG1RST0]);
+            Assert.Equal("True", programmed[EMemoryID.TYPEFLAG1RST2]);
+            Assert.Equal("False", restored[EMemoryID.TYPEFLAG1RST0]);
+            Assert.Equal(new[] { "Success", "Success" }, m_Messages);
+        }
+
+        [Fact]
+        public void AboutProgrammingHardwareShowsTheTray()
+        {
+            string[] row = null;
+            m_Answer = form =>
+            {
+                if (form.Name != "FormHardware")
+                    return false;
+                ListView list = Find<ListView>(form, "listViewHardware");
+                row = list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text).ToArray();
+                form.Close();
+                return true;
+            };
+            RunProgram((main, ports) =>
+            {
+                Click(main, "menuItemHelpAboutPrgHardware");
+                return true;
+            });
+            Assert.Equal("COM1", row[0]);
+            Assert.Contains("32000", row[1]);
+        }
+
+        [Fact]
+        public void DiagnosticsEditsSavesAndKeepsADAndSwapDataAndSavesToTheDatabase()
+        {
+            string folder = System.IO.Path.GetTempPath(), file = null;
+            string csv = System.IO.Path.Combine(folder, "tp-ad-" + Guid.NewGuid().ToString("N") + ".csv");
+            string swap = System.IO.Path.Combine(folder, "tp-swap-" + Guid.NewGuid().ToString("N") + ".ipxc");
+            string swapIn = swap + "2.ipxc";
+            byte[] swapData = Enumerable.Range(0, 512).Select(i => (byte)(i % 251)).ToArray();
+            System.IO.File.WriteAllBytes(swapIn, swapData);
+            Dictionary<EMemoryID, string> saved = null;
+            byte[] swapBefore = null, adAfterErase = null, swapAfterLoad = null;
+            object record = null;
+            m_Answer = form =>
+            {
+                if (form.Name == "FormRangeEdit")
+                {
+                    Find<NumericUpDown>(form, "numericUpDownValue").Value = 450;
+                    Find<Button>(form, "buttonOK").PerformClick();
+                    return true;
+                }
+                if (form.Name == "FormSensorData")
+                {
+                    Find<Button>(form, "buttonOK").PerformClick();
+                    return true;
+                }
+                return file != null && TrayProgrammerDataTests.AnswerFile(form, file);
+            };
+            // the super user's access level, kept in the program's settings key
+            string key = "SOFTWARE\\" + (string)Field(new CytaVel.RegistrySettings(), "sWindowKEY");
+            using (Microsoft.Win32.RegistryKey settings = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(key))
+                settings.SetValue("UserAccessLevel", 0xf00);
+            try
+            {
+                RunProgram((main, ports) =>
+                {
+                    // Super User > Diagnostics, first sensor
+                    TrayProgrammer.Forms.FormDiagnostics form = Show(new TrayProgrammer.Forms.FormDiagnostics(ports));
+                    Click(Find<GroupBox>(form, "groupBoxSensors").Controls[0], "");
+                    SensorPort port = (SensorPort)ports[0];
+                    // the property grid edits one setting, the list another
+                    object bag = Find<PropertyGrid>(form, "propertyGrid1").SelectedObject;
+                    System.ComponentModel.PropertyDescriptor delay = System.ComponentModel.TypeDescriptor.GetProperties(bag)[ZalvaRel.CyneNo.ResString(1509)];
+                    delay.SetValue(bag, "250");
+                    Assert.Equal("250", delay.GetValue(bag));
+                    ListView list = Find<ListView>(form, "listView1");
+                    list.Items.Cast<ListViewItem>().First(i => i.Text == ZalvaRel.CyneNo.ResString(1514)).Selected = true;
+                    Call(form, "listView1_MouseUp", list, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+                    Click(form, "buttonSave");
+                    saved = ReadSensor(port);
+                    // A/D data to .csv, then erased
+                    file = csv;
+                    Click(form, "buttonSaveADData");
+                    Click(form, "buttonADErase");
+                    adAfterErase = port.ADData;
+                    swapBefore = port.SwapData;
+                    // constants to the swap area, swap data saved to .ipxc, and another loaded
+                    file = swap;
+                    Click(form, "buttonConst2Swap");
+                    Click(form, "buttonSaveSwapData");
+                    file = swapIn;
+                    Click(form, "buttonLoadSwapData");
+                    swapAfterLoad = port.SwapData;
+                    // save to the database as a new record
+                    Call(form, "comboBoxDstConfiguration_DropDown", null, EventArgs.Empty);
+                    Click(form, "buttonSaveToDB");
+                    record = new TrayProgrammer.Controls.ucDatabase().DbData("S" + port.SensorMap.Value(EMemoryID.SERIALNUMBER));
+                    form.Close();
+                    return true;
+                });
+                Assert.Equal("250", saved[EMemoryID.DELAYONTIME1RST]);
+                Assert.Equal("450", saved[EMemoryID.OPRANGE1RST]);
+                Assert.Equal(new[] { "2,", "300,10", "280,12" }, System.IO.File.ReadAllLines(csv));
+                Assert.Equal(0, adAfterErase[0]);
+                Assert.Equal(swapBefore, System.IO.File.ReadAllBytes(swap));
+                Assert.Equal(swapData, swapAfterLoad);
+                Assert.NotNull(record);
+                Assert.Equal(new[] { "A/D has been erased.", "Constants have been copied." }, m_Messages);
+            }
+            finally
+            {
+                using (Microsoft.Win32.RegistryKey settings = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(key))
+                    settings.DeleteValue("UserAccessLevel", false);
+                foreach (string f in new[] { csv, swap, swapIn })
+                    System.IO.File.Delete(f);
+            }
+        }
+}
+}
