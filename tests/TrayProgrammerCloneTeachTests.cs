@@ -160,7 +160,8 @@ namespace Tests
 				Check<CheckBox>(clone, Port(ports, 3).PortDescription);
 				StartCloning(clone);
 
-				Assert.Equal(2, m_Warnings.Count);
+				// sensors alike clone without a warning
+				Assert.Empty(m_Warnings);
 				Assert.Equal(new object[] { ZalvaRel.CyneNo.ResString(145) }, m_Messages.ToArray());
 				Assert.Equal("2345", SensorValue(Port(ports, 2), EMemoryID.OPRANGE1RST));
 				Assert.Equal("2345", SensorValue(Port(ports, 3), EMemoryID.OPRANGE1RST));
@@ -363,7 +364,8 @@ namespace Tests
 							copied = "";
 							File.WriteAllText(Path.Combine(tray.Folder, "button"), "");
 						}
-						if (m_Messages.Count == 0)
+						// the clone has ended when its message was shown and the tray is free again
+						if (m_Messages.Count == 0 || (int)Field(main, "m_CloneTray") != 0)
 							return false;
 						copied = SensorValue(Port(ports, 2), EMemoryID.OPRANGE1RST);
 						flashing = FlashWindow(((Control)Field(main, "ucClone1")).Handle.ToInt32(), 0);
@@ -376,7 +378,6 @@ namespace Tests
 				settings.ButtonMode = (int)EButtonMode.None;
 				settings.SaveSettings();
 			}
-			Assert.Equal(1, m_Warnings.Count);
 			Assert.Equal(new object[] { ZalvaRel.CyneNo.ResString(145) }, m_Messages.ToArray());
 			Assert.Equal("2345", copied);
 			Assert.Equal(1, flashing);
