@@ -35,6 +35,12 @@ namespace TrayStandIn
             {
                 m_Ram[i] = map[i];
             }
+            // the A/D readings of the factory's test, two records of operate and release counts
+            if (map.ADDataSize > 0 && m_Ram[map.ADDataAddress] == 0)
+            {
+                byte[] readings = { 2, 0x01, 0x2C, 0x00, 0x0A, 0x01, 0x18, 0x00, 0x0C };
+                Array.Copy(readings, 0, m_Ram, map.ADDataAddress, readings.Length);
+            }
             m_Eeprom = (byte[])m_Ram.Clone();
             m_User = (byte[])m_Ram.Clone();
             m_Factory = (byte[])m_Ram.Clone();
@@ -57,6 +63,18 @@ namespace TrayStandIn
             sensor.SensorMap.Value(EMemoryID.SWREV, DefaultVersion(type).ToString());
             sensor.SensorMap.Value(EMemoryID.HDWREV, "1");
             sensor.SensorMap.Value(EMemoryID.SERIALNUMBER, serialNumber.ToString());
+            // the factory's ranges in hundredths of a millimetre (an 18 mm sensor's), set to the defaults
+            string[] ranges = { "MAXRANGEOP", "800", "MAXRANGEREL", "960", "DEFRANGE1OP", "500", "DEFRANGE1REL", "600",
+                "DEFRANGE2OP", "500", "DEFRANGE2REL", "600", "OPRANGE1RST", "500", "RELRANGE1RST", "600", "OPRANGE2RST", "500", "RELRANGE2RST", "600" };
+            for (int i = 0; i < ranges.Length; i += 2)
+            {
+                sensor.SensorMap.Value((EMemoryID)Enum.Parse(typeof(EMemoryID), ranges[i]), ranges[i + 1]);
+            }
+            // the factory's program matrix: every setting may be programmed
+            for (EMemoryID id = EMemoryID.PRGMATRIX11; id <= EMemoryID.PRGMATRIX68; id++)
+            {
+                sensor.SensorMap.Value(id, "1");
+            }
             return new SensorImage(sensor);
         }
 
@@ -223,6 +241,15 @@ namespace TrayStandIn
                 case ESensorCMD.FactoryRestore:
                     m_Ram = (byte[])m_Factory.Clone();
                     m_Eeprom = (byte[])m_Ram.Clone();
+                    return new byte[] { Ack };
+                case ESensorCMD.ADErase:
+                    {
+                        SensorMap map = m_Sensor.SensorMap;
+                        Array.Clear(m_Ram, map.ADDataAddress, map.ADDataSize);
+                        break;
+                    }
+                case ESensorCMD.ConvertRange2Counts:
+                    // the sensor works its count thresholds out of the ranges; the stand-in keeps no counts
                     return new byte[] { Ack };
                 case ESensorCMD.ClearErrorCode:
                     m_ErrorCode = 0;
