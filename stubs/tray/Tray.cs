@@ -4,6 +4,9 @@
 // BriroMex.Sensor expect, compiled against the library's own command enums. It holds a tray
 // memory and one sensor memory image per slot (made by the library's Sensor/SensorMap, or read
 // from a .ipx2 file), answers from what it holds and keeps what is written.
+// ProgramMode hands the tray to its boot loader, which holds the tray's flash and EEPROM and
+// answers the firmware update's commands (read, write, erase, read EEPROM, write EEPROM, and the
+// version, after which it starts the tray's program again once the EEPROM marker says valid).
 //
 // Usage: mono Tray.exe <pty> [slots] [tray|rp1] [sensor.ipx2]
 // A file named "button" in the working folder is taken as one press of the tray button.
@@ -68,6 +71,18 @@ namespace TrayStandIn
         uint m_SerialNumber = 4711;
         byte m_BaudCode = 0x01;
 
+        // boot loader: a PIC18 with device id word 0x0420 at 0x3FFFFE, 64-byte erase rows, and
+        // the last byte of the 32 KB EEPROM as the marker (0xFF: stay in the boot loader)
+        const int DeviceIdAddress = 0x3FFFFE;
+        const int DeviceIdWord = 0x0420;
+        const int EraseRow = 64;
+        const int ProgramValid = 0x7FFF;
+        const byte BootVersionMinor = 2;
+        const byte BootVersionMajor = 1;
+        bool m_ProgramMode;
+        Dictionary<int, byte> m_Flash = new Dictionary<int, byte>();   // an absent byte is erased (0xFF)
+        byte[] m_EEData = new byte[0x8000];
+
         // tray framing state
         List<byte> m_Frame = new List<byte>();
         bool m_InFrame;
@@ -95,6 +110,13 @@ namespace TrayStandIn
             {
                 m_TrayMemory[i] = (byte)((i >= 251 && i <= 254) ? 0 : 0xFF);
             }
+            m_Flash[DeviceIdAddress] = (byte)(DeviceIdWord & 0xFF);
+            m_Flash[DeviceIdAddress + 1] = (byte)(DeviceIdWord >> 8);
+            for (int i = 0; i < m_EEData.Length; i++)
+            {
+                m_EEData[i] = 0xFF;
+            }
+            m_EEData[ProgramValid] = 0;
         }
 
         public byte[] Receive(byte b)
@@ -200,6 +222,10 @@ namespace TrayStandIn
             }
             byte[] data = new byte[frame.Length - 1];
             Array.Copy(frame, data, data.Length);
+            if (m_ProgramMode)
+            {
+                return BootLoader(data);
+            }
             byte slot = (data.Length > 1) ? data[1] : (byte)0;
             bool slotCommand = command >= (byte)ETrayCMD.SendSensorCmd && command <= (byte)ETrayCMD.ReadBlockCmdT
                 || command == (byte)ETrayCMD.QueryStatus || command == (byte)ETrayCMD.ReleaseSlot
@@ -300,6 +326,11 @@ namespace TrayStandIn
                         m_Power[slot] = on;
                         return Reply(command, slot, (byte)(on ? 1 : 0));
                     }
+                case ETrayCMD.ProgramMode:
+                    // the program hands over to the boot loader until an update marks it valid again
+                    m_EEData[ProgramValid] = 0xFF;
+                    m_ProgramMode = true;
+                    return Reply(command, slot);
                 case ETrayCMD.ReleaseSlot:
                     if (m_Slots[slot] != null)
                     {
@@ -342,6 +373,66 @@ namespace TrayStandIn
                 default:
                     return Error(command, ECommErrorCodes.BadMID);
             }
+        }
+
+        /// <summary>
+        /// A boot loader command: [command][length][address low, high, upper][data]. Reads answer
+        /// with the command, length, address and the bytes; writes and erases with the command.
+        /// </summary>
+        byte[] BootLoader(byte[] data)
+        {
+            byte command = data[0];
+            int length = (data.Length > 1) ? data[1] : 0;
+            int address = (data.Length > 4) ? (data[2] | (data[3] << 8) | (data[4] << 16)) : 0;
+            switch ((ETrayCMD)command)
+            {
+                case ETrayCMD.RDVer:
+                    // after answering, the boot loader starts the program if the update marked it valid
+                    if (m_EEData[ProgramValid] != 0xFF)
+                    {
+                        m_ProgramMode = false;
+                    }
+                    return MakeFrame(new byte[] { command, 2, BootVersionMinor, BootVersionMajor });
+                case ETrayCMD.RDFlash:
+                case ETrayCMD.RDEEData:
+                    {
+                        byte[] reply = new byte[5 + length];
+                        Array.Copy(data, reply, 5);
+                        for (int i = 0; i < length; i++)
+                        {
+                            reply[5 + i] = (command == (byte)ETrayCMD.RDFlash)
+                                ? FlashByte(address + i) : m_EEData[(address + i) & 0x7FFF];
+                        }
+                        return MakeFrame(reply);
+                    }
+                case ETrayCMD.WTFlash:
+                    // flash bits only go from 1 to 0; erasing sets them again
+                    for (int i = 5; i < data.Length; i++)
+                    {
+                        m_Flash[address + i - 5] = (byte)(FlashByte(address + i - 5) & data[i]);
+                    }
+                    return MakeFrame(new byte[] { command });
+                case ETrayCMD.ERFlash:
+                    for (int i = 0; i < length * EraseRow; i++)
+                    {
+                        m_Flash.Remove((address & ~(EraseRow - 1)) + i);
+                    }
+                    return MakeFrame(new byte[] { command });
+                case ETrayCMD.WREEData:
+                    for (int i = 5; i < data.Length; i++)
+                    {
+                        m_EEData[(address + i - 5) & 0x7FFF] = data[i];
+                    }
+                    return MakeFrame(new byte[] { command });
+                default:
+                    return Error(command, ECommErrorCodes.BadMID);
+            }
+        }
+
+        byte FlashByte(int address)
+        {
+            byte value;
+            return m_Flash.TryGetValue(address, out value) ? value : (byte)0xFF;
         }
 
         static void PutInt(byte[] buffer, int offset, int value, int size)
