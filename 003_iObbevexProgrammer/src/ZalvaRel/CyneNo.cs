@@ -29,8 +29,7 @@ namespace ZalvaRel
 			// holds the English text, whatever the device culture is.
 			string CurrLangName = System.Globalization.CultureInfo.CurrentCulture.Name;
 
-			// This is the only entry keyed by text, so it can be read only through
-			// ResString(string).
+			// Entries keyed by text, like this one, can be read only through ResString(string).
 			AddResItem("ErrRescan",				"Rescanning ports");
 			// In C# a leading zero does not make a number octal, so 050 is stored as the key 50.
 			AddResItem(050,						"Do you want to import your prior {0} database information?");
@@ -478,6 +477,16 @@ namespace ZalvaRel
 			AddResItem(10114,					"Cloning data. Please wait...");
 			AddResItem(10115,					"Setting factory defaults. Please wait...");
 			AddResItem(10116,					"Sensor failed to repond properly. Please try again!");
+
+			// The documents TrayProgrammer's Help menu opens from its install folder.
+			AddResItem("VidLink",					"iObbevex Tutorial Videos.html");
+			AddResItem("HelpiObbevexBrochure",		"iObbevex Brochure.pdf");
+			AddResItem("iObbevexCatalogSection",		"iObbevex Catalog Section.pdf");
+			AddResItem("PDAQuickStartGuide",		"ObbevexView PDA Quick Start Guide.pdf");
+			AddResItem("HelpFieldSaturation",		"Field Saturation.pdf");
+			AddResItem("HelpMountingCloseTogether",	"Mounting Close Together.pdf");
+			AddResItem("HelpOptimizingHysteresis",	"Optimizing Hysteresis.pdf");
+			AddResItem("HelpiObbevexInstallationManual",	"iObbevex Installation Manual.pdf");
 
 
 		}

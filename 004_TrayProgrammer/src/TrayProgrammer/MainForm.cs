@@ -1777,9 +1777,9 @@ namespace TrayProgrammer
                 m_RegistrationChecked = true;
 
                 // Shorted by two levels, e.g 1.0.0.0 -> 1.0
-                int idx = ProductVersion.IndexOf(".", 0);
-                idx = ProductVersion.IndexOf(".", idx + 1);
-                bool bSameVersion = m_RegisteredVersion.StartsWith(ProductVersion.Substring(0, idx));
+                int idx = Application.ProductVersion.IndexOf(".", 0);
+                idx = Application.ProductVersion.IndexOf(".", idx + 1);
+                bool bSameVersion = m_RegisteredVersion.StartsWith(Application.ProductVersion.Substring(0, idx));
 
                 if (!bSameVersion)
                 {
@@ -2167,7 +2167,7 @@ namespace TrayProgrammer
         {
             try
             {
-                string strConfigValue = ProductVersion;
+                string strConfigValue = Application.ProductVersion;
                 if (bSkipped)
                     strConfigValue += " skipped";
                 
