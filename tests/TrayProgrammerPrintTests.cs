@@ -1,0 +1,130 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.Drawing.Printing;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BralaVex;
+using BriroMexPort;
+using TrayProgrammer.Forms;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The printer stand-in (stubs/printer.sh): a private CUPS queue whose jobs land in
+    /// Folder/printed. Mono's printing finds it through CUPS_SERVER.
+    /// </summary>
+    public class PrinterRun : IDisposable
+    {
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "printer-" + Process.GetCurrentProcess().Id);
+        readonly string m_Script = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "printer.sh"));
+
+        public PrinterRun()
+        {
+            Run("start --dir " + Folder);
+            Environment.SetEnvironmentVariable("CUPS_SERVER", Path.Combine(Folder, "printer", "cups.sock"));
+        }
+
+        void Run(string arguments)
+        {
+            Process p = Process.Start(new ProcessStartInfo("bash", m_Script + " " + arguments) { UseShellExecute = false });
+            p.WaitForExit();
+            Assert.Equal(0, p.ExitCode);
+        }
+
+        public string[] Printed()
+        {
+            return Directory.GetFiles(Path.Combine(Folder, "printed"));
+        }
+
+        public void Dispose()
+        {
+            Run("stop --dir " + Folder);
+            Directory.Delete(Folder, true);
+        }
+    }
+
+    public class TrayProgrammerPrintTests : IClassFixture<PrinterRun>
+    {
+        readonly PrinterRun m_Printer;
+
+        public TrayProgrammerPrintTests(PrinterRun printer)
+        {
+            m_Printer = printer;
+        }
+
+        static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        static FormPrintConfiguration LabelForm()
+        {
+            SensorPort port = new SensorPort("Stn 1: ", ESensorType.G4, EModelType.e18S, EVoltageType.DC, 20, 4711u);
+            return new FormPrintConfiguration(port, "iObbevex DC 18mm Shielded");
+        }
+
+        [Fact]
+        public void LabelIsPrintedOnThePrinter()
+        {
+            int before = m_Printer.Printed().Length;
+            using (FormPrintConfiguration form = LabelForm())
+            {
+                Assert.StartsWith("S", ((RichTextBox)Field(form, "richTextBox1")).Text);
+                // what the Print button does once the print dialog is answered with OK
+                PrintDocument doc = (PrintDocument)Field(form, "printDoc");
+                Assert.Equal("Labels", doc.PrinterSettings.PrinterName);
+                doc.Print();
+            }
+            string[] printed = null;
+            for (int i = 0; i < 50 && (printed = m_Printer.Printed()).Length == before; i++)
+                Thread.Sleep(100);
+            Assert.Equal(before + 1, printed.Length);
+            Assert.StartsWith("%!PS", File.ReadAllText(printed[printed.Length - 1]));
+        }
+
+        [Fact]
+        public void LongConfigurationRunsOverPagesAndEachRunStartsAtTheTop()
+        {
+            using (FormPrintConfiguration form = LabelForm())
+            {
+                RichTextBox text = (RichTextBox)Field(form, "richTextBox1");
+                text.Text = new string('\n', 300) + "end";
+                PrintDocument doc = (PrintDocument)Field(form, "printDoc");
+                PreviewPrintController preview = new PreviewPrintController();
+                doc.PrintController = preview;
+                doc.Print();
+                int pages = preview.GetPreviewPageInfo().Length;
+                Assert.InRange(pages, 2, 20);
+                // a second run (print after preview) lays out the same pages again
+                doc.Print();
+                Assert.Equal(pages, preview.GetPreviewPageInfo().Length);
+            }
+        }
+
+        [Fact]
+        public void DiagnosticsPrintPreviewLaysOutTheWholeList()
+        {
+            using (FormDiagnostics form = new FormDiagnostics(new ArrayList()))
+            {
+                ListView list = (ListView)Field(form, "listView1");
+                list.Items.Clear();
+                for (int i = 0; i < 150; i++)
+                    list.Items.Add(new ListViewItem(new string[] { "Item " + i, i.ToString() }));
+                PrintPreviewDialog dialog = (PrintPreviewDialog)Field(form, "printPreviewDialog1");
+                System.Windows.Forms.Timer close = new System.Windows.Forms.Timer();
+                close.Interval = 1500;
+                close.Tick += delegate { close.Stop(); dialog.Close(); };
+                close.Start();
+                form.GetType().GetMethod("buttonPrint_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                RichTextBox text = (RichTextBox)Field(form, "richTextBox1");
+                Assert.StartsWith("Item 0   0\n", text.Text);
+                Assert.Equal(text.TextLength, (int)Field(form, "m_nFirstChar"));
+            }
+        }
+    }
+}
