@@ -20,7 +20,9 @@ cups="$run/printer"
 
 stop() {
     if [ -f "$cups/cupsd.pid" ]; then
-        kill "$(cat "$cups/cupsd.pid")" 2>/dev/null
+        pid="$(cat "$cups/cupsd.pid")"
+        kill "$pid" 2>/dev/null
+        for i in $(seq 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.1; done
         rm -f "$cups/cupsd.pid"
     fi
 }

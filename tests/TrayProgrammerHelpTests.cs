@@ -29,6 +29,22 @@ namespace Tests
             settings.SaveSettings();
         }
 
+        /// <summary>
+        /// Main takes a named mutex and keeps it, so that a second instance only warns; a test
+        /// that ran Main lets it go (on Main's thread), so that the next one can run Main.
+        /// </summary>
+        internal static void FreeInstance()
+        {
+            FieldInfo instance = typeof(TrayProgrammer.MainForm).GetField("gM1", BindingFlags.NonPublic | BindingFlags.Static);
+            System.Threading.Mutex mutex = (System.Threading.Mutex)instance.GetValue(null);
+            if (mutex != null)
+            {
+                mutex.ReleaseMutex();
+                mutex.Dispose();
+                instance.SetValue(null, null);
+            }
+        }
+
         [Fact]
         public void EveryDocumentTheHelpMenuOpensShips()
         {
@@ -137,6 +153,7 @@ namespace Tests
                 finally
                 {
                     check.Stop();
+                    FreeInstance();
                     UseDatabase(oldDBPath);
                 }
             }

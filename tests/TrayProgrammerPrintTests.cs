@@ -115,16 +115,32 @@ namespace Tests
                 for (int i = 0; i < 150; i++)
                     list.Items.Add(new ListViewItem(new string[] { "Item " + i, i.ToString() }));
                 PrintPreviewDialog dialog = (PrintPreviewDialog)Field(form, "printPreviewDialog1");
+                RichTextBox text = (RichTextBox)Field(form, "richTextBox1");
+                // the preview is closed once it has laid out the pages, or after 20 s
+                DateTime end = DateTime.Now.AddSeconds(20);
                 System.Windows.Forms.Timer close = new System.Windows.Forms.Timer();
-                close.Interval = 1500;
-                close.Tick += delegate { close.Stop(); dialog.Close(); };
+                close.Interval = 200;
+                close.Tick += delegate
+                {
+                    if ((text.TextLength > 0 && (int)Field(form, "m_nFirstChar") == text.TextLength) || DateTime.Now > end)
+                    {
+                        close.Stop();
+                        dialog.Close();
+                    }
+                };
                 close.Start();
                 form.GetType().GetMethod("buttonPrint_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                // the dialog is the form's own, not one of its components
+                dialog.Dispose();
 
-                RichTextBox text = (RichTextBox)Field(form, "richTextBox1");
                 Assert.StartsWith("Item 0   0\n", text.Text);
                 Assert.Equal(text.TextLength, (int)Field(form, "m_nFirstChar"));
             }
+            // Mono's preview leaves its hidden "Printing" status dialog among the open forms
+            foreach (Form form in new ArrayList(Application.OpenForms))
+                if (form.GetType().DeclaringType == typeof(PrintControllerWithStatusDialog))
+                    form.Dispose();
+            Assert.Empty(Application.OpenForms);
         }
     }
 }

@@ -66,6 +66,7 @@ namespace Tests
                 finally
                 {
                     check.Stop();
+                    TrayProgrammerHelpTests.FreeInstance();
                 }
             }
             Assert.Equal(2, found);
