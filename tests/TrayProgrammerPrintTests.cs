@@ -24,6 +24,11 @@ namespace Tests
 
         public PrinterRun()
         {
+            // CUPS reads CUPS_SERVER once per thread, so tests/run sets it before the tests start
+            // and the printer is started where it points
+            string server = Environment.GetEnvironmentVariable("CUPS_SERVER");
+            if (server != null && server.EndsWith(Path.Combine("printer", "cups.sock")))
+                Folder = Path.GetDirectoryName(Path.GetDirectoryName(server));
             Run("start --dir " + Folder);
             Environment.SetEnvironmentVariable("CUPS_SERVER", Path.Combine(Folder, "printer", "cups.sock"));
         }
@@ -125,6 +130,10 @@ namespace Tests
                     if ((text.TextLength > 0 && (int)Field(form, "m_nFirstChar") == text.TextLength) || DateTime.Now > end)
                     {
                         close.Stop();
+                        // and a message that stopped it
+                        foreach (Form other in new ArrayList(Application.OpenForms))
+                            if (other.GetType().Name == "MessageBoxForm")
+                                other.Close();
                         dialog.Close();
                     }
                 };
