@@ -66,7 +66,7 @@ namespace Tests
                 finally
                 {
                     check.Stop();
-                    TrayProgrammerCloneTeachTests.EndMain();
+                    TrayProgrammerHelpTests.FreeInstance();
                 }
             }
             Assert.Equal(2, found);
