@@ -199,11 +199,8 @@ namespace Tests
             RunProgram(
                 (main, ports) =>
                 {
-                    // Supervisor mode (no password is stored), Configure tab, first sensor
-                    Click(main, "menuItemViewSuper");
-                    ((TabControl)Field(main, "tabControl1")).SelectedIndex = 1;
-                    ((ComboBox)Field(main, "comboBoxConfigureSensor")).SelectedIndex = 1;
-                    port = (SensorPort)Field(main, "m_SensorPort");
+                    // no supervisor password is stored
+                    port = SelectFirstSensor(main);
                     Assert.NotNull(port);
                     initial = ReadSensor(port);
                     before = Read(port.SensorMap);
@@ -379,5 +376,34 @@ namespace Tests
                     System.IO.File.Delete(f);
             }
         }
-}
+
+        // Supervisor mode, Configure tab, first sensor loaded
+        static SensorPort SelectFirstSensor(Form main)
+        {
+            Click(main, "menuItemViewSuper");
+            ((TabControl)Field(main, "tabControl1")).SelectedIndex = 1;
+            ((ComboBox)Field(main, "comboBoxConfigureSensor")).SelectedIndex = 1;
+            return (SensorPort)Field(main, "m_SensorPort");
+        }
+
+        [Fact]
+        public void OperatePointBeyondTheReleasePointIsNotTaken()
+        {
+            string operate = null;
+            decimal shown = 0;
+            RunProgram((main, ports) =>
+            {
+                SensorPort port = SelectFirstSensor(main);
+                // the stand-in's sensor: operate 5.00 mm, release 6.00 mm, no band sensing
+                NumericUpDown spinner = (NumericUpDown)Field(Field(main, "ucRange1"), "numericUpDownOperate");
+                spinner.Value = 6.5m;
+                operate = port.SensorMap.RawValue(EMemoryID.OPRANGE1RST);
+                shown = spinner.Value;
+                return true;
+            });
+            // the spinner goes back to the slider's operate point, below the release point
+            Assert.InRange(int.Parse(operate), 400, 600);
+            Assert.InRange(shown, 4m, 6m);
+        }
+    }
 }
