@@ -234,7 +234,7 @@ namespace TrayStandIn
                     m_Factory = (byte[])m_Ram.Clone();
                     return new byte[] { Ack };
                 case ESensorCMD.UserCnfgRestore:
-                    // a restored configuration is committed, as the programs' flash query after it expects
+                    // a restored configuration is committed, as FlashQuery then tells
                     m_Ram = (byte[])m_User.Clone();
                     m_Eeprom = (byte[])m_Ram.Clone();
                     return new byte[] { Ack };
