@@ -2161,6 +2161,7 @@ namespace TrayProgrammer
             // Hooked here rather than in the constructor, so it is attached however the database
             // load ends.
             ucClone1.StatusTextChange += new UCClone.StatusTextChangeHandler(StatusTextChange);
+            ucClone1.UILock += new UCClone.UILockHandler(form_UILock);
         }
 
         private void UpdateRegisteredVersion(bool bSkipped)
