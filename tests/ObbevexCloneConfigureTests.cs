@@ -500,7 +500,7 @@ namespace Tests
             }
             Assert.Equal(new[] { "Success", "Success", "Success" }, run.Messages);
             Assert.Equal("1111", restored);
-            Assert.Equal("0", factory);
+            Assert.Equal("500", factory);
         }
 }
 }
