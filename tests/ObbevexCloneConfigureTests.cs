@@ -258,7 +258,8 @@ namespace Tests
             ObbevexRun run = new ObbevexRun();
             run.AcceptCloneWarning = false;
             run.Then(() => Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "1357"))
-                .Then(() => Program(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST, "2468"));
+                .Then(() => Program(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST, "2468"))
+                .Then(() => { ObbevexRun.Port(1).LoadSensorMap(EModes.eFULLRDWR); ObbevexRun.Port(1).SensorMap.Value(EMemoryID.PRGMATRIX11, "0"); return ObbevexRun.Port(1).SaveSensorMap(EModes.eFULLRDWR) && ObbevexRun.Port(1).Flash(); });
             StartCloneFrom(run, "Stn 1");
             CloneTo(run, "Stn 2");
             string kept = null;
