@@ -70,10 +70,11 @@ namespace TrayStandIn
             {
                 sensor.SensorMap.Value((EMemoryID)Enum.Parse(typeof(EMemoryID), ranges[i]), ranges[i + 1]);
             }
-            // the factory's program matrix: every setting may be programmed
+            // the factory's program matrix: every setting may be programmed; PRGMATRIX18 stays
+            // clear, as it marks the extended (TMIS) kind of sensor, not a setting
             for (EMemoryID id = EMemoryID.PRGMATRIX11; id <= EMemoryID.PRGMATRIX68; id++)
             {
-                sensor.SensorMap.Value(id, "1");
+                sensor.SensorMap.Value(id, id == EMemoryID.PRGMATRIX18 ? "0" : "1");
             }
             return new SensorImage(sensor);
         }
