@@ -302,21 +302,8 @@ namespace Tests
 			finally
 			{
 				check.Stop();
-				EndMain();
+				TrayProgrammerRun.FreeInstance();
 			}
-		}
-
-		/// <summary>
-		/// What the end of TrayProgrammer's process does for its single-instance mutex, so that
-		/// the next test can start it again; on the thread that ran Main.
-		/// </summary>
-		internal static void EndMain()
-		{
-			FieldInfo field = typeof(TrayProgrammer.MainForm).GetField("gM1", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static);
-			Mutex running = (Mutex)field.GetValue(null);
-			running.ReleaseMutex();
-			running.Close();
-			field.SetValue(null, null);
 		}
 
 		[Fact]

@@ -12,34 +12,30 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// TrayProgrammer's sensor jobs against the tray stand-in: the program is started by its Main,
-    /// and a timer on the test's thread plays the user, one step after another; message boxes are
-    /// noted and closed, other dialogs go to the test's answer.
+    /// TrayProgrammer against the tray stand-in: the program is started by its Main, and a timer
+    /// on the test's thread plays the user, one step after another; message boxes are noted and
+    /// closed, other dialogs go to the test's answer.
     /// </summary>
-    public class TrayProgrammerConfigureTests
+    public abstract class TrayProgrammerRun
     {
-        static readonly EMemoryID[] Settings = { EMemoryID.TYPEFLAG1RST2, EMemoryID.TYPEFLAG1RST0,
-            EMemoryID.OPRANGE1RST, EMemoryID.COUNTBUFFERMASKRST, EMemoryID.TIMEFLAG1RST2,
-            EMemoryID.DELAYONTIME1RST, EMemoryID.TIMEFLAG1RST5, EMemoryID.OVERSPEEDLIMIT1RST };
-
-        readonly List<string> m_Messages = new List<string>();
-        readonly List<string> m_Dialogs = new List<string>();
-        Func<Form, bool> m_Answer = delegate { return false; };
+        protected readonly List<string> m_Messages = new List<string>();
+        protected readonly List<string> m_Dialogs = new List<string>();
+        protected Func<Form, bool> m_Answer = delegate { return false; };
         // forms a step shows itself, left to the step
-        readonly List<Form> m_Own = new List<Form>();
+        protected readonly List<Form> m_Own = new List<Form>();
 
-        static object Field(object o, string name)
+        protected static object Field(object o, string name)
         {
             return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
-        static void Click(object o, string name)
+        protected static void Click(object o, string name)
         {
             object c = name == "" ? o : Field(o, name);
             c.GetType().GetMethod("PerformClick").Invoke(c, null);
         }
 
-        T Show<T>(T form) where T : Form
+        protected T Show<T>(T form) where T : Form
         {
             m_Own.Add(form);
             form.Show();
@@ -47,47 +43,11 @@ namespace Tests
             return form;
         }
 
-        static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
-        }
-
-        static void Call(object o, string method, params object[] arguments)
-        {
-            o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, arguments);
-        }
-
-        static Dictionary<EMemoryID, string> Read(SensorMap map)
-        {
-            return Settings.ToDictionary(id => id, id => map.RawValue(id));
-        }
-
-        /// <summary>
-        /// The sensor's memory as the stand-in holds it, read by a new Sensor over the same link.
-        /// </summary>
-        static Dictionary<EMemoryID, string> ReadSensor(SensorPort port)
-        {
-            // after a restore the tray powers the slot down: the link check (on the forms'
-            // timers) finds the sensor again
-            for (int i = 0; ; i++)
-            {
-                if (port.IsSensorLinked && port.Sensor != null)
-                {
-                    Sensor sensor = new Sensor(port, 0u);
-                    if (sensor.SensorMap != null && sensor.SensorToMap(EModes.eCONFIG))
-                        return Read(sensor.SensorMap);
-                }
-                Assert.True(i < 100, "the sensor does not read");
-                System.Threading.Thread.Sleep(100);
-                Application.DoEvents();
-            }
-        }
-
         /// <summary>
         /// The mutex by which Main keeps a second copy from running stays with the test process
-        /// after Main returns; it is let go so that Main starts again.
+        /// after Main returns; it is let go (on Main's thread) so that Main starts again.
         /// </summary>
-        static void ReleaseInstanceMutex()
+        internal static void FreeInstance()
         {
             FieldInfo field = typeof(TrayProgrammer.MainForm).GetField("gM1", BindingFlags.NonPublic | BindingFlags.Static);
             System.Threading.Mutex mutex = (System.Threading.Mutex)field.GetValue(null);
@@ -103,7 +63,7 @@ namespace Tests
         /// Starts TrayProgrammer on a tray with two sensors and runs the steps, each once it
         /// returns true, with the main form and its sensor ports; then File > Exit.
         /// </summary>
-        void RunProgram(params Func<Form, ArrayList, bool>[] steps)
+        protected void RunProgram(params Func<Form, ArrayList, bool>[] steps)
         {
             Type mainForm = typeof(TrayProgrammer.MainForm);
             int step = -1;
@@ -174,20 +134,64 @@ namespace Tests
                 dialogs.Start();
                 try
                 {
-                    ReleaseInstanceMutex();
+                    FreeInstance();
                     mainForm.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[] { "NOSPLASH" } });
                 }
                 finally
                 {
                     timer.Stop();
                     dialogs.Stop();
-                    ReleaseInstanceMutex();
+                    FreeInstance();
                     TrayProgrammerDataTests.UseDatabase(oldDBPath);
                 }
             }
             if (failure != null)
                 throw new Exception("step " + step + ", messages: " + string.Join(" | ", m_Messages), failure);
             Assert.Equal(steps.Length, step);
+        }
+
+    }
+
+    public class TrayProgrammerConfigureTests : TrayProgrammerRun
+    {
+        static readonly EMemoryID[] Settings = { EMemoryID.TYPEFLAG1RST2, EMemoryID.TYPEFLAG1RST0,
+            EMemoryID.OPRANGE1RST, EMemoryID.COUNTBUFFERMASKRST, EMemoryID.TIMEFLAG1RST2,
+            EMemoryID.DELAYONTIME1RST, EMemoryID.TIMEFLAG1RST5, EMemoryID.OVERSPEEDLIMIT1RST };
+
+        static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        static void Call(object o, string method, params object[] arguments)
+        {
+            o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, arguments);
+        }
+
+        static Dictionary<EMemoryID, string> Read(SensorMap map)
+        {
+            return Settings.ToDictionary(id => id, id => map.RawValue(id));
+        }
+
+        /// <summary>
+        /// The sensor's memory as the stand-in holds it, read by a new Sensor over the same link.
+        /// </summary>
+        static Dictionary<EMemoryID, string> ReadSensor(SensorPort port)
+        {
+            // after a restore the tray powers the slot down: the link check (on the forms'
+            // timers) finds the sensor again
+            for (int i = 0; ; i++)
+            {
+                if (port.IsSensorLinked && port.Sensor != null)
+                {
+                    Sensor sensor = new Sensor(port, 0u);
+                    if (sensor.SensorMap != null && sensor.SensorToMap(EModes.eCONFIG))
+                        return Read(sensor.SensorMap);
+                }
+                Assert.True(i < 100, "the sensor does not read");
+                System.Threading.Thread.Sleep(100);
+                Application.DoEvents();
+            }
         }
 
         [Fact]

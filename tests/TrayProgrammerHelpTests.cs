@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using PeldaTia;
@@ -9,41 +10,9 @@ using ZalvaRel;
 
 namespace Tests
 {
-    public class TrayProgrammerHelpTests
+    public class TrayProgrammerHelpTests : TrayProgrammerRun
     {
         static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
-
-        static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        static void UseDatabase(string path)
-        {
-            // the settings key the installer makes, where RegistrySettings looks
-            string key = (string)typeof(CytaVel.RegistrySettings).GetField("sWindowKEY", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(new CytaVel.RegistrySettings());
-            Microsoft.Win32.Registry.LocalMachine.CreateSubKey("SOFTWARE").CreateSubKey(key).Close();
-            CytaVel.RegistrySettings settings = new CytaVel.RegistrySettings();
-            settings.LoadSettings();
-            settings.DBPath = path;
-            settings.SaveSettings();
-        }
-
-        /// <summary>
-        /// Main takes a named mutex and keeps it, so that a second instance only warns; a test
-        /// that ran Main lets it go (on Main's thread), so that the next one can run Main.
-        /// </summary>
-        internal static void FreeInstance()
-        {
-            FieldInfo instance = typeof(TrayProgrammer.MainForm).GetField("gM1", BindingFlags.NonPublic | BindingFlags.Static);
-            System.Threading.Mutex mutex = (System.Threading.Mutex)instance.GetValue(null);
-            if (mutex != null)
-            {
-                mutex.ReleaseMutex();
-                mutex.Dispose();
-                instance.SetValue(null, null);
-            }
-        }
 
         [Fact]
         public void EveryDocumentTheHelpMenuOpensShips()
@@ -60,107 +29,113 @@ namespace Tests
         }
 
         /// <summary>
-        /// The registration question as the tips timer asks it: Later stores the version as
-        /// skipped and shows Register Software, which asks again; by fax the registration goes to
-        /// the tray's memory and the version is stored as registered.
+        /// The documents the program opens go to the desktop's opener (the shell stand-in,
+        /// stubs/shell, hands them to xdg-open, here the one in tests/data, which notes them in
+        /// opened.txt); the list of them, once it has that many, else null.
         /// </summary>
-        [Fact(Skip = "hangs in the whole suite since the tray-button status change runs on the UI thread; to be looked into")]
-        public void RegisterLaterThenByFaxFromTheMenu()
+        static string[] Opened(int count)
         {
-            Type mainForm = typeof(TrayProgrammer.MainForm);
-            int step = 0;
-            string skipped = null, registered = null, trayData = null;
-            bool menuShown = false;
-            DateTime end = DateTime.Now.AddSeconds(60);
-            Timer check = new Timer();
-            check.Interval = 200;
-            check.Tick += delegate
+            string[] opened = File.Exists("opened.txt") ? File.ReadAllLines("opened.txt") : new string[0];
+            return opened.Length >= count ? opened.Select(Path.GetFileName).ToArray() : null;
+        }
+
+        /// <summary>
+        /// Runs the program with the documents in its folder (the program's InstallDir is empty,
+        /// so it looks in its working folder) and with tests/data's opener in the PATH.
+        /// </summary>
+        void RunWithDocuments(params Func<Form, ArrayList, bool>[] steps)
+        {
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(Root, "tests", "data") + ":" + path);
+            Func<Form, ArrayList, bool> copy = delegate
             {
-                Form main = null, question = null, fax = null;
-                foreach (Form form in Application.OpenForms)
+                foreach (string file in Directory.GetFiles(Path.Combine(Root, "TrayProgrammer", "Documents")))
+                    File.Copy(file, Path.GetFileName(file));
+                return true;
+            };
+            try
+            {
+                RunProgram(new[] { copy }.Concat(steps).ToArray());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+        }
+
+        /// <summary>
+        /// Help > User Guide (Contents), a document link and the tutorial link open their files.
+        /// </summary>
+        [Fact]
+        public void HelpMenuOpensTheUserGuideADocumentAndTheTutorial()
+        {
+            string[] opened = null;
+            RunWithDocuments(
+                (main, ports) =>
                 {
-                    if (form.GetType() == mainForm)
-                        main = form;
-                    else if (form.GetType().Name == "FormRegistrationQuestion")
-                        question = form;
-                    else if (form.GetType().Name == "FormRegistration")
-                        fax = form;
-                    else if (form.GetType().Name == "ExitQuestion")
-                    {
-                        form.AcceptButton.PerformClick();
-                        return;
-                    }
-                }
-                if (main == null)
-                    return;
-                ((Timer)Field(main, "timerShowTips")).Enabled = false;
-                ArrayList ports = (ArrayList)Field(main, "m_SensorPorts");
-                if (step == 0 && ports.Count == 2)
+                    Click(main, "mnuHelpiObbevexUserGuide");
+                    Click(main, "mnuHelpFieldSaturation");
+                    Click(main, "mnuHelpiObbevexTutorial");
+                    return true;
+                },
+                (main, ports) => (opened = Opened(3)) != null);
+            Assert.Empty(m_Messages);
+            Assert.Equal(new[] { "P50228.PDF", CyneNo.ResString("HelpFieldSaturation"), CyneNo.ResString("VidLink") }, opened);
+        }
+
+        /// <summary>
+        /// The registration question as the tips timer asks it: Later stores the version as
+        /// skipped and brings back Register Software, which asks again; online opens the
+        /// registration page and stores the version as registered; by fax the registration goes
+        /// to the tray's memory and the version is stored as registered.
+        /// </summary>
+        [Fact]
+        public void RegisterLaterThenOnlineThenByFax()
+        {
+            string[] buttons = { "buttonLater", "buttonOnline", "buttonFax" };
+            int asked = 0;
+            string skipped = null, online = null, registered = null, trayData = null;
+            bool menuShown = false;
+            string[] opened = null;
+            m_Answer = form =>
+            {
+                if (form.GetType().Name == "FormRegistrationQuestion")
+                    Click(form, buttons[asked++]);
+                else if (form.GetType().Name == "FormRegistration")
                 {
-                    step = 1;
-                    main.BeginInvoke(new MethodInvoker(delegate
-                    {
-                        mainForm.GetMethod("CheckRegistration", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
-                    }));
-                }
-                else if (step == 1 && question != null)
-                {
-                    step = 2;
-                    ((Button)Field(question, "buttonLater")).PerformClick();
-                }
-                else if (step == 2 && question == null)
-                {
-                    step = 3;
-                    skipped = (string)Field(main, "m_RegisteredVersion");
-                    MenuItem register = (MenuItem)Field(main, "menuItemRegisterSoftware");
-                    menuShown = register.Visible;
-                    main.BeginInvoke(new MethodInvoker(register.PerformClick));
-                }
-                else if (step == 3 && question != null)
-                {
-                    step = 4;
-                    ((Button)Field(question, "buttonFax")).PerformClick();
-                }
-                else if (step == 4 && fax != null)
-                {
-                    step = 5;
-                    TextBox[] boxes = (TextBox[])Field(fax, "m_TextBoxes");
+                    TextBox[] boxes = (TextBox[])Field(form, "m_TextBoxes");
                     boxes[0].Text = "Ann Tester";
                     boxes[1].Text = "BralaVex Bench";
-                    ((Button)Field(fax, "buttonDone")).PerformClick();
+                    Click(form, "buttonDone");
                 }
-                else if ((step == 5 && fax == null) || DateTime.Now > end)
-                {
-                    step = 6;
-                    registered = (string)Field(main, "m_RegisteredVersion");
-                    SelreRo.CommunicationPortCollection com = (SelreRo.CommunicationPortCollection)Field(main, "m_COMPorts");
-                    trayData = com.Item(0).DeviceFrammer.RegistrationData;
-                    main.BeginInvoke(new MethodInvoker(((MenuItem)Field(main, "menuItemFileExit")).PerformClick));
-                }
+                else
+                    return false;
+                return true;
             };
-            CytaVel.RegistrySettings old = new CytaVel.RegistrySettings();
-            old.LoadSettings();
-            string oldDBPath = old.DBPath;
-            using (TrayRun tray = new TrayRun("trayprogrammer-registration", "--slots 2"))
-            {
-                // a new database: nothing registered yet
-                UseDatabase(Path.Combine(tray.Folder, "TrayProgrammer.mdb"));
-                check.Start();
-                try
+            RunWithDocuments(
+                (main, ports) =>
                 {
-                    mainForm.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[] { "NOSPLASH" } });
-                }
-                finally
+                    main.GetType().GetMethod("CheckRegistration", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+                    skipped = (string)Field(main, "m_RegisteredVersion");
+                    menuShown = ((MenuItem)Field(main, "menuItemRegisterSoftware")).Visible;
+                    Click(main, "menuItemRegisterSoftware");
+                    online = (string)Field(main, "m_RegisteredVersion");
+                    return true;
+                },
+                (main, ports) => (opened = Opened(1)) != null,
+                (main, ports) =>
                 {
-                    check.Stop();
-                    FreeInstance();
-                    UseDatabase(oldDBPath);
-                }
-            }
+                    Click(main, "menuItemRegisterSoftware");
+                    registered = (string)Field(main, "m_RegisteredVersion");
+                    trayData = ((SelreRo.CommunicationPortCollection)Field(main, "m_COMPorts")).Item(0).DeviceFrammer.RegistrationData;
+                    return true;
+                });
             // the build's version (Directory.Build.props), as the program reads it
-            string version = ((AssemblyInformationalVersionAttribute)mainForm.Assembly.GetCustomAttributes(typeof(AssemblyInformationalVersionAttribute), false)[0]).InformationalVersion;
+            string version = ((AssemblyInformationalVersionAttribute)typeof(TrayProgrammer.MainForm).Assembly.GetCustomAttributes(typeof(AssemblyInformationalVersionAttribute), false)[0]).InformationalVersion;
             Assert.Equal(version + " skipped", skipped);
             Assert.True(menuShown);
+            Assert.Equal(version, online);
+            Assert.Equal(new[] { "Product Registration.html" }, opened);
             Assert.Equal(version, registered);
             Assert.Equal("Ann Tester;BralaVex Bench;;;", trayData);
         }

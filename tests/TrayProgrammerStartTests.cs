@@ -66,7 +66,7 @@ namespace Tests
                 finally
                 {
                     check.Stop();
-                    TrayProgrammerHelpTests.FreeInstance();
+                    TrayProgrammerRun.FreeInstance();
                 }
             }
             Assert.Equal(2, found);
