@@ -476,6 +476,88 @@ namespace Tests
             Assert.Contains("Programming complete", run.Messages);
             Assert.Equal((!before).ToString(), programmed);
         }
+
+        /// <summary>
+        /// The other five configuration forms in turn, each changing its value as a user would;
+        /// one Program Sensor writes them all.
+        /// </summary>
+        [Fact]
+        public void EachConfigureFormChangesItsValueAndProgramsTheSensor()
+        {
+            ObbevexRun run = new ObbevexRun();
+            OpenConfigure(run);
+            bool normallyOpen = false;
+            run.Then(delegate { normallyOpen = ObbevexRun.Port(0).SensorMap.RawValue(EMemoryID.TYPEFLAG1RST0) == "True"; });
+            Change(run, "Sensing Range Characteristics", "FormConfigureRange", delegate(Form form)
+            {
+                // five clicks on the operate box's up arrow: 5.0 mm to 5.5 mm
+                NumericUpDown operate = (NumericUpDown)ObbevexRun.Field(ObbevexRun.Field(form, "numericUpDownOperate"), "numericUpDown");
+                for (int i = 0; i < 5; i++)
+                    operate.UpButton();
+            });
+            Change(run, "Over / Under Speed Detection", "FormConfigureSpeedLimit", delegate(Form form)
+            {
+                CheckBox over = Field<CheckBox>(form, "checkBoxOverEnabled");
+                over.Checked = true;
+                ObbevexRun.Call(form, "checkBoxOverEnabled_Click", over, EventArgs.Empty);
+                Field<NumericUpDown>(form, "numericUpDownOverSpeed").Value = 50;
+            });
+            Change(run, "Response Time / Noise Immunity", "FormConfigureResponseTime", form => Field<TrackBar>(form, "trackBarSampleRate").Value = 2);
+            Change(run, "Output Mode N.O. / N.C.", "FormConfigureOutputMode", form => ObbevexRun.Call(form, "m_pictureBox1_Click", form, EventArgs.Empty));
+            // a tap on the picture: PNP to NPN
+            Change(run, "Output Type NPN / PNP", "FormConfigureOutputType", form => ObbevexRun.Call(form, "m_pictureBox1_Click", form, EventArgs.Empty));
+            run.Then(() => Field<Button>(OpenForm("FormConfigure"), "buttonProgramSensor").PerformClick());
+            Sensor programmed = null;
+            run.Then(delegate
+            {
+                programmed = new Sensor(ObbevexRun.Port(0), 0u);
+                Assert.True(programmed.SensorToMap(EModes.eCONFIG));
+            });
+
+            using (new TrayRun("obbevex-configure-forms", "--slots 2"))
+            {
+                Assert.True(run.Run(new string[0], 120), run.Failure);
+            }
+            Assert.Contains("Programming complete", run.Messages);
+            Assert.Equal("550", programmed.SensorMap.RawValue(EMemoryID.OPRANGE1RST));
+            Assert.Equal("True", programmed.SensorMap.RawValue(EMemoryID.TIMEFLAG1RST5));
+            Assert.Equal("50", programmed.SensorMap.RawValue(EMemoryID.OVERSPEEDLIMIT1RST));
+            Assert.Equal("3", programmed.SensorMap.RawValue(EMemoryID.COUNTBUFFERMASKRST));
+            Assert.Equal((!normallyOpen).ToString(), programmed.SensorMap.RawValue(EMemoryID.TYPEFLAG1RST0));
+            Assert.Equal("True", programmed.SensorMap.RawValue(EMemoryID.TYPEFLAG1RST2));
+        }
+
+        /// <summary>
+        /// An operate point typed beyond the form's maximum (the default release point plus 10%)
+        /// is not taken: the sensor keeps its operate point.
+        /// </summary>
+        [Fact]
+        public void RangeBeyondTheMaximumIsNotTaken()
+        {
+            ObbevexRun run = new ObbevexRun();
+            OpenConfigure(run);
+            decimal shown = 0;
+            Change(run, "Sensing Range Characteristics", "FormConfigureRange", delegate(Form form)
+            {
+                object operate = ObbevexRun.Field(form, "numericUpDownOperate");
+                TextBox text = (TextBox)ObbevexRun.Field(operate, "textBox1");
+                text.Text = "20.0";
+                ObbevexRun.Call(operate, "textBox1_Validated", text, EventArgs.Empty);
+                // the spinner holds tenths of a millimetre
+                shown = ((NumericUpDown)ObbevexRun.Field(operate, "numericUpDown")).Value / 10;
+            });
+            run.Then(() => Field<Button>(OpenForm("FormConfigure"), "buttonProgramSensor").PerformClick());
+            string programmed = null;
+            run.Then(() => programmed = ObbevexCloneTests.Read(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST));
+
+            using (new TrayRun("obbevex-configure-range", "--slots 2"))
+            {
+                Assert.True(run.Run(new string[0], 90), run.Failure);
+            }
+            Assert.Contains("Programming complete", run.Messages);
+            Assert.Equal(5.0m, shown);
+            Assert.Equal("500", programmed);
+        }
     
         /// <summary>
         /// Tools > User Configuration > Store keeps the sensor's configuration, Restore brings it
