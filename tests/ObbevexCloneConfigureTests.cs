@@ -412,15 +412,6 @@ namespace Tests
         }
 
         /// <summary>
-        /// A tray stand-in whose two sensors are made from an image of a G3 sensor.
-        /// </summary>
-        static TrayRun G3Tray(string name, string image)
-        {
-            new Sensor(null, ESensorType.G3, EModelType.e30S, EVoltageType.DC, 20, 0u).SerializeSensor(image);
-            return new TrayRun(name, "--slots 2 --image " + image);
-        }
-
-        /// <summary>
         /// Opens Configure and reads the first sensor.
         /// </summary>
         static void OpenConfigure(ObbevexRun run)

@@ -284,7 +284,12 @@ namespace Tests
         public readonly COMFrammer Frammer;
         public readonly ArrayList SensorPorts = new ArrayList();
 
-        public DirectLink() : base("tray-rp1", "--mode rp1")
+        public DirectLink() : this("tray-rp1", "--mode rp1")
+        {
+        }
+
+        // a port opened by itself, not scanned: the stand-in as the options start it
+        protected DirectLink(string name, string options) : base(name, options)
         {
             Frammer = new COMFrammer(1, 0, 9600, SensorPorts);
         }

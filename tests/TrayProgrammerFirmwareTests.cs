@@ -11,24 +11,10 @@ using Xunit;
 
 namespace Tests
 {
-    public class TrayForUpdate : TrayRun
+    public class TrayForUpdate : DirectLink
     {
-        public readonly COMFrammer Frammer;
-        public readonly ArrayList SensorPorts = new ArrayList();
-
         public TrayForUpdate() : base("tray-update", "--slots 1")
         {
-            Frammer = new COMFrammer(1, 0, 9600, SensorPorts);
-        }
-
-        public override void Dispose()
-        {
-            foreach (SensorPort port in SensorPorts)
-            {
-                port.LinkChecking = false;
-            }
-            Frammer.Close();
-            base.Dispose();
         }
     }
 

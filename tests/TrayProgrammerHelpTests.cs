@@ -13,6 +13,8 @@ namespace Tests
     public class TrayProgrammerHelpTests : TrayProgrammerRun
     {
         static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
+        // the build's version (Directory.Build.props), as the program reads it
+        static readonly string Version = ((AssemblyInformationalVersionAttribute)typeof(TrayProgrammer.MainForm).Assembly.GetCustomAttributes(typeof(AssemblyInformationalVersionAttribute), false)[0]).InformationalVersion;
 
         [Fact]
         public void EveryDocumentTheHelpMenuOpensShips()
@@ -64,23 +66,35 @@ namespace Tests
         }
 
         /// <summary>
-        /// Help > User Guide (Contents), a document link and the tutorial link open their files.
+        /// Help > User Guide (Contents), a document link and the tutorial link open their files;
+        /// About shows the build's version.
         /// </summary>
         [Fact]
-        public void HelpMenuOpensTheUserGuideADocumentAndTheTutorial()
+        public void HelpMenuOpensTheUserGuideADocumentAndTheTutorialAndShowsAbout()
         {
             string[] opened = null;
+            string about = null;
+            m_Answer = form =>
+            {
+                if (form.GetType().Name != "HelpAbout")
+                    return false;
+                about = ((Label)Field(form, "labelVersion")).Text;
+                Click(form, "buttonOK");
+                return true;
+            };
             RunWithDocuments(
                 (main, ports) =>
                 {
                     Click(main, "mnuHelpiObbevexUserGuide");
                     Click(main, "mnuHelpFieldSaturation");
                     Click(main, "mnuHelpiObbevexTutorial");
+                    Click(main, "menuItemHelpAbout");
                     return true;
                 },
                 (main, ports) => (opened = Opened(3)) != null);
             Assert.Empty(m_Messages);
             Assert.Equal(new[] { "P50228.PDF", CyneNo.ResString("HelpFieldSaturation"), CyneNo.ResString("VidLink") }, opened);
+            Assert.Equal("Version " + Version, about);
         }
 
         /// <summary>
@@ -130,13 +144,11 @@ namespace Tests
                     trayData = ((SelreRo.CommunicationPortCollection)Field(main, "m_COMPorts")).Item(0).DeviceFrammer.RegistrationData;
                     return true;
                 });
-            // the build's version (Directory.Build.props), as the program reads it
-            string version = ((AssemblyInformationalVersionAttribute)typeof(TrayProgrammer.MainForm).Assembly.GetCustomAttributes(typeof(AssemblyInformationalVersionAttribute), false)[0]).InformationalVersion;
-            Assert.Equal(version + " skipped", skipped);
+            Assert.Equal(Version + " skipped", skipped);
             Assert.True(menuShown);
-            Assert.Equal(version, online);
+            Assert.Equal(Version, online);
             Assert.Equal(new[] { "Product Registration.html" }, opened);
-            Assert.Equal(version, registered);
+            Assert.Equal(Version, registered);
             Assert.Equal("Ann Tester;BralaVex Bench;;;", trayData);
         }
     }
