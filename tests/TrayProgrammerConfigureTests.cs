@@ -272,6 +272,36 @@ namespace Tests
             Assert.Equal(new[] { "Success", "Success" }, m_Messages);
         }
 
+        /// <summary>
+        /// Super User > Test Control shows the analog control: Near dragged past Far pushes Far
+        /// along and stays just below it.
+        /// </summary>
+        [Fact]
+        public void TestControlKeepsNearBelowFar()
+        {
+            string near = null, far = null;
+            m_Answer = form =>
+            {
+                if (form.GetType().Name != "Form_TestControl")
+                    return false;
+                Control analog = Find<Control>(form, "ucAnalog1");
+                Find<TrackBar>(analog, "trackBarRelease").Value = 100;
+                Find<TrackBar>(analog, "trackBarOperate").Value = 120;
+                Call(analog, "TrackBar_Scroll", null, EventArgs.Empty);
+                near = Find<TextBox>(analog, "textBoxNear").Text;
+                far = Find<TextBox>(analog, "textBoxFar").Text;
+                form.Close();
+                return true;
+            };
+            RunProgram((main, ports) =>
+            {
+                Click(main, "menuItemTestControl");
+                return true;
+            });
+            Assert.Equal("11.9", near);
+            Assert.Equal("12.0", far);
+        }
+
         [Fact]
         public void AboutProgrammingHardwareShowsTheTray()
         {
