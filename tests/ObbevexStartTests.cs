@@ -12,7 +12,7 @@ namespace Tests
         /// <summary>
         /// FormMain.Main starts where no tray is linked and offers Retry Scan; with the tray
         /// stand-in (two slots) started, Retry Scan finds the tray and its sensors; closing the
-        /// main window closes the ports.
+        /// main window keeps the port's speed and closes the ports.
         /// </summary>
         [Fact]
         public void MainFindsTheTrayOnRetryScanAndClosesItsPortsOnClose()
@@ -61,6 +61,8 @@ namespace Tests
             Assert.Equal(2, found);
             Assert.Equal(2, sensors);
             Assert.Equal(0, Global.SensorPorts.Count);
+            // the tray's port (COM1) and its speed, kept for the next scan
+            Assert.Matches("^01[0-9a-f]{5},$", Global.Settings.GetString("ScanCOMData"));
         }
     }
 }
