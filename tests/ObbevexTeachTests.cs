@@ -245,37 +245,45 @@ namespace Tests
         /// <summary>
         /// Help > Contents: offered when the help page is in \windows, and Global.Exec reaches
         /// coredll's ShellExecuteEx, which runs the help viewer there with the page; the viewer
-        /// stand-in hands it to xdg-open (played here by a script that keeps what it gets).
+        /// stand-in hands it to xdg-open (played here by tests/data's, which notes what it gets).
+        /// Help > About's web site link goes the same way.
         /// </summary>
         [Fact]
-        public void HelpContentsOpensThePageInTheHelpViewer()
+        public void HelpContentsOpensThePageInTheHelpViewerAndAboutItsWebSite()
         {
             string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
             Directory.CreateDirectory("/windows");
             File.Copy(Path.Combine(root, "ObbevexView", "windows", "Obbevex.htm"), "/windows/Obbevex.htm", true);
             File.Copy(Path.Combine(root, "stubs", "cewindows", "peghelp.exe"), "/windows/peghelp.exe", true);
-            string bin = Path.Combine(Path.GetTempPath(), "xdg-" + System.Diagnostics.Process.GetCurrentProcess().Id);
-            Directory.CreateDirectory(bin);
-            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + bin + "/opened\n");
-            string path = Environment.GetEnvironmentVariable("PATH");
-            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            string folder = Path.Combine(Path.GetTempPath(), "obbevex-help-" + System.Diagnostics.Process.GetCurrentProcess().Id);
+            Directory.CreateDirectory(folder);
+            string path = Environment.GetEnvironmentVariable("PATH"), oldFolder = Directory.GetCurrentDirectory();
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(root, "tests", "data") + ":" + path);
+            Directory.SetCurrentDirectory(folder);
             try
             {
-                System.Diagnostics.Process.Start("chmod", "+x /windows/peghelp.exe " + bin + "/xdg-open").WaitForExit();
+                System.Diagnostics.Process.Start("chmod", "+x /windows/peghelp.exe").WaitForExit();
                 FormMain main = new FormMain(null);
                 MenuItem contents = (MenuItem)typeof(FormMain).GetField("menuItemHelpContents", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
                 contents.Enabled = false;
                 typeof(FormMain).GetMethod("menuItemHelp_Popup", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { null, EventArgs.Empty });
                 Assert.True(contents.Enabled);
                 contents.PerformClick();
-                Assert.True(ObbevexRp1.WaitFor(() => File.Exists(Path.Combine(bin, "opened")), 10));
-                Assert.Equal("file:/windows/Obbevex.htm#Main_Contents", File.ReadAllText(Path.Combine(bin, "opened")).Trim());
+                Assert.True(ObbevexRp1.WaitFor(() => File.Exists("opened.txt"), 10));
+                // the form Help > About opens, clicked on its link
+                FormHelpAbout about = new FormHelpAbout();
+                Label link = (Label)typeof(FormHelpAbout).GetField("label_wwwlink", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(about);
+                typeof(FormHelpAbout).GetMethod("FormHelp_MouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(about, new object[] { about, new MouseEventArgs(MouseButtons.Left, 1, link.Left + 1, link.Top + 1, 0) });
+                Assert.True(ObbevexRp1.WaitFor(() => File.ReadAllLines("opened.txt").Length == 2, 10));
+                Assert.Equal(new[] { "file:/windows/Obbevex.htm#Main_Contents", "http://www.northwind-controls.example" }, File.ReadAllLines("opened.txt"));
+                about.Dispose();
                 main.Dispose();
             }
             finally
             {
                 Environment.SetEnvironmentVariable("PATH", path);
-                Directory.Delete(bin, true);
+                Directory.SetCurrentDirectory(oldFolder);
+                Directory.Delete(folder, true);
             }
         }
     }
