@@ -93,7 +93,8 @@ namespace Tests
                 },
                 (main, ports) => (opened = Opened(3)) != null);
             Assert.Empty(m_Messages);
-            Assert.Equal(new[] { "P50228.PDF", CyneNo.ResString("HelpFieldSaturation"), CyneNo.ResString("VidLink") }, opened);
+            // each is opened by a process of its own, so they may be noted in any order
+            Assert.Equal(new[] { "P50228.PDF", CyneNo.ResString("HelpFieldSaturation"), CyneNo.ResString("VidLink") }.OrderBy(f => f), opened.OrderBy(f => f));
             Assert.Equal("Version " + Version, about);
         }
 
