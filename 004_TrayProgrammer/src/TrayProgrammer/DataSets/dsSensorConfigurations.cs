@@ -1,39 +1,23 @@
 // Typed DataSet dsSensorConfigurations: TBL_SensorConfigurations of TrayProgrammer.mdb (UCCrossRefImport, reports).
-using System;
 using System.ComponentModel;
-using System.Xml.Schema;
-using System.Xml.Serialization;
 using System.Data;
-using System.Diagnostics;
 
 namespace TrayProgrammer {
 /// <summary>
 /// Represents a strongly typed in-memory cache of data.
 /// </summary>
-[
-global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedDataSetSchema"), 
-XmlRoot("dsSensorConfigurations"), 
-DesignerCategory("code")
-]
+[DesignerCategory("code")]
 public partial class dsSensorConfigurations : DataSet {
 	private TBL_SensorConfigurationsDataTable tableTBL_SensorConfigurations;
-	
-	private SchemaSerializationMode _schemaSerializationMode = SchemaSerializationMode.IncludeSchema;
-	
 	
 	[System.Diagnostics.DebuggerNonUserCode()]
 	public dsSensorConfigurations() {
 		this.BeginInit();
 		InitClass();
-		System.ComponentModel.CollectionChangeEventHandler schemaChangedHandler1 = new System.ComponentModel.CollectionChangeEventHandler(this.SchemaChanged);
-		base.Tables.CollectionChanged += schemaChangedHandler1;
-		base.Relations.CollectionChanged += schemaChangedHandler1;
 		this.EndInit();
 	}
 	
 	[System.Diagnostics.DebuggerNonUserCode()]
-	[Browsable(false)]
-	[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 	public TBL_SensorConfigurationsDataTable TBL_SensorConfigurations {
 		get {
 			return this.tableTBL_SensorConfigurations;
@@ -41,127 +25,11 @@ public partial class dsSensorConfigurations : DataSet {
 	}
 	
 	[System.Diagnostics.DebuggerNonUserCode()]
-	public override SchemaSerializationMode SchemaSerializationMode {
-		get {
-			return this._schemaSerializationMode;
-		}
-		set {
-			this._schemaSerializationMode = value;
-		}
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	new public DataTableCollection Tables {
-		get {
-			return base.Tables;
-		}
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	new public DataRelationCollection Relations {
-		get {
-			return base.Relations;
-		}
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	protected override void InitializeDerivedDataSet() {
-		this.BeginInit();
-		this.InitClass();
-		this.EndInit();
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	public override DataSet Clone() {
-		dsSensorConfigurations cln = ((dsSensorConfigurations)(base.Clone()));
-		cln.InitVars();
-		cln.SchemaSerializationMode = this.SchemaSerializationMode;
-		return cln;
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	protected override bool ShouldSerializeTables() {
-		return false;
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	protected override bool ShouldSerializeRelations() {
-		return false;
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	protected override void ReadXmlSerializable(System.Xml.XmlReader reader) {
-		if ((this.DetermineSchemaSerializationMode(reader) == SchemaSerializationMode.IncludeSchema)) {
-			this.Reset();
-			DataSet ds = new DataSet();
-			ds.ReadXml(reader);
-			this.DataSetName = ds.DataSetName;
-			this.Prefix = ds.Prefix;
-			this.Namespace = ds.Namespace;
-			this.Locale = ds.Locale;
-			this.CaseSensitive = ds.CaseSensitive;
-			this.EnforceConstraints = ds.EnforceConstraints;
-			this.Merge(ds, false, System.Data.MissingSchemaAction.Add);
-			this.InitVars();
-		}
-		else {
-			this.ReadXml(reader);
-			this.InitVars();
-		}
-	}
-
-	[System.Diagnostics.DebuggerNonUserCode()]
-	protected override System.Xml.Schema.XmlSchema GetSchemaSerializable() {
-		System.IO.MemoryStream stream = new System.IO.MemoryStream();
-		this.WriteXmlSchema(new System.Xml.XmlTextWriter(stream, null));
-		stream.Position = 0;
-		return System.Xml.Schema.XmlSchema.Read(new System.Xml.XmlTextReader(stream), null);
-	}
-
-	[System.Diagnostics.DebuggerNonUserCode()]
-	internal void InitVars() {
-		this.InitVars(true);
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	internal void InitVars(bool initTable) {
-		this.tableTBL_SensorConfigurations = ((TBL_SensorConfigurationsDataTable)(base.Tables["TBL_SensorConfigurations"]));
-		if ((initTable == true)) {
-			if ((this.tableTBL_SensorConfigurations != null)) {
-				this.tableTBL_SensorConfigurations.InitVars();
-			}
-		}
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
 	private void InitClass() {
 		this.DataSetName = "dsSensorConfigurations";
-		this.Prefix = "";
 		this.Namespace = "http://tempuri.org/dsSensorConfigurations.xsd";
-		this.EnforceConstraints = true;
-		this.SchemaSerializationMode = SchemaSerializationMode.IncludeSchema;
 		this.tableTBL_SensorConfigurations = new TBL_SensorConfigurationsDataTable();
 		base.Tables.Add(this.tableTBL_SensorConfigurations);
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	private void SchemaChanged(object sender, System.ComponentModel.CollectionChangeEventArgs e) {
-		if ((e.Action == System.ComponentModel.CollectionChangeAction.Remove)) {
-			this.InitVars();
-		}
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	public static System.Xml.Schema.XmlSchemaComplexType GetTypedDataSetSchema(System.Xml.Schema.XmlSchemaSet xs) {
-		dsSensorConfigurations ds = new dsSensorConfigurations();
-		System.Xml.Schema.XmlSchemaComplexType type = new System.Xml.Schema.XmlSchemaComplexType();
-		System.Xml.Schema.XmlSchemaSequence sequence = new System.Xml.Schema.XmlSchemaSequence();
-		xs.Add(ds.GetSchemaSerializable());
-		System.Xml.Schema.XmlSchemaAny any = new System.Xml.Schema.XmlSchemaAny();
-		any.Namespace = ds.Namespace;
-		sequence.Items.Add(any);
-		type.Particle = sequence;
-		return type;
 	}
 	
 	/// <summary>
@@ -338,41 +206,6 @@ public partial class dsSensorConfigurations : DataSet {
 		[System.Diagnostics.DebuggerNonUserCode()]
 		public virtual System.Collections.IEnumerator GetEnumerator() {
 			return this.Rows.GetEnumerator();
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public override DataTable Clone() {
-			TBL_SensorConfigurationsDataTable cln = ((TBL_SensorConfigurationsDataTable)(base.Clone()));
-			cln.InitVars();
-			return cln;
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		protected override DataTable CreateInstance() {
-			return new TBL_SensorConfigurationsDataTable();
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		internal void InitVars() {
-			this.columnEEprom_Data = base.Columns["EEprom_Data"];
-			this.columnCloneWarningNote = base.Columns["CloneWarningNote"];
-			this.columnConfigurationName = base.Columns["ConfigurationName"];
-			this.columnDateSaved = base.Columns["DateSaved"];
-			this.columnSystemRecord = base.Columns["SystemRecord"];
-			this.columnSensorSerialNumber = base.Columns["SensorSerialNumber"];
-			this.columnUserComment1 = base.Columns["UserComment1"];
-			this.columnUserComment2 = base.Columns["UserComment2"];
-			this.columnUserComment3 = base.Columns["UserComment3"];
-			this.columnUserLong1 = base.Columns["UserLong1"];
-			this.columnUserLong2 = base.Columns["UserLong2"];
-			this.columnUserLong3 = base.Columns["UserLong3"];
-			this.columnVoltType = base.Columns["VoltType"];
-			this.columnSensorPackageSize = base.Columns["SensorPackageSize"];
-			this.columnSensorPackageMaterials = base.Columns["SensorPackageMaterials"];
-			this.columnProgrammedBy = base.Columns["ProgrammedBy"];
-			this.columnPickListName = base.Columns["PickListName"];
-			this.columnLableText = base.Columns["LableText"];
-			this.columnAuthor = base.Columns["Author"];
 		}
 		
 		[System.Diagnostics.DebuggerNonUserCode()]

@@ -1,39 +1,23 @@
 // Typed DataSet dsUCCrossReference: ObbevexCrossReference of the cross-reference source (UCCrossRefImport; schema Database/CrossReference.sql).
-using System;
 using System.ComponentModel;
-using System.Xml.Schema;
-using System.Xml.Serialization;
 using System.Data;
-using System.Diagnostics;
 
 namespace TrayProgrammer {
 /// <summary>
 /// Represents a strongly typed in-memory cache of data.
 /// </summary>
-[
-global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedDataSetSchema"), 
-XmlRoot("dsUCCrossReference"), 
-DesignerCategory("code")
-]
+[DesignerCategory("code")]
 public partial class dsUCCrossReference : DataSet {
 	private ObbevexCrossReferenceDataTable tableObbevexCrossReference;
-	
-	private SchemaSerializationMode _schemaSerializationMode = SchemaSerializationMode.IncludeSchema;
-	
 	
 	[System.Diagnostics.DebuggerNonUserCode()]
 	public dsUCCrossReference() {
 		this.BeginInit();
 		InitClass();
-		System.ComponentModel.CollectionChangeEventHandler schemaChangedHandler1 = new System.ComponentModel.CollectionChangeEventHandler(this.SchemaChanged);
-		base.Tables.CollectionChanged += schemaChangedHandler1;
-		base.Relations.CollectionChanged += schemaChangedHandler1;
 		this.EndInit();
 	}
 	
 	[System.Diagnostics.DebuggerNonUserCode()]
-	[Browsable(false)]
-	[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 	public ObbevexCrossReferenceDataTable ObbevexCrossReference {
 		get {
 			return this.tableObbevexCrossReference;
@@ -41,127 +25,11 @@ public partial class dsUCCrossReference : DataSet {
 	}
 	
 	[System.Diagnostics.DebuggerNonUserCode()]
-	public override SchemaSerializationMode SchemaSerializationMode {
-		get {
-			return this._schemaSerializationMode;
-		}
-		set {
-			this._schemaSerializationMode = value;
-		}
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	new public DataTableCollection Tables {
-		get {
-			return base.Tables;
-		}
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	new public DataRelationCollection Relations {
-		get {
-			return base.Relations;
-		}
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	protected override void InitializeDerivedDataSet() {
-		this.BeginInit();
-		this.InitClass();
-		this.EndInit();
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	public override DataSet Clone() {
-		dsUCCrossReference cln = ((dsUCCrossReference)(base.Clone()));
-		cln.InitVars();
-		cln.SchemaSerializationMode = this.SchemaSerializationMode;
-		return cln;
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	protected override bool ShouldSerializeTables() {
-		return false;
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	protected override bool ShouldSerializeRelations() {
-		return false;
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	protected override void ReadXmlSerializable(System.Xml.XmlReader reader) {
-		if ((this.DetermineSchemaSerializationMode(reader) == SchemaSerializationMode.IncludeSchema)) {
-			this.Reset();
-			DataSet ds = new DataSet();
-			ds.ReadXml(reader);
-			this.DataSetName = ds.DataSetName;
-			this.Prefix = ds.Prefix;
-			this.Namespace = ds.Namespace;
-			this.Locale = ds.Locale;
-			this.CaseSensitive = ds.CaseSensitive;
-			this.EnforceConstraints = ds.EnforceConstraints;
-			this.Merge(ds, false, System.Data.MissingSchemaAction.Add);
-			this.InitVars();
-		}
-		else {
-			this.ReadXml(reader);
-			this.InitVars();
-		}
-	}
-
-	[System.Diagnostics.DebuggerNonUserCode()]
-	protected override System.Xml.Schema.XmlSchema GetSchemaSerializable() {
-		System.IO.MemoryStream stream = new System.IO.MemoryStream();
-		this.WriteXmlSchema(new System.Xml.XmlTextWriter(stream, null));
-		stream.Position = 0;
-		return System.Xml.Schema.XmlSchema.Read(new System.Xml.XmlTextReader(stream), null);
-	}
-
-	[System.Diagnostics.DebuggerNonUserCode()]
-	internal void InitVars() {
-		this.InitVars(true);
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	internal void InitVars(bool initTable) {
-		this.tableObbevexCrossReference = ((ObbevexCrossReferenceDataTable)(base.Tables["ObbevexCrossReference"]));
-		if ((initTable == true)) {
-			if ((this.tableObbevexCrossReference != null)) {
-				this.tableObbevexCrossReference.InitVars();
-			}
-		}
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
 	private void InitClass() {
 		this.DataSetName = "dsUCCrossReference";
-		this.Prefix = "";
 		this.Namespace = "http://tempuri.org/dsUCCrossReference.xsd";
-		this.EnforceConstraints = true;
-		this.SchemaSerializationMode = SchemaSerializationMode.IncludeSchema;
 		this.tableObbevexCrossReference = new ObbevexCrossReferenceDataTable();
 		base.Tables.Add(this.tableObbevexCrossReference);
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	private void SchemaChanged(object sender, System.ComponentModel.CollectionChangeEventArgs e) {
-		if ((e.Action == System.ComponentModel.CollectionChangeAction.Remove)) {
-			this.InitVars();
-		}
-	}
-	
-	[System.Diagnostics.DebuggerNonUserCode()]
-	public static System.Xml.Schema.XmlSchemaComplexType GetTypedDataSetSchema(System.Xml.Schema.XmlSchemaSet xs) {
-		dsUCCrossReference ds = new dsUCCrossReference();
-		System.Xml.Schema.XmlSchemaComplexType type = new System.Xml.Schema.XmlSchemaComplexType();
-		System.Xml.Schema.XmlSchemaSequence sequence = new System.Xml.Schema.XmlSchemaSequence();
-		xs.Add(ds.GetSchemaSerializable());
-		System.Xml.Schema.XmlSchemaAny any = new System.Xml.Schema.XmlSchemaAny();
-		any.Namespace = ds.Namespace;
-		sequence.Items.Add(any);
-		type.Particle = sequence;
-		return type;
 	}
 	
 	/// <summary>
@@ -370,45 +238,6 @@ public partial class dsUCCrossReference : DataSet {
 		[System.Diagnostics.DebuggerNonUserCode()]
 		public virtual System.Collections.IEnumerator GetEnumerator() {
 			return this.Rows.GetEnumerator();
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public override DataTable Clone() {
-			ObbevexCrossReferenceDataTable cln = ((ObbevexCrossReferenceDataTable)(base.Clone()));
-			cln.InitVars();
-			return cln;
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		protected override DataTable CreateInstance() {
-			return new ObbevexCrossReferenceDataTable();
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		internal void InitVars() {
-			this.columnModel_Number = base.Columns["Model_Number"];
-			this.columnBrand = base.Columns["Brand"];
-			this.columnVoltage_Type = base.Columns["Voltage_Type"];
-			this.columnDC_Operating_Voltage = base.Columns["DC_Operating_Voltage"];
-			this.columnAC_Operating_Voltage = base.Columns["AC_Operating_Voltage"];
-			this.columnAC_Voltage_Frequency = base.Columns["AC_Voltage_Frequency"];
-			this.columnOperating_Mode = base.Columns["Operating_Mode"];
-			this.columnOutput_Type = base.Columns["Output_Type"];
-			this.columnSensing_Range = base.Columns["Sensing_Range"];
-			this.columnDiameter = base.Columns["Diameter"];
-			this.columnShielding = base.Columns["Shielding"];
-			this.columnHousing_Style = base.Columns["Housing_Style"];
-			this.column_Length___Overall = base.Columns["_Length - Overall"];
-			this.column_Length___Thread = base.Columns["_Length - Thread"];
-			this.column_Length___Cap = base.Columns["_Length - Cap"];
-			this.column_Length___Barrel = base.Columns["_Length - Barrel"];
-			this.column_Material___Housing = base.Columns["_Material - Housing"];
-			this.column_Material___Face = base.Columns["_Material - Face"];
-			this.column_Material___Cable_Jacket = base.Columns["_Material - Cable Jacket"];
-			this.columnSensor_Connection = base.Columns["Sensor_Connection"];
-			this.columnNotes = base.Columns["Notes"];
-			this.columnRejected = base.Columns["Rejected"];
-			this.columnExceptions = base.Columns["Exceptions"];
 		}
 		
 		[System.Diagnostics.DebuggerNonUserCode()]
