@@ -35,7 +35,7 @@ public partial class DataSetConfiguration : DataSet {
 	/// <summary>
 	/// Represents the strongly named DataTable class.
 	/// </summary>
-	public partial class TBL_ConfigurationDataTable : DataTable, System.Collections.IEnumerable {
+	public partial class TBL_ConfigurationDataTable : DataTable {
 		private DataColumn columnConfigName;
 		private DataColumn columnConfigValue;
 		
@@ -75,11 +75,6 @@ public partial class DataSetConfiguration : DataSet {
 		public TBL_ConfigurationRow FindByConfigName(string ConfigName) {
 			return ((TBL_ConfigurationRow)(this.Rows.Find(new object[] {
 						ConfigName})));
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public virtual System.Collections.IEnumerator GetEnumerator() {
-			return this.Rows.GetEnumerator();
 		}
 		
 		[System.Diagnostics.DebuggerNonUserCode()]
@@ -145,11 +140,6 @@ public partial class DataSetConfiguration : DataSet {
 			set {
 				this[this.tableTBL_Configuration.ConfigValueColumn] = value;
 			}
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public bool IsConfigValueNull() {
-			return this.IsNull(this.tableTBL_Configuration.ConfigValueColumn);
 		}
 	}
 }

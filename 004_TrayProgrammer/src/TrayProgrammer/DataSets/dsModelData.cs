@@ -71,19 +71,6 @@ public partial class dsModelData : DataSet {
 		}
 		
 		[System.Diagnostics.DebuggerNonUserCode()]
-		public DataColumn AutokeyColumn {
-			get {
-				return this.columnAutokey;
-			}
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public TBL_ConfigurationsRow FindByAutokey(int Autokey) {
-			return ((TBL_ConfigurationsRow)(this.Rows.Find(new object[] {
-						Autokey})));
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
 		public virtual System.Collections.IEnumerator GetEnumerator() {
 			return this.Rows.GetEnumerator();
 		}
@@ -105,11 +92,6 @@ public partial class dsModelData : DataSet {
 			this.columnAutokey.AutoIncrementStep = -1;
 			this.columnAutokey.AllowDBNull = false;
 			this.columnAutokey.Unique = true;
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public TBL_ConfigurationsRow NewTBL_ConfigurationsRow() {
-			return ((TBL_ConfigurationsRow)(this.NewRow()));
 		}
 		
 		[System.Diagnostics.DebuggerNonUserCode()]
@@ -178,31 +160,6 @@ public partial class dsModelData : DataSet {
 			set {
 				this[this.tableTBL_Configurations.VoltTypeColumn] = value;
 			}
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public int Autokey {
-			get {
-				return ((int)(this[this.tableTBL_Configurations.AutokeyColumn]));
-			}
-			set {
-				this[this.tableTBL_Configurations.AutokeyColumn] = value;
-			}
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public bool IsConfigurationNull() {
-			return this.IsNull(this.tableTBL_Configurations.ConfigurationColumn);
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public bool IsEEprom_StringNull() {
-			return this.IsNull(this.tableTBL_Configurations.EEprom_StringColumn);
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public bool IsVoltTypeNull() {
-			return this.IsNull(this.tableTBL_Configurations.VoltTypeColumn);
 		}
 	}
 }

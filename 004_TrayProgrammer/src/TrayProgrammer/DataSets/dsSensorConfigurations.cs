@@ -563,26 +563,6 @@ public partial class dsSensorConfigurations : DataSet {
 		}
 		
 		[System.Diagnostics.DebuggerNonUserCode()]
-		public bool IsEEprom_DataNull() {
-			return this.IsNull(this.tableTBL_SensorConfigurations.EEprom_DataColumn);
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public bool IsCloneWarningNoteNull() {
-			return this.IsNull(this.tableTBL_SensorConfigurations.CloneWarningNoteColumn);
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public bool IsDateSavedNull() {
-			return this.IsNull(this.tableTBL_SensorConfigurations.DateSavedColumn);
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public bool IsSystemRecordNull() {
-			return this.IsNull(this.tableTBL_SensorConfigurations.SystemRecordColumn);
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
 		public bool IsSensorSerialNumberNull() {
 			return this.IsNull(this.tableTBL_SensorConfigurations.SensorSerialNumberColumn);
 		}
@@ -623,23 +603,8 @@ public partial class dsSensorConfigurations : DataSet {
 		}
 		
 		[System.Diagnostics.DebuggerNonUserCode()]
-		public bool IsSensorPackageSizeNull() {
-			return this.IsNull(this.tableTBL_SensorConfigurations.SensorPackageSizeColumn);
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public bool IsSensorPackageMaterialsNull() {
-			return this.IsNull(this.tableTBL_SensorConfigurations.SensorPackageMaterialsColumn);
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
 		public bool IsProgrammedByNull() {
 			return this.IsNull(this.tableTBL_SensorConfigurations.ProgrammedByColumn);
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public bool IsPickListNameNull() {
-			return this.IsNull(this.tableTBL_SensorConfigurations.PickListNameColumn);
 		}
 		
 		[System.Diagnostics.DebuggerNonUserCode()]

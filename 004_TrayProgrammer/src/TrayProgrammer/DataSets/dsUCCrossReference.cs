@@ -230,12 +230,6 @@ public partial class dsUCCrossReference : DataSet {
 		}
 		
 		[System.Diagnostics.DebuggerNonUserCode()]
-		public ObbevexCrossReferenceRow FindByModel_Number(string Model_Number) {
-			return ((ObbevexCrossReferenceRow)(this.Rows.Find(new object[] {
-						Model_Number})));
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
 		public virtual System.Collections.IEnumerator GetEnumerator() {
 			return this.Rows.GetEnumerator();
 		}
@@ -292,11 +286,6 @@ public partial class dsUCCrossReference : DataSet {
 								this.columnModel_Number}, true));
 			this.columnModel_Number.AllowDBNull = false;
 			this.columnModel_Number.Unique = true;
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public ObbevexCrossReferenceRow NewObbevexCrossReferenceRow() {
-			return ((ObbevexCrossReferenceRow)(this.NewRow()));
 		}
 		
 		[System.Diagnostics.DebuggerNonUserCode()]
@@ -760,16 +749,6 @@ public partial class dsUCCrossReference : DataSet {
 		[System.Diagnostics.DebuggerNonUserCode()]
 		public bool IsNotesNull() {
 			return this.IsNull(this.tableObbevexCrossReference.NotesColumn);
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public bool IsRejectedNull() {
-			return this.IsNull(this.tableObbevexCrossReference.RejectedColumn);
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		public bool IsExceptionsNull() {
-			return this.IsNull(this.tableObbevexCrossReference.ExceptionsColumn);
 		}
 	}
 }
