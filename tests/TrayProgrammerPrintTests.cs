@@ -22,14 +22,20 @@ namespace Tests
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "printer-" + Process.GetCurrentProcess().Id);
         readonly string m_Script = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "printer.sh"));
 
+        // whether this run started the printer (tests/run starts one for the whole run)
+        readonly bool m_Started;
+
         public PrinterRun()
         {
             // CUPS reads CUPS_SERVER once per thread, so tests/run sets it before the tests start
-            // and the printer is started where it points
+            // and the printer runs where it points
             string server = Environment.GetEnvironmentVariable("CUPS_SERVER");
             if (server != null && server.EndsWith(Path.Combine("printer", "cups.sock")))
                 Folder = Path.GetDirectoryName(Path.GetDirectoryName(server));
+            if (File.Exists(Path.Combine(Folder, "printer", "cups.sock")))
+                return;
             Run("start --dir " + Folder);
+            m_Started = true;
             Environment.SetEnvironmentVariable("CUPS_SERVER", Path.Combine(Folder, "printer", "cups.sock"));
         }
 
@@ -47,6 +53,8 @@ namespace Tests
 
         public void Dispose()
         {
+            if (!m_Started)
+                return;
             Run("stop --dir " + Folder);
             Directory.Delete(Folder, true);
         }
