@@ -3,6 +3,7 @@ using System.Collections;
 using System.Diagnostics;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -83,7 +84,7 @@ namespace Tests
         [Fact]
         public void LabelIsPrintedOnThePrinter()
         {
-            int before = m_Printer.Printed().Length;
+            string[] before = m_Printer.Printed();
             using (FormPrintConfiguration form = LabelForm())
             {
                 Assert.StartsWith("S", ((RichTextBox)Field(form, "richTextBox1")).Text);
@@ -92,11 +93,12 @@ namespace Tests
                 Assert.Equal("Labels", doc.PrinterSettings.PrinterName);
                 doc.Print();
             }
+            // the new job's file, once the printer has written into it
             string[] printed = null;
-            for (int i = 0; i < 50 && (printed = m_Printer.Printed()).Length == before; i++)
+            for (int i = 0; i < 50 && ((printed = m_Printer.Printed().Except(before).ToArray()).Length == 0 || new FileInfo(printed[0]).Length == 0); i++)
                 Thread.Sleep(100);
-            Assert.Equal(before + 1, printed.Length);
-            Assert.StartsWith("%!PS", File.ReadAllText(printed[printed.Length - 1]));
+            Assert.Single(printed);
+            Assert.StartsWith("%!PS", File.ReadAllText(printed[0]));
         }
 
         [Fact]
