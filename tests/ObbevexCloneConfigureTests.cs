@@ -280,10 +280,14 @@ namespace Tests
                 .Then(() => ((RadioButton)Find(Clone().Controls["panelSource"], source)).Checked = true);
         }
 
+        /// <summary>
+        /// The destination file is named by the file page's New, which the menu bar shows.
+        /// </summary>
         [Fact]
         public void CloneFromASensorToAFileAndFromTheFileToAnotherSensor()
         {
-            string name = "clone-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".ipx2";
+            string name = null;
+            int frame = 0, menuBar = 0;
             Directory.CreateDirectory(SensorFiles);
             ObbevexRun run = new ObbevexRun();
             run.Then(() => Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "1470"))
@@ -295,14 +299,18 @@ namespace Tests
                 {
                     Panel destination = (Panel)Clone().Controls["panelDestination"];
                     ((CheckBox)Find(destination, "Database")).Checked = false;
-                    ((CheckBox)Find(destination, "Sensor File")).Checked = true;
+                    frame = Clone().Height - Clone().ClientSize.Height;
+                    // as a click sets it: the file page follows CheckStateChanged
+                    ((CheckBox)Find(destination, "Sensor File")).CheckState = CheckState.Checked;
                 })
+                .Then(() => Clone().Controls["panelDstSensorFile"].Enabled)
                 .Then(delegate
                 {
+                    menuBar = Clone().Height - Clone().ClientSize.Height - frame;
+                    Clone().Menu.MenuItems[0].PerformClick();
                     ListView files = (ListView)Clone().Controls["panelDstSensorFile"].Controls["listViewDstSensorFiles"];
-                    files.Items.Add(name).Selected = true;
-                })
-;
+                    name = files.SelectedItems[0].Text;
+                });
             RunClone(run);
             StartCloneFrom(run, "Sensor File");
             run.Then(delegate
@@ -325,10 +333,12 @@ namespace Tests
                 Assert.True(saved.DeserializeSensor(new MemoryStream(File.ReadAllBytes(Path.Combine(SensorFiles, name)))));
                 Assert.Equal("1470", saved.SensorMap.RawValue(EMemoryID.OPRANGE1RST));
                 Assert.Equal("1470", cloned);
+                Assert.True(menuBar > 0);
             }
             finally
             {
-                File.Delete(Path.Combine(SensorFiles, name));
+                if (name != null)
+                    File.Delete(Path.Combine(SensorFiles, name));
             }
         }
 

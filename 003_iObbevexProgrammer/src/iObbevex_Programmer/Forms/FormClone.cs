@@ -1506,6 +1506,8 @@ namespace iObbevex_Programmer.Forms
 			{
 				mainMenuClone.MenuItems.Clear();
 			}
+			// Mono lays the menu bar out again only when the window is sized.
+			ClientSize = ClientSize;
 
 
 		}
