@@ -402,6 +402,42 @@ namespace Tests
             }
             Assert.Equal("1682", cloned);
         }
+
+        /// <summary>
+        /// Clone to the database: a text box of the catalog page takes the focus, which brings the
+        /// input panel up, and Next stays in the window; the configuration is saved under the
+        /// catalog number typed.
+        /// </summary>
+        [Fact]
+        public void CloneFromASensorToTheDatabaseUnderATypedCatalogNumber()
+        {
+            string name = "CAT-" + System.Diagnostics.Process.GetCurrentProcess().Id;
+            bool nextShown = false;
+            ObbevexRun run = new ObbevexRun();
+            StartCloneFrom(run, "Stn 1");
+            run.Then(() => ((Panel)Clone().Controls["panelSensorData"]).Enabled)
+                .Then(() => Next(Clone()).PerformClick())
+                .Then(() => Next(Clone()).PerformClick())
+                .Then(() => Clone().Controls["panelDBData"].Enabled)
+                .Then(() => Clone().Controls["panelDBData"].Controls["textBoxConfigName"].Focus())
+                .Then(delegate
+                {
+                    Clone().Controls["panelDBData"].Controls["textBoxConfigName"].Text = name;
+                    nextShown = Next(Clone()).Bottom <= Clone().ClientSize.Height;
+                });
+            RunClone(run);
+
+            using (new TrayRun("obbevex-clone-db", "--slots 2"))
+            {
+                Assert.True(run.Run(new string[0], 90), run.Failure);
+            }
+            Assert.True(nextShown);
+            System.Data.SqlServerCe.SqlCeResultSet rs = new CHDatabase.Database().DBRSConfigurationData("SELECT ConfigurationName FROM TBL_SensorConfigurations");
+            List<string> names = new List<string>();
+            while (rs.Read())
+                names.Add(rs.GetString(0));
+            Assert.Contains(name, names);
+        }
     }
 
     public class ObbevexConfigureTests

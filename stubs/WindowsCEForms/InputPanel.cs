@@ -1,17 +1,20 @@
 // Stand-in for Microsoft.WindowsCE.Forms.InputPanel, the soft input panel (on-screen keyboard) of
-// Windows CE. A desktop has no such panel: this one is a strip the width of the primary screen and
-// the height of the device's standard panel along the bottom of the working area, and reports the
-// desktop left visible above it while it is enabled.
+// Windows CE. A desktop has no such panel: this one is a strip the width of the device's screen and
+// the height of the device's standard panel along the bottom of its working area, and reports the
+// device's desktop left visible above it while it is enabled.
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Windows.Forms;
 
 namespace Microsoft.WindowsCE.Forms
 {
 	public class InputPanel : Component
 	{
 		private const int PanelHeight = 80;
+
+		// The device's 240 x 320 screen less its 26-pixel task bar and menu bar: the program's
+		// windows are made for it (240 x 268), not for the desktop's screen.
+		private static readonly Rectangle WorkingArea = new Rectangle(0, 26, 240, 268);
 
 		private bool m_Enabled;
 
@@ -35,7 +38,7 @@ namespace Microsoft.WindowsCE.Forms
 		{
 			get
 			{
-				Rectangle area = Screen.PrimaryScreen.WorkingArea;
+				Rectangle area = WorkingArea;
 				return new Rectangle(area.Left, area.Bottom - PanelHeight, area.Width, PanelHeight);
 			}
 		}
@@ -45,7 +48,7 @@ namespace Microsoft.WindowsCE.Forms
 		{
 			get
 			{
-				Rectangle area = Screen.PrimaryScreen.WorkingArea;
+				Rectangle area = WorkingArea;
 				if (m_Enabled)
 					area.Height -= PanelHeight;
 				return area;
