@@ -195,9 +195,16 @@ namespace Tests
             run.Then(delegate
             {
                 Panel destination = (Panel)Clone().Controls["panelDestination"];
+                // a user ticks only what the wizard offers
+                foreach (string name in destinations)
+                {
+                    if (!Find(destination, name).Enabled)
+                        return false;
+                }
                 ((CheckBox)Find(destination, "Database")).Checked = false;
                 foreach (string name in destinations)
                     ((CheckBox)Find(destination, name)).Checked = true;
+                return true;
             });
             RunClone(run);
         }

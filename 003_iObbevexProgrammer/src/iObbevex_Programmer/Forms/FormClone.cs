@@ -1674,6 +1674,7 @@ namespace iObbevex_Programmer.Forms
             }
 
 			RadioButton rb;
+			bool enabled = false;
 			try
 			{
 				// get radio button object connected w/ sensor port
@@ -1684,13 +1685,13 @@ namespace iObbevex_Programmer.Forms
                     try
                     {
                         // A port counts as selectable only when its sensor type is eX or above.
-                        rb.Enabled = sensorPort.SensorType >= ESensorType.eX;
+                        rb.Enabled = enabled = sensorPort.SensorType >= ESensorType.eX;
                     }
                     catch (NotSupportedException)
                     {
                     }
 
-					if (rb.Enabled)
+					if (enabled)
 					{
 						rb.Text = RBText(sensorPort);
 					}
@@ -1709,7 +1710,7 @@ namespace iObbevex_Programmer.Forms
 								// The matching destination check box follows the radio button's
 								// text. It is enabled only when the sensor is present and is not
 								// the chosen source.
-								cb2.Enabled = (rb.Enabled && (!rb.Checked));
+								cb2.Enabled = (enabled && (!rb.Checked));
 								break;
 							}
 						}
