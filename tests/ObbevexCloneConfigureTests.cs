@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -226,6 +227,28 @@ namespace Tests
                 .Then(() => Clone() == null);
         }
 
+        /// <summary>
+        /// Whether a button's caption is drawn: dark pixels on the screen inside its border.
+        /// </summary>
+        internal static bool CaptionDrawn(Button button)
+        {
+            Rectangle inside = button.RectangleToScreen(Rectangle.Inflate(button.ClientRectangle, -4, -4));
+            using (Bitmap shot = new Bitmap(inside.Width, inside.Height))
+            {
+                using (Graphics g = Graphics.FromImage(shot))
+                    g.CopyFromScreen(inside.Location, Point.Empty, inside.Size);
+                for (int x = 0; x < inside.Width; x++)
+                {
+                    for (int y = 0; y < inside.Height; y++)
+                    {
+                        if (shot.GetPixel(x, y).GetBrightness() < 0.3f)
+                            return true;
+                    }
+                }
+            }
+            return false;
+        }
+
         static Form Clone()
         {
             foreach (Form form in Application.OpenForms)
@@ -243,6 +266,10 @@ namespace Tests
             run.Then(() => Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "1357"))
                 .Then(() => Program(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST, "2468"));
             StartCloneFrom(run, "Stn 1");
+            // Back and Next of the sensor data page show their captions
+            bool[] captions = null;
+            run.Then(() => ((Panel)Clone().Controls["panelSensorData"]).Enabled)
+                .Then(() => captions = new[] { CaptionDrawn((Button)Clone().Controls["buttonBack"]), CaptionDrawn(Next(Clone())) });
             CloneTo(run, "Stn 2");
             string cloned = null;
             run.Then(() => cloned = Read(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST));
@@ -251,6 +278,7 @@ namespace Tests
             {
                 Assert.True(run.Run(new string[0], 90), run.Failure);
             }
+            Assert.Equal(new[] { true, true }, captions);
             Assert.Equal("1357", cloned);
             Assert.Contains(ZalvaRel.CyneNo.ResString(145), run.Messages);
         }
