@@ -215,15 +215,30 @@ namespace Tests
             Assert.Contains(rows, r => r.Text == "Date/Time of last update" && r.SubItems[1].Text == m_Rp1.Port.SensorMap.Value(EMemoryID.DATETIME));
         }
 
+        // The values a new Advance Data window shows for the given parameters.
+        string[] AdvanceData(params string[] parameters)
+        {
+            FormDiagnostics form = ShowWithSensor(new FormDiagnostics());
+            ListViewItem[] rows = Field<ListView>(form, "listView1").Items.Cast<ListViewItem>().ToArray();
+            form.Close();
+            return parameters.Select(p => rows.First(r => r.Text == p).SubItems[1].Text).ToArray();
+        }
+
         /// <summary>
-        /// QuickSets: N.C. reaches the sensor and Program Sensor flashes it; the sensor's committed
-        /// memory then reads normally closed.
+        /// QuickSets: N.O., NPN and high immunity reach the sensor and Program Sensor flashes them;
+        /// the sensor's committed memory then holds them, a new Advance Data window shows them
+        /// rather than the map it read before, and Configure's Program Sensor writes none of that
+        /// map back.
         /// </summary>
         [Fact]
         public void QuickSetReachesTheSensorAndIsFlashed()
         {
+            // Advance Data reads the sensor's map before the quick sets
+            AdvanceData("Output Mode");
             FormQuickSets form = ShowWithSensor(new FormQuickSets());
-            Field<RadioButton>(form, "radioButtonNC").Checked = true;
+            Field<RadioButton>(form, "radioButtonNO").Checked = true;
+            Field<RadioButton>(form, "radioButtonNPN").Checked = true;
+            Field<RadioButton>(form, "radioButtonHigh").Checked = true;
             Button program = Field<Button>(form, "buttonSaveChanges");
             bool changed = program.Enabled;
             int shown = Answering(program.PerformClick);
@@ -236,7 +251,27 @@ namespace Tests
             Assert.True(flashed);
             Sensor sensor = new Sensor(m_Rp1.Port, 0u);
             Assert.True(sensor.SensorToMap(EModes.eCONFIG));
-            Assert.Equal("False", sensor.SensorMap.RawValue(EMemoryID.TYPEFLAG1RST0));
+            Assert.Equal(new[] { "True", "True", "7" }, new[] { EMemoryID.TYPEFLAG1RST0, EMemoryID.TYPEFLAG1RST2, EMemoryID.COUNTBUFFERMASKRST }.Select(id => sensor.SensorMap.RawValue(id)));
+            Assert.Equal(new[] { "Output is Normally Open", "Output is sinking(NPN)", "High Noise Immunity" }, AdvanceData("Output Mode", "Output Type", "Noise Immunity"));
+
+            // Configure: a tap on the output type's picture (NPN to auto), programmed; the sensor
+            // stays normally open
+            FormConfigure configure = new FormConfigure();
+            configure.Show();
+            ComboBox ports = Field<ComboBox>(configure, "comboBoxSensorPorts");
+            Assert.True(ObbevexRp1.WaitFor(() => ports.Items.Count > 0, 10));
+            ports.SelectedIndex = 0;
+            ListView options = Field<ListView>(configure, "listViewConfigurationOptions");
+            options.Items.Cast<ListViewItem>().First(i => i.Text == "Output Type NPN / PNP").Selected = true;
+            Form outputType = null;
+            Assert.True(ObbevexRp1.WaitFor(() => (outputType = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FormConfigureOutputType")) != null, 10));
+            Call(outputType, "m_pictureBox1_Click", outputType, EventArgs.Empty);
+            outputType.Close();
+            Answering(Field<Button>(configure, "buttonProgramSensor").PerformClick);
+            configure.Close();
+            Sensor programmed = new Sensor(m_Rp1.Port, 0u);
+            Assert.True(programmed.SensorToMap(EModes.eCONFIG));
+            Assert.Equal(new[] { "True", "True" }, new[] { EMemoryID.TYPEFLAG1RST0, EMemoryID.TYPEFLAG1RST6 }.Select(id => programmed.SensorMap.RawValue(id)));
         }
     }
 

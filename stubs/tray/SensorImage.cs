@@ -273,11 +273,16 @@ namespace TrayStandIn
                 case ESensorCMD.EnableAutoConfig:
                     SetFlags(EMemoryID.TYPEFLAG1RST6, true);
                     break;
+                // the speed is the noise immunity the map lists for COUNTBUFFERMASKRST: low (0 on
+                // a DC sensor, 1 on an AC one), medium 3, high 7; a map without it keeps none
                 case ESensorCMD.SetSensorFast:
+                    Change(map => map.Value(EMemoryID.COUNTBUFFERMASKRST, (byte)(m_Sensor.SensorVoltageType == EVoltageType.AC ? 1 : 0)));
                     return new byte[] { (byte)'f' };
                 case ESensorCMD.SetSensorMedium:
+                    Change(map => map.Value(EMemoryID.COUNTBUFFERMASKRST, (byte)3));
                     return new byte[] { (byte)'m' };
                 case ESensorCMD.SetSensorSlow:
+                    Change(map => map.Value(EMemoryID.COUNTBUFFERMASKRST, (byte)7));
                     return new byte[] { (byte)'s' };
             }
             // other single commands are acknowledged by their echo
@@ -289,16 +294,27 @@ namespace TrayStandIn
         /// </summary>
         void SetFlags(EMemoryID id, bool value, EMemoryID id2 = EMemoryID.None, bool value2 = false)
         {
+            Change(delegate(SensorMap map)
+            {
+                map.Value(id, value);
+                if (id2 != EMemoryID.None)
+                {
+                    map.Value(id2, value2);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Changes the working memory through the library's map of this sensor.
+        /// </summary>
+        void Change(Action<SensorMap> change)
+        {
             SensorMap map = m_Sensor.SensorMap;
             for (short i = 0; i < map.BufferSize; i++)
             {
                 map[i] = m_Ram[i];
             }
-            map.Value(id, value);
-            if (id2 != EMemoryID.None)
-            {
-                map.Value(id2, value2);
-            }
+            change(map);
             for (short i = 0; i < map.BufferSize; i++)
             {
                 m_Ram[i] = map[i];

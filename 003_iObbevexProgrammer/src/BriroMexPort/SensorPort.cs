@@ -1985,6 +1985,12 @@ namespace BriroMexPort
             dataPacket.ReceiveDelay += 50;
             bool linkOk = false;
             linkOk = m_Frammer.SendData(dataPacket);
+            // The command may change the sensor's memory behind the map: the next LoadSensorMap
+            // reads the sensor again, as TrayProgrammer's Refresh has it.
+            if (m_Sensor != null)
+            {
+                m_Sensor.SensorMap.MemoryMode = BralaVex.EModes.None;
+            }
 
             if (linkOk && dataPacket.RcvdSize >= dataPacket.ExpectedReturnCount)
             {
