@@ -308,7 +308,8 @@ namespace Tests
                 // the form Help > About opens, clicked on its link
                 FormHelpAbout about = new FormHelpAbout();
                 Label link = (Label)typeof(FormHelpAbout).GetField("label_wwwlink", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(about);
-                typeof(FormHelpAbout).GetMethod("FormHelp_MouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(about, new object[] { about, new MouseEventArgs(MouseButtons.Left, 1, link.Left + 1, link.Top + 1, 0) });
+                // under Mono the click reaches the link label
+                typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
                 Assert.True(ObbevexRp1.WaitFor(() => File.ReadAllLines("opened.txt").Length == 2, 10));
                 Assert.Equal(new[] { "file:/windows/Obbevex.htm#Main_Contents", "http://www.northwind-controls.example" }, File.ReadAllLines("opened.txt"));
                 about.Dispose();

@@ -25,6 +25,9 @@ namespace iObbevex_Programmer.Forms
             // Creates every control, so it must run first; the lines below overwrite its
             // placeholder text, colors and logo.
             this.InitializeComponent();
+            // Under Mono the link label takes the click: it goes on to the form's handler, in the
+            // form's coordinates.
+            this.label_wwwlink.MouseUp += delegate(object sender, MouseEventArgs e) { this.FormHelp_MouseUp(sender, new MouseEventArgs(e.Button, e.Clicks, e.X + this.label_wwwlink.Left, e.Y + this.label_wwwlink.Top, e.Delta)); };
             this.m_labelProductName.Text = "ObbevexView";
             this.pictureBoxLogo.BackColor = Color.MidnightBlue;
             this.panel1.BackColor = Color.MidnightBlue;
