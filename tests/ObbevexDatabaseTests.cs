@@ -171,5 +171,34 @@ namespace Tests
             Assert.Equal("321", copy.SensorMap.RawValue(EMemoryID.OPRANGE1RST));
             clone.Close();
         }
+
+        /// <summary>
+        /// File > Export with no record to export, of all data and of the custom sensor list,
+        /// writes a file that holds none.
+        /// </summary>
+        [Fact]
+        public void ExportOfNoRecordWritesAFileWithNone()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "obbevex-empty.ipxsc");
+            FormDatabase form = new FormDatabase();
+            form.Show();
+            foreach (string choice in new[] { "radioButtonAllData", "radioButtonPicklistData" })
+            {
+                File.Delete(file);
+                // as File > Export leaves the form once the file is named
+                SetField(form, "m_ImportExportFilename", file);
+                SetField(form, "m_ImportExportAction", 'e');
+                Field<Panel>(form, "panelSrcSensorFile").Enabled = true;
+                Field<RadioButton>(form, choice).Checked = true;
+                Field<Button>(form, "buttonContinue").PerformClick();
+                using (BinaryReader reader = new BinaryReader(File.OpenRead(file)))
+                {
+                    Assert.Equal(1, reader.ReadInt32());
+                    Assert.Equal(0, reader.ReadInt32());
+                }
+            }
+            form.Close();
+            File.Delete(file);
+        }
     }
 }

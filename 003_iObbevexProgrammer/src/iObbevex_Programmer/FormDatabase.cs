@@ -1141,7 +1141,7 @@ namespace iObbevex_Programmer
 				progressBar1.Value = 0;
 				progressBar1.Visible = true;
 				
-				rs.Read();
+				bool hasRecords = rs.Read();
 
 				long  StreamPos_RecordNumber = 0;
 				int   iRec			   = 0;
@@ -1170,6 +1170,8 @@ namespace iObbevex_Programmer
 					bw.Write(sFldName);
 				}
 
+				// An empty selection writes the header alone.
+				if (hasRecords)
 				do
 				{
 					iRec++;
