@@ -121,6 +121,40 @@ namespace Tests
             Assert.False(rs.Read());
         }
 
+        // Tools > Settings in maintenance mode (UserMode bit 0 clear): the password request that
+        // comes up is given the password; true when Settings then opens (it is closed again).
+        static bool SettingsOpenWith(string password, List<string> captions)
+        {
+            Global.Settings.SetValue(SettingKeys.UserMode, 0);
+            FormMain main = new FormMain(null);
+            Timer typing = new Timer();
+            typing.Interval = 100;
+            typing.Tick += delegate
+            {
+                FormPasswordRequest request = Application.OpenForms.OfType<FormPasswordRequest>().FirstOrDefault();
+                if (request != null && request.Visible && Field<TextBox>(request, "textBoxPW1").Text == "")
+                {
+                    Field<TextBox>(request, "textBoxPW1").Text = password;
+                    request.Close();
+                }
+            };
+            typing.Start();
+            try
+            {
+                captions.AddRange(Answering(Field<MenuItem>(main, "menuItemOptionSettings").PerformClick));
+            }
+            finally
+            {
+                typing.Dispose();
+                Global.Settings.SetValue(SettingKeys.UserMode, 1);
+            }
+            FormSettings settings = Application.OpenForms.OfType<FormSettings>().FirstOrDefault();
+            if (settings != null)
+                settings.Close();
+            main.Dispose();
+            return settings != null;
+        }
+
         [Fact]
         public void SettingsStoreThePasswordThatThePasswordRequestAsksFor()
         {
@@ -129,22 +163,18 @@ namespace Tests
             Field<TextBox>(settings, "textBoxPW1").Text = "secret";
             Call(settings, "buttonSaveSettings_Click", settings, EventArgs.Empty);
 
-            FormPasswordRequest request = new FormPasswordRequest();
-            request.Show();
-            Field<TextBox>(request, "textBoxPW1").Text = "secret";
-            request.Close();
-            Assert.Equal(DialogResult.Yes, request.DialogResult);
+            List<string> captions = new List<string>();
+            Assert.True(SettingsOpenWith("secret", captions));
+            Assert.Empty(captions);
         }
 
         [Fact]
         public void AWrongPasswordIsRefused()
         {
             new Database().ConfigValue("SupervisorPassword", "secret");
-            FormPasswordRequest request = new FormPasswordRequest();
-            request.Show();
-            Field<TextBox>(request, "textBoxPW1").Text = "guess";
-            Assert.Equal(new[] { "Security" }, Answering(request.Close));
-            Assert.Equal(DialogResult.No, request.DialogResult);
+            List<string> captions = new List<string>();
+            Assert.False(SettingsOpenWith("guess", captions));
+            Assert.Equal(new[] { "Security" }, captions);
         }
 
         [Fact]

@@ -178,7 +178,6 @@ namespace iObbevex_Programmer.Forms
 				return;
 			}
 			textBoxPWHint.Text = db.ConfigValue("SupervisorPWHint");
-			this.DialogResult = DialogResult.No;
 			inpSIP.Enabled = true;
 			this.textBoxPW1.Focus();
 		}
@@ -187,7 +186,11 @@ namespace iObbevex_Programmer.Forms
 			if(m_PW1 == null || textBoxPW1.Text.Equals(m_PW1) || (m_ValidCode.Length > 0 && m_ValidCode.Equals(textBoxPW1.Text.ToUpper())))
 				this.DialogResult = DialogResult.Yes;
 			else
+			{
 				MessageBox.Show("Access denied!", "Security");
+				// Set here, not on Load: under Mono a modal form closes once its DialogResult is set.
+				this.DialogResult = DialogResult.No;
+			}
 		}
 
 		#region User Interface
