@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -168,6 +169,24 @@ namespace Tests
             o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, arguments);
         }
 
+        /// <summary>
+        /// The pixels of a number box's text area, left of its buttons, that are not its
+        /// background, as the screen shows them.
+        /// </summary>
+        static int Drawn(NumericUpDown box)
+        {
+            Control text = box.Controls.OfType<TextBox>().First(), buttons = box.Controls.Cast<Control>().First(c => c != text);
+            Rectangle area = text.RectangleToScreen(new Rectangle(0, 0, buttons.Left - text.Left, text.Height));
+            using (Bitmap shot = new Bitmap(area.Width, area.Height))
+            {
+                using (Graphics g = Graphics.FromImage(shot))
+                    g.CopyFromScreen(area.Location, Point.Empty, area.Size);
+                int[] pixels = Enumerable.Range(0, area.Width * area.Height).Select(i => shot.GetPixel(i % area.Width, i / area.Width).ToArgb()).ToArray();
+                int background = pixels.GroupBy(p => p).OrderByDescending(c => c.Count()).First().Key;
+                return pixels.Count(p => p != background);
+            }
+        }
+
         static Dictionary<EMemoryID, string> Read(SensorMap map)
         {
             return Settings.ToDictionary(id => id, id => map.RawValue(id));
@@ -200,6 +219,7 @@ namespace Tests
             Dictionary<EMemoryID, string> initial = null, before = null, changed = null, programmed = null, restored = null;
             SensorPort port = null;
             bool refreshed = false;
+            string blank = null;
             RunProgram(
                 (main, ports) =>
                 {
@@ -235,9 +255,21 @@ namespace Tests
                     port.SensorMap.Value(EMemoryID.OPRANGE1RST, "100");
                     Click(main, "buttonRefresh");
                     refreshed = ((NumericUpDown)Field(Field(main, "ucRange1"), "numericUpDownOperate")).Value == 5m;
+                    // the caret away from the number boxes
+                    ((Control)Field(main, "comboBoxConfigureSensor")).Focus();
+                    return true;
+                },
+                (main, ports) =>
+                {
+                    // each number box shows its value
+                    string[][] boxes = { new[] { "ucRange1", "numericUpDownOperate" }, new[] { "ucRange1", "numericUpDownRelease" },
+                        new[] { "ucOutputOnOffDelay1", "numericUpDownDelayOn" }, new[] { "ucOutputOnOffDelay1", "numericUpDownDelayOff" },
+                        new[] { "ucOverUnderSpeed1", "numericUpDownOverSpeed" }, new[] { "ucOverUnderSpeed1", "numericUpDownUnderSpeed" } };
+                    blank = string.Join(" ", boxes.Where(b => Drawn((NumericUpDown)Field(Field(main, b[0]), b[1])) < 10).Select(b => b[1]));
                     return true;
                 });
             Assert.Equal(new[] { "FormDisplayConfiguration" }, m_Dialogs);
+            Assert.Equal("", blank);
             string wrong = string.Join(" ", Settings.Where(id => before[id] == changed[id] || changed[id] != programmed[id] || initial[id] != restored[id])
                 .Select(id => id + ":" + initial[id] + "/" + before[id] + "/" + changed[id] + "/" + programmed[id] + "/" + restored[id]));
             Assert.True(wrong == "", wrong);

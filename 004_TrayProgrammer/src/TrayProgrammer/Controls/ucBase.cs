@@ -140,6 +140,18 @@ namespace TrayProgrammer.Controls
 			set { m_InTeachmode = value; }
 		}
 
+		/// <summary>
+		/// Mono lays an up-down box's text under its buttons, where a right-aligned number is
+		/// drawn unseen: the control's number boxes show theirs on the left.
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			foreach (Control control in m_BasePanelData.Controls)
+				if (control is NumericUpDown)
+					((NumericUpDown)control).TextAlign = HorizontalAlignment.Left;
+			base.OnLoad(e);
+		}
+
 		/// <summary> Marks the start (true) or end (false) of a teach and tells the host. </summary>
 		protected void TeachMode(object sender, bool InTeachMODE)
 		{
