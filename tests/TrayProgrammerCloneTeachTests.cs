@@ -385,12 +385,14 @@ namespace Tests
 		}
 
 		// Next at each step; a step that teaches waits for the Rp1 to leave the sensor's face, so
-		// it is lifted meanwhile, and put back for the next step. True when the teach ends in OK.
-		static bool Teach(ucBase teach, SensorPort port, string folder)
+		// it is lifted meanwhile, and put back for the next step. True when the teach ends in OK;
+		// 'texts' gets each instruction the user is shown.
+		static bool Teach(ucBase teach, SensorPort port, string folder, ArrayList texts)
 		{
 			string lifted = Path.Combine(folder, "detached");
 			Button next = Find<Button>(teach, "buttonNext");
 			Button ok = Find<Button>(teach, "buttonOk");
+			Label text = Find<Label>(teach, "m_labelObjectText");
 			DateTime end = DateTime.Now.AddSeconds(60);
 			while (!ok.Visible && DateTime.Now < end)
 			{
@@ -400,34 +402,46 @@ namespace Tests
 					Thread.Sleep(50);
 					continue;
 				}
-				Thread lift = new Thread(delegate() { Thread.Sleep(1500); File.WriteAllText(lifted, ""); });
+				texts.Add(text.Text);
+				Thread lift = new Thread(delegate() { Thread.Sleep(1500); texts.Add(text.Text); File.WriteAllText(lifted, ""); });
 				lift.Start();
 				next.PerformClick();
 				lift.Join();
 				File.Delete(lifted);
 			}
+			texts.Add(text.Text);
 			return ok.Visible;
 		}
 
 		[Theory]
-		[InlineData("UCTeachSensingRangeAndHysteresis")]
-		[InlineData("UCTeachPositionSensing")]
-		[InlineData("UCTeachBandSensing")]
-		[InlineData("UCTeachBackgroundRejection")]
-		[InlineData("UCRecalibrateMaxRange")]
-		public void TeachOverTheRp1RunsToItsEnd(string control)
+		[InlineData("buttonTeachSensingRange", "ucTeachSensingRangeAndHysteresis1")]
+		[InlineData("buttonteachPositionSensing", "ucTeachPositionSensing1")]
+		[InlineData("buttonTeachBandSensing", "ucTeachBandSensing1")]
+		[InlineData("buttonTeachBackgroundRejection", "ucTeachBackgroundRejection1")]
+		[InlineData("buttonTeachRecalibrateMaxRange", "ucRecalibrateMaxRange1")]
+		public void TeachOverTheRp1RunsToItsEnd(string button, string control)
 		{
+			ArrayList texts = new ArrayList();
+			bool ended = false;
 			using (TrayRun rp1 = new TrayRun("tp-teach", "--mode rp1"))
 			{
-				SensorPort port = (SensorPort)SensorPorts()[0];
-				Assert.Equal(EDevice.Rp1, port.DeviceType);
-				// the Teach tab loads the sensor's map first
-				Assert.Equal(0, port.LoadSensorMap(EModes.eCONFIG));
-				ucBase teach = ShowTeach(control, port);
-				Assert.True(teach.ControlEnabled);
-				Assert.True(Teach(teach, port, rp1.Folder));
-				Assert.Empty(m_Messages);
+				RunMain(1, delegate(Form main, ArrayList ports)
+				{
+					// Supervisor mode, the Teach tab, its sensor, then the teach's button
+					((MenuItem)Field(main, "menuItemViewSuper")).PerformClick();
+					((TabControl)Field(main, "tabControl1")).SelectedIndex = 3;
+					Application.DoEvents();
+					((ComboBox)Field(main, "comboBoxTeabriroMexs")).SelectedIndex = 1;
+					((Button)Field(main, button)).PerformClick();
+					ucBase teach = (ucBase)Field(main, control);
+					ended = Teach(teach, (SensorPort)ports[0], rp1.Folder, texts);
+					return true;
+				});
 			}
+			Assert.True(ended);
+			Assert.Empty(m_Messages);
+			// every step has its instruction
+			Assert.DoesNotContain(texts.Cast<string>(), string.IsNullOrEmpty);
 		}
 
 		[Fact]

@@ -105,6 +105,8 @@ namespace ZalvaRel
 			AddResItem(167,						"No destination sensors located.");
 			AddResItem(168,						"Tray cloning started. Please wait...");
 			AddResItem(169,						"Remove and reapply power to the sensor for the settings to take effect.");
+			AddResItem(170,						"The tray button was pressed; no Tray Clone Button Action is set in Tools > Options.");
+			AddResItem(171,						"The Tray Programmer reports an error.");
 			// Some keys, such as 183 and 185, hold the same text under different numbers. Both
 			// keys are needed, because each is looked up by its own number.
 			AddResItem(180,						"Enable when neighboring sensors are within 19-30mm.");
@@ -124,6 +126,19 @@ namespace ZalvaRel
 			AddResItem(194,						"With the target at the Far Operate Point, remove the Remote Programmer from the face of the sensor and wait a few seconds. Keep the target still. The sensor will now recognize the target object at the far operate point.");
 			AddResItem(195,						"With the target at the Maximum Sensing Point, remove the Remote Programmer from the face of the sensor and wait a few seconds. Keep the target still. The sensor will now recognize the target at the Maximum Sensing Point.");
 			AddResItem(196,						"With the target at the Minimum Sensing Point, remove the Remote Programmer from the face of the sensor and wait a few seconds. Keep the target still. The sensor will now recognize the target at the Minimum Sensing Point.");
+			// The steps of TrayProgrammer's teach controls, worded as ObbevexView's teach forms
+			// word the same steps above.
+			AddResItem(197,						ResString(161));
+			AddResItem(198,						ResString(156));
+			AddResItem(199,						ResString(157));
+			AddResItem(201,						ResString(158));
+			AddResItem(202,						ResString(192));
+			AddResItem(203,						ResString(193));
+			AddResItem(204,						ResString(194));
+			AddResItem(205,						ResString(196));
+			AddResItem(210,						ResString(153));
+			AddResItem(211,						ResString(154));
+			AddResItem(212,						ResString(155));
 			AddResItem(500,						"Unable to clone different sensor voltage types.");
 			AddResItem(501,						"Unable to clone a dual channel to single channel sensor.");
 			AddResItem(502,						"Non-Programmable");
@@ -156,6 +171,7 @@ namespace ZalvaRel
 			AddResItem(529,						"Failure reading sensor.");
 			AddResItem(530,						"Sensor package dimensions are different.");
 			AddResItem(531,						"Rectangular sensor package. No cross available.");
+			AddResItem(532,						"Failed to read the configurations from the database.");
 			// Text keys ObbevexView's main form reads, naming entries above.
 			AddResItem("MsgWarning1",			ResString(139));
 			AddResItem("MsgNoScan",				ResString(526));
@@ -530,8 +546,7 @@ namespace ZalvaRel
 			try 
 			{
 				// Hashtable returns null for a missing key, and casting null to string succeeds.
-				// So an unknown number gives null, not "". For example, ResString(170) returns
-				// null, because no entry 170 is added.
+				// So an unknown number gives null, not "".
 				RetStr = (string) m_Resources[ResId];
 			}
 			catch {}
