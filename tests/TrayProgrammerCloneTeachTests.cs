@@ -423,6 +423,7 @@ namespace Tests
 		{
 			ArrayList texts = new ArrayList();
 			bool ended = false;
+			int nextTop = 0, okTop = 0, okBelow = 0;
 			using (TrayRun rp1 = new TrayRun("tp-teach", "--mode rp1"))
 			{
 				RunMain(1, delegate(Form main, ArrayList ports)
@@ -435,13 +436,19 @@ namespace Tests
 					((Button)Field(main, button)).PerformClick();
 					ucBase teach = (ucBase)Field(main, control);
 					ended = Teach(teach, (SensorPort)ports[0], rp1.Folder, texts);
+					Button ok = Find<Button>(teach, "buttonOk");
+					nextTop = Find<Button>(teach, "buttonNext").Top;
+					okTop = ok.Top;
+					okBelow = ok.Bottom - ok.Parent.ClientSize.Height;
 					return true;
 				});
 			}
 			Assert.True(ended);
 			Assert.Empty(m_Messages);
-			// every step has its instruction
+			// every step has its instruction, and OK ends in Next's place, within the wizard
 			Assert.DoesNotContain(texts.Cast<string>(), string.IsNullOrEmpty);
+			Assert.Equal(nextTop, okTop);
+			Assert.True(okBelow <= 0);
 		}
 
 		[Fact]

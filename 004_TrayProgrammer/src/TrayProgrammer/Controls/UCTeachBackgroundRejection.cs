@@ -130,6 +130,7 @@ namespace TrayProgrammer.Controls
 			// 
 			this.Name = "UCTeachBackgroundRejection";
 			this.Size = new System.Drawing.Size(288, 360);
+			this.Resize += new System.EventHandler(this.UCTeachBackgroundRejection_Resize);
 			this.ucAccess += new ucBase.ucAccessHandler(this.UpdateControlAccess);
 			this.m_BasePanelData.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.numericUpDownTeachStep)).EndInit();
@@ -218,6 +219,24 @@ namespace TrayProgrammer.Controls
 				default:
 					break;
 			}
+		}
+
+		/// <summary>
+		/// Back and Next side by side and OK centred at the foot of the control, as in the other
+		/// teach controls.
+		/// </summary>
+		private void UCTeachBackgroundRejection_Resize(object sender, System.EventArgs e)
+		{
+			int spacer = 20;
+			buttonNext.Left = buttonBack.Right + spacer;
+			int totalWidth = buttonNext.Right - buttonBack.Left;
+			buttonBack.Left = (this.Width / 2) - (totalWidth / 2);
+			buttonNext.Left = buttonBack.Right + spacer;
+			buttonOk.Left = (this.Width / 2) - (buttonOk.Width / 2);
+			int top = this.Height - (buttonBack.Height + 7);
+			buttonNext.Top = top;
+			buttonBack.Top = top;
+			buttonOk.Top = top;
 		}
 
 		private void buttonOk_Click(object sender, EventArgs e)
