@@ -368,6 +368,7 @@ namespace Tests
             Dictionary<EMemoryID, string> saved = null;
             byte[] swapBefore = null, adAfterErase = null, swapAfterLoad = null;
             object record = null;
+            bool superUser = false;
             m_Answer = form =>
             {
                 if (form.Name == "FormRangeEdit")
@@ -391,6 +392,7 @@ namespace Tests
             {
                 RunProgram((main, ports) =>
                 {
+                    superUser = ((MenuItem)Field(main, "menuItemSuperUser")).Visible && main.Text.EndsWith(" SU");
                     // Super User > Diagnostics, first sensor
                     TrayProgrammer.Forms.FormDiagnostics form = Show(new TrayProgrammer.Forms.FormDiagnostics(ports));
                     Click(Find<GroupBox>(form, "groupBoxSensors").Controls[0], "");
@@ -425,6 +427,7 @@ namespace Tests
                     form.Close();
                     return true;
                 });
+                Assert.True(superUser);
                 Assert.Equal("250", saved[EMemoryID.DELAYONTIME1RST]);
                 Assert.Equal("450", saved[EMemoryID.OPRANGE1RST]);
                 Assert.Equal(new[] { "2,", "300,10", "280,12" }, System.IO.File.ReadAllLines(csv));
