@@ -1,5 +1,5 @@
 using System;
-using System.Collections;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using BralaVex;
@@ -19,8 +19,8 @@ namespace Tests
     }
 
     /// <summary>
-    /// The tray firmware update (UCTP1Update, as FormHardware joins it): an update file built from
-    /// tests/data/TrayFirmware.hex and two configuration records, read back and applied.
+    /// The tray firmware update (UCTP1Update, as FormHardware joins it): an update file made by the
+    /// packager from tests/data/TrayFirmware.hex, read back and applied.
     /// </summary>
     public class TrayProgrammerFirmwareTests : IClassFixture<TrayForUpdate>
     {
@@ -33,53 +33,22 @@ namespace Tests
         }
 
         /// <summary>
-        /// The image the update carries: each Intel HEX record as ':' and its bytes.
+        /// The update file, made by the packager from tests/data/TrayFirmware.hex as the README
+        /// says; a corrupt one from a copy with one data byte changed.
         /// </summary>
-        static MemoryStream Image(bool corrupt)
-        {
-            string hex = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "TrayFirmware.hex");
-            MemoryStream ms = new MemoryStream();
-            foreach (string line in File.ReadAllLines(hex))
-            {
-                if (!line.StartsWith(":"))
-                    continue;
-                ms.WriteByte((byte)':');
-                for (int i = 1; i + 1 < line.Length; i += 2)
-                    ms.WriteByte(Convert.ToByte(line.Substring(i, 2), 16));
-            }
-            if (corrupt)
-            {
-                ms.Position = 20;
-                ms.WriteByte(0x55);
-            }
-            return ms;
-        }
-
-        static PicConfiguration Pic(string name, short id, int pmHigh)
-        {
-            PicConfiguration pic = new PicConfiguration();
-            pic.DeviceName = name;
-            pic.DeviceId = id;
-            pic.DeviceType = 1;
-            pic.WriteBlock = 8;
-            pic.ReadBlock = 64;
-            pic.BytesPerAddress = 1;
-            pic.EraseBlock = 64;
-            pic.PmRangeLow = 0;
-            pic.PmRangeHigh = pmHigh;
-            pic.UsRangeLow = 0x200000;
-            pic.UsRangeHigh = 0x200007;
-            pic.CfgRangeLow = 0x300000;
-            pic.CfgRangeHigh = 0x30000D;
-            return pic;
-        }
-
         void Build(bool corrupt)
         {
-            ArrayList pics = new ArrayList();
-            pics.Add(Pic("PIC18F4520", 0x1080 / 32, 0x7FFF));
-            pics.Add(Pic("PIC18F452", 0x0420 / 32, 0x3F));
-            new UCTP1Update().BuildUpdate(m_File, pics, Image(corrupt));
+            string hex = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "TrayFirmware.hex");
+            if (corrupt)
+            {
+                File.WriteAllText(m_File + ".hex", File.ReadAllText(hex).Replace("F0005450", "F0005550"));
+                hex = m_File + ".hex";
+            }
+            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
+            string packager = Path.Combine(root, "UCTPUpdatePackager", "bin", "Debug", "net48", "UCTPUpdatePackager.exe");
+            Process p = Process.Start(new ProcessStartInfo("mono", packager + " " + hex + " " + m_File) { UseShellExecute = false });
+            p.WaitForExit();
+            Assert.Equal(0, p.ExitCode);
         }
 
         static object Call(object o, string method)
@@ -139,6 +108,7 @@ namespace Tests
                 fs.SetLength(fs.Length / 2);
             Assert.False(new UCTP1Update().ReadUpdateFile(m_File));
             File.Delete(m_File);
+            File.Delete(m_File + ".hex");
         }
     }
 }
