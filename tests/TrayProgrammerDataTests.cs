@@ -305,14 +305,15 @@ namespace Tests
 		[Fact]
 		public void DuplicateListNameIsRefused()
 		{
-			ComboBox lists = new ComboBox();
-			lists.Items.AddRange(new object[] { "New", "Line 4" });
-			using (Form_NewCustomerSensorList form = new Form_NewCustomerSensorList(lists))
-			{
-				m_Answer = OkThenCancel<Form_NewCustomerSensorList>(d => Find<TextBox>(d, "textBoxName").Text = "line 4");
-				Assert.Equal(DialogResult.Cancel, form.ShowDialog());
-			}
+			// Custom Sensor Lists > Create New List, with the name of a list there
+			Save("Cfg1", 1);
+			ucDatabase db = ShowDatabase();
+			Form dialog = null;
+			m_Answer = OkThenCancel<Form_NewCustomerSensorList>(d => Find<TextBox>(dialog = d, "textBoxName").Text = "new");
+			Find<Button>(db, "buttonCreateNewList").PerformClick();
 			Assert.Equal(1, m_Messages.Count);
+			// and the dialog is disposed: Mono's finalizer of one left undisposed ended the program
+			Assert.True(dialog.IsDisposed);
 		}
 
 		[Fact]

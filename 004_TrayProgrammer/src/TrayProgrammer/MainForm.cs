@@ -1689,6 +1689,7 @@ namespace TrayProgrammer
             fReg.RegistrationComplete += new FormRegistration.RegistrationCompletionHandler(form_RegistrationComplete);
             fReg.Closed += new System.EventHandler(ShowMainPanel);
             fReg.ShowDialog();
+            fReg.Dispose();
         }
 
         /// <summary>
@@ -2038,6 +2039,7 @@ namespace TrayProgrammer
             {
                 FormPasswordRequest fPwdRequest = new FormPasswordRequest(configRow.ConfigValue);
                 result = fPwdRequest.ShowDialog();
+                fPwdRequest.Dispose();
             }
             oleDbConnection1.Close();
 
@@ -3734,6 +3736,7 @@ namespace TrayProgrammer
                             true, formNewConfig, sensorPort.Sensor))
                             Class_Source.MessageBoxEx.Show(this, "Failed to export data to database!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
+                    formNewConfig.Dispose();
                 }
                 catch (System.NullReferenceException)
                 {

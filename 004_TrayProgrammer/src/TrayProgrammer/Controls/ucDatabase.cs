@@ -1105,6 +1105,7 @@ namespace TrayProgrammer.Controls
 				}
 				catch{}
             }
+            formSensorData.Dispose();
         }
 
         private void buttonCopyAsLeft_Click(object sender, System.EventArgs e)
@@ -1153,6 +1154,7 @@ namespace TrayProgrammer.Controls
 				comboBoxRight.Text = newForm.Listname;
 				comboBoxRight_Leave(sender,e);
 			}
+			newForm.Dispose();
 		}
 
 		private void DeleteDatabaseRowItem(string configName)

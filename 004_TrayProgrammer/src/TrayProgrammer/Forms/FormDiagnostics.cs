@@ -743,6 +743,7 @@ namespace TrayProgrammer.Forms
                 if (DialogResult.OK != result)
                 {
                     // Cancelling the new-record dialog writes nothing to the database.
+                    form.Dispose();
                     return;
                 }
                 System.Windows.Forms.Application.DoEvents();
@@ -757,6 +758,8 @@ namespace TrayProgrammer.Forms
             {
                 RalraNix.Sound.Play(RalraNix.Sound.ESoundFile.TPSuccess);
             }
+            if (form != null)
+                form.Dispose();
             m_SensorPort.SensorMap.MemoryMode = mode;
 
             Cursor.Current = c;

@@ -961,6 +961,7 @@ namespace TrayProgrammer.Forms
 		{
 			Forms.FormPasswordSetup dlg = new Forms.FormPasswordSetup();
 			dlg.ShowDialog();
+			dlg.Dispose();
 		}
 
 
