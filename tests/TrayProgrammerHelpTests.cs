@@ -110,7 +110,7 @@ namespace Tests
             string[] buttons = { "buttonLater", "buttonOnline", "buttonFax" };
             int asked = 0;
             string skipped = null, online = null, registered = null, trayData = null;
-            bool menuShown = false;
+            bool menuShown = false, refused = false;
             string[] opened = null;
             m_Answer = form =>
             {
@@ -118,10 +118,17 @@ namespace Tests
                     Click(form, buttons[asked++]);
                 else if (form.GetType().Name == "FormRegistration")
                 {
-                    TextBox[] boxes = (TextBox[])Field(form, "m_TextBoxes");
-                    boxes[0].Text = "Ann Tester";
-                    boxes[1].Text = "BralaVex Bench";
-                    Click(form, "buttonDone");
+                    // Done without a name is refused and the form stays; then with one
+                    if (!refused)
+                        form.BeginInvoke(new MethodInvoker(((Button)Field(form, "buttonDone")).PerformClick));
+                    else if (m_Messages.Contains("Please enter your name."))
+                    {
+                        TextBox[] boxes = (TextBox[])Field(form, "m_TextBoxes");
+                        boxes[0].Text = "Ann Tester";
+                        boxes[1].Text = "BralaVex Bench";
+                        Click(form, "buttonDone");
+                    }
+                    refused = true;
                 }
                 else
                     return false;

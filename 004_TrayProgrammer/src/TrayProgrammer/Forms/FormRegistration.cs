@@ -60,7 +60,6 @@ namespace TrayProgrammer.Forms
             // 
             // buttonDone
             // 
-            this.buttonDone.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.buttonDone.Location = new System.Drawing.Point(175, 164);
             this.buttonDone.Name = "buttonDone";
             this.buttonDone.Size = new System.Drawing.Size(75, 24);
@@ -135,11 +134,11 @@ namespace TrayProgrammer.Forms
             if (m_TextBoxes[0].Text.Trim().Length == 0)
             {
                 MessageBox.Show(this, "Please enter your name.", this.Text);
-                this.DialogResult = DialogResult.None;
                 return;
             }
             if (RegistrationComplete != null)
                 RegistrationComplete(RegistrationData);
+            this.DialogResult = DialogResult.OK;
         }
     }
 }
