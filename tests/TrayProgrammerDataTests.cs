@@ -234,15 +234,19 @@ namespace Tests
 			{
 				connection.Open();
 				new Mono.Data.Sqlite.SqliteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ModelData.sql")) +
-					"INSERT INTO TBL_Configurations (Configuration, EEprom_String, VoltType) VALUES ('Old 1', 'PNP/Sourcing, Normally Open', 'DC');",
+					"INSERT INTO TBL_Configurations (Configuration, EEprom_String, VoltType) VALUES ('Old 1', 'PNP/Sourcing, Normally Open', 'DC');" +
+					"INSERT INTO TBL_Configurations (Configuration, EEprom_String, VoltType) VALUES ('Old 2', 'NPN/Sinking, Normally Closed', 'DC');",
 					connection).ExecuteNonQuery();
 			}
 			ucDatabase db = ShowDatabase();
 			m_Answer = f => AnswerFile(f, modelData);
 			db.RunConversion(1);
-			Assert.Equal(new object[] { "Old 1" }, db.ConfigurationList(true, "New").ToArray());
+			Assert.Equal(new object[] { "Old 1", "Old 2" }, db.ConfigurationList(true, "New").ToArray());
 			Assert.Equal("DC", db.DbData("Old 1").VoltType);
-			Assert.NotEmpty(db.DbData("Old 1").EEprom_Data);
+			// each image carries its old output mode and type, as its description says
+			Assert.NotEqual(db.DbData("Old 1").EEprom_Data, db.DbData("Old 2").EEprom_Data);
+			Assert.Equal("Channel 1 N.O., Channel 1 Sourcing(PNP)", db.DbData("Old 1").UserComment2.Substring(0, 39));
+			Assert.Equal("Channel 1 N.C., Channel 1 Sinking(NPN)", db.DbData("Old 2").UserComment2.Substring(0, 38));
 		}
 
 		[Fact]

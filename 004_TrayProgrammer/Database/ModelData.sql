@@ -1,5 +1,5 @@
 -- ModelData.mdb: the configurations database of the earlier programming software, which
--- Tools > Custom Sensor Lists converts (ucDatabase.RunConversion).
+-- the main window offers to convert on the first start (MainForm.RunConversion, ucDatabase.RunConversion).
 CREATE TABLE TBL_Configurations (
 	Autokey INTEGER PRIMARY KEY AUTOINCREMENT,
 	Configuration VARCHAR(50) COLLATE NOCASE,

@@ -109,13 +109,13 @@ namespace BriroMex
             // Bytes 5 and 6 each pack eight boolean options, one per bit from 0 to 7. Entries that
             // share an address must keep their bit numbers distinct, or two options would read and
             // write the same bit.
-            this.AddMemMapItem(BralaVex.EMemoryID.ADCHANNEL, 5, BralaVex.EReadWrite.eRW, BralaVex.EMemoryType.EIBOOL, 1, 0, 0L, 0L, BralaVex.EListType.EEnum, new int[] { 0x3f6, 0x442 });
+            this.AddMemMapItem(BralaVex.EMemoryID.TYPEFLAG1RST0, 5, BralaVex.EReadWrite.eRW, BralaVex.EMemoryType.EIBOOL, 1, 0, 0L, 0L, BralaVex.EListType.EEnum, new int[] { 0x3f6, 0x442 });
             this.AddMemMapItem(BralaVex.EMemoryID.ADMULTIBIT, 5, BralaVex.EReadWrite.eRW, BralaVex.EMemoryType.EIBOOL, 1, 1, 0L, 0L, BralaVex.EListType.EEnum, new int[] { 0x407, 0x452 });
-            this.AddMemMapItem(BralaVex.EMemoryID.ADSHOT, 5, BralaVex.EReadWrite.eRW, BralaVex.EMemoryType.EIBOOL, 1, 2, 0L, 0L, BralaVex.EListType.EEnum, new int[] { 0x404, 0x44f });
+            this.AddMemMapItem(BralaVex.EMemoryID.TYPEFLAG1RST2, 5, BralaVex.EReadWrite.eRW, BralaVex.EMemoryType.EIBOOL, 1, 2, 0L, 0L, BralaVex.EListType.EEnum, new int[] { 0x404, 0x44f });
             this.AddMemMapItem(BralaVex.EMemoryID.ADSINK, 5, BralaVex.EReadWrite.eRW, BralaVex.EMemoryType.EIBOOL, 1, 3, 0L, 0L, BralaVex.EListType.EEnum, new int[] { 0x3ef, 0x439 });
             this.AddMemMapItem(BralaVex.EMemoryID.ADAS, 5, BralaVex.EReadWrite.eRW, BralaVex.EMemoryType.EIBOOL, 1, 4, 0L, 0L, BralaVex.EListType.EEnum, new int[] { 0x3fe, 0x449 });
             this.AddMemMapItem(BralaVex.EMemoryID.ADCX, 5, BralaVex.EReadWrite.eRW, BralaVex.EMemoryType.EIBOOL, 1, 5, 0L, 0L, BralaVex.EListType.EEnum, new int[] { 0x3ea, 0x435 });
-            this.AddMemMapItem(BralaVex.EMemoryID.ADCY, 5, BralaVex.EReadWrite.eRW, BralaVex.EMemoryType.EIBOOL, 1, 6, 0L, 0L, BralaVex.EListType.EEnum, new int[] { 0x3fb, 0x446 });
+            this.AddMemMapItem(BralaVex.EMemoryID.TYPEFLAG1RST6, 5, BralaVex.EReadWrite.eRW, BralaVex.EMemoryType.EIBOOL, 1, 6, 0L, 0L, BralaVex.EListType.EEnum, new int[] { 0x3fb, 0x446 });
             // ADYI and ADAUTO use the same pair of text IDs, but they sit on different bytes, so
             // only their labels are shared.
             this.AddMemMapItem(BralaVex.EMemoryID.ADYI, 5, BralaVex.EReadWrite.eRW, BralaVex.EMemoryType.EIBOOL, 1, 7, 0L, 0L, BralaVex.EListType.EEnum, new int[] { 0x42a, 0x477 });
