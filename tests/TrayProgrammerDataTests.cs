@@ -163,10 +163,10 @@ namespace Tests
 			Save("Cfg2", 2);
 			ucDatabase db = ShowDatabase();
 			string file = Path.Combine(m_Folder, "lists.ipxsc");
-			Find<TabControl>(db, "tabControl1").SelectedIndex = 1;
 			Find<RadioButton>(db, "radioButtonAllData").Checked = true;
 			m_Answer = f => AnswerFile(f, file);
-			Find<Button>(db, "buttonExport").PerformClick();
+			// File > Export, while the first tab shows
+			((MenuItem)typeof(FormDatabase).GetField("menuItemExport", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(db.FindForm())).PerformClick();
 
 			// File > Import of the .ipxsc file, into a new database
 			Directory.CreateDirectory(Path.Combine(m_Folder, "other"));

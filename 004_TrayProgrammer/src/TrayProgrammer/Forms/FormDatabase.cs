@@ -81,13 +81,24 @@ namespace TrayProgrammer.Forms
                 StatusTextChange(status);
         }
 
+        /// <summary>
+        /// ucDatabase's Import and Export click its buttons on the Data Import/Export tab, and a
+        /// button on a hidden tab takes no click: that tab is brought up first.
+        /// </summary>
+        private void ShowImportExport()
+        {
+            ((TabControl)ucDatabase1.Controls.Find("tabControl1", true)[0]).SelectedIndex = 1;
+        }
+
         private void menuItemImport_Click(object sender, System.EventArgs e)
         {
+            ShowImportExport();
             ucDatabase1.Import();
         }
 
         private void menuItemExport_Click(object sender, System.EventArgs e)
         {
+            ShowImportExport();
             ucDatabase1.Export();
         }
 
