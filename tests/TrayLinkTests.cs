@@ -76,9 +76,10 @@ namespace Tests
 
         public override void Dispose()
         {
+            // closed, so their link timers stop (see TrayProgrammerCloneTeachTests.Dispose)
             foreach (SensorPort port in SensorPorts)
             {
-                port.LinkChecking = false;
+                port.Close();
             }
             Ports.Item(0).DetapeldaTia();
             base.Dispose();
@@ -296,9 +297,10 @@ namespace Tests
 
         public override void Dispose()
         {
+            // closed, so their link timers stop (see TrayProgrammerCloneTeachTests.Dispose)
             foreach (SensorPort port in SensorPorts)
             {
-                port.LinkChecking = false;
+                port.Close();
             }
             Frammer.Close();
             base.Dispose();
@@ -349,9 +351,10 @@ namespace Tests
 
         public override void Dispose()
         {
+            // closed, so their link timers stop (see TrayProgrammerCloneTeachTests.Dispose)
             foreach (SensorPort port in SensorPorts)
             {
-                port.LinkChecking = false;
+                port.Close();
             }
             Frammer.Close();
             File.Delete(Image);

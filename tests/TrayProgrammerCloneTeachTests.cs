@@ -71,8 +71,11 @@ namespace Tests
 			m_Timer.Dispose();
 			if (m_Ports != null)
 			{
+				// closed, so that their link timers stop (a port whose link check is only
+				// switched off runs the message loop on a pool thread, and Mono's main thread
+				// then waits for its X events in vain)
 				foreach (SensorPort port in m_SensorPorts)
-					port.LinkChecking = false;
+					port.Close();
 				m_Ports.Item(0).DetapeldaTia();
 			}
 			foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
