@@ -71,8 +71,11 @@ namespace Tests
 			m_Timer.Dispose();
 			if (m_Ports != null)
 			{
+				// closed, so that their link timers stop (a port whose link check is only
+				// switched off runs the message loop on a pool thread, and Mono's main thread
+				// then waits for its X events in vain)
 				foreach (SensorPort port in m_SensorPorts)
-					port.LinkChecking = false;
+					port.Close();
 				m_Ports.Item(0).DetapeldaTia();
 			}
 			foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
@@ -385,12 +388,14 @@ namespace Tests
 		}
 
 		// Next at each step; a step that teaches waits for the Rp1 to leave the sensor's face, so
-		// it is lifted meanwhile, and put back for the next step. True when the teach ends in OK.
-		static bool Teach(ucBase teach, SensorPort port, string folder)
+		// it is lifted meanwhile, and put back for the next step. True when the teach ends in OK;
+		// 'texts' gets each instruction the user is shown.
+		static bool Teach(ucBase teach, SensorPort port, string folder, ArrayList texts)
 		{
 			string lifted = Path.Combine(folder, "detached");
 			Button next = Find<Button>(teach, "buttonNext");
 			Button ok = Find<Button>(teach, "buttonOk");
+			Label text = Find<Label>(teach, "m_labelObjectText");
 			DateTime end = DateTime.Now.AddSeconds(60);
 			while (!ok.Visible && DateTime.Now < end)
 			{
@@ -400,34 +405,53 @@ namespace Tests
 					Thread.Sleep(50);
 					continue;
 				}
-				Thread lift = new Thread(delegate() { Thread.Sleep(1500); File.WriteAllText(lifted, ""); });
+				texts.Add(text.Text);
+				Thread lift = new Thread(delegate() { Thread.Sleep(1500); texts.Add(text.Text); File.WriteAllText(lifted, ""); });
 				lift.Start();
 				next.PerformClick();
 				lift.Join();
 				File.Delete(lifted);
 			}
+			texts.Add(text.Text);
 			return ok.Visible;
 		}
 
 		[Theory]
-		[InlineData("UCTeachSensingRangeAndHysteresis")]
-		[InlineData("UCTeachPositionSensing")]
-		[InlineData("UCTeachBandSensing")]
-		[InlineData("UCTeachBackgroundRejection")]
-		[InlineData("UCRecalibrateMaxRange")]
-		public void TeachOverTheRp1RunsToItsEnd(string control)
+		[InlineData("buttonTeachSensingRange", "ucTeachSensingRangeAndHysteresis1")]
+		[InlineData("buttonteachPositionSensing", "ucTeachPositionSensing1")]
+		[InlineData("buttonTeachBandSensing", "ucTeachBandSensing1")]
+		[InlineData("buttonTeachBackgroundRejection", "ucTeachBackgroundRejection1")]
+		[InlineData("buttonTeachRecalibrateMaxRange", "ucRecalibrateMaxRange1")]
+		public void TeachOverTheRp1RunsToItsEnd(string button, string control)
 		{
+			ArrayList texts = new ArrayList();
+			bool ended = false;
+			int nextTop = 0, okTop = 0, okBelow = 0;
 			using (TrayRun rp1 = new TrayRun("tp-teach", "--mode rp1"))
 			{
-				SensorPort port = (SensorPort)SensorPorts()[0];
-				Assert.Equal(EDevice.Rp1, port.DeviceType);
-				// the Teach tab loads the sensor's map first
-				Assert.Equal(0, port.LoadSensorMap(EModes.eCONFIG));
-				ucBase teach = ShowTeach(control, port);
-				Assert.True(teach.ControlEnabled);
-				Assert.True(Teach(teach, port, rp1.Folder));
-				Assert.Empty(m_Messages);
+				RunMain(1, delegate(Form main, ArrayList ports)
+				{
+					// Supervisor mode, the Teach tab, its sensor, then the teach's button
+					((MenuItem)Field(main, "menuItemViewSuper")).PerformClick();
+					((TabControl)Field(main, "tabControl1")).SelectedIndex = 3;
+					Application.DoEvents();
+					((ComboBox)Field(main, "comboBoxTeabriroMexs")).SelectedIndex = 1;
+					((Button)Field(main, button)).PerformClick();
+					ucBase teach = (ucBase)Field(main, control);
+					ended = Teach(teach, (SensorPort)ports[0], rp1.Folder, texts);
+					Button ok = Find<Button>(teach, "buttonOk");
+					nextTop = Find<Button>(teach, "buttonNext").Top;
+					okTop = ok.Top;
+					okBelow = ok.Bottom - ok.Parent.ClientSize.Height;
+					return true;
+				});
 			}
+			Assert.True(ended);
+			Assert.Empty(m_Messages);
+			// every step has its instruction, and OK ends in Next's place, within the wizard
+			Assert.DoesNotContain(texts.Cast<string>(), string.IsNullOrEmpty);
+			Assert.Equal(nextTop, okTop);
+			Assert.True(okBelow <= 0);
 		}
 
 		[Fact]

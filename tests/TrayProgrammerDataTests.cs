@@ -163,10 +163,10 @@ namespace Tests
 			Save("Cfg2", 2);
 			ucDatabase db = ShowDatabase();
 			string file = Path.Combine(m_Folder, "lists.ipxsc");
-			Find<TabControl>(db, "tabControl1").SelectedIndex = 1;
 			Find<RadioButton>(db, "radioButtonAllData").Checked = true;
 			m_Answer = f => AnswerFile(f, file);
-			Find<Button>(db, "buttonExport").PerformClick();
+			// File > Export, while the first tab shows
+			((MenuItem)typeof(FormDatabase).GetField("menuItemExport", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(db.FindForm())).PerformClick();
 
 			// File > Import of the .ipxsc file, into a new database
 			Directory.CreateDirectory(Path.Combine(m_Folder, "other"));
@@ -234,15 +234,19 @@ namespace Tests
 			{
 				connection.Open();
 				new Mono.Data.Sqlite.SqliteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ModelData.sql")) +
-					"INSERT INTO TBL_Configurations (Configuration, EEprom_String, VoltType) VALUES ('Old 1', 'PNP/Sourcing, Normally Open', 'DC');",
+					"INSERT INTO TBL_Configurations (Configuration, EEprom_String, VoltType) VALUES ('Old 1', 'PNP/Sourcing, Normally Open', 'DC');" +
+					"INSERT INTO TBL_Configurations (Configuration, EEprom_String, VoltType) VALUES ('Old 2', 'NPN/Sinking, Normally Closed', 'DC');",
 					connection).ExecuteNonQuery();
 			}
 			ucDatabase db = ShowDatabase();
 			m_Answer = f => AnswerFile(f, modelData);
 			db.RunConversion(1);
-			Assert.Equal(new object[] { "Old 1" }, db.ConfigurationList(true, "New").ToArray());
+			Assert.Equal(new object[] { "Old 1", "Old 2" }, db.ConfigurationList(true, "New").ToArray());
 			Assert.Equal("DC", db.DbData("Old 1").VoltType);
-			Assert.NotEmpty(db.DbData("Old 1").EEprom_Data);
+			// each image carries its old output mode and type, as its description says
+			Assert.NotEqual(db.DbData("Old 1").EEprom_Data, db.DbData("Old 2").EEprom_Data);
+			Assert.Equal("Channel 1 N.O., Channel 1 Sourcing(PNP)", db.DbData("Old 1").UserComment2.Substring(0, 39));
+			Assert.Equal("Channel 1 N.C., Channel 1 Sinking(NPN)", db.DbData("Old 2").UserComment2.Substring(0, 38));
 		}
 
 		[Fact]
@@ -305,14 +309,15 @@ namespace Tests
 		[Fact]
 		public void DuplicateListNameIsRefused()
 		{
-			ComboBox lists = new ComboBox();
-			lists.Items.AddRange(new object[] { "New", "Line 4" });
-			using (Form_NewCustomerSensorList form = new Form_NewCustomerSensorList(lists))
-			{
-				m_Answer = OkThenCancel<Form_NewCustomerSensorList>(d => Find<TextBox>(d, "textBoxName").Text = "line 4");
-				Assert.Equal(DialogResult.Cancel, form.ShowDialog());
-			}
+			// Custom Sensor Lists > Create New List, with the name of a list there
+			Save("Cfg1", 1);
+			ucDatabase db = ShowDatabase();
+			Form dialog = null;
+			m_Answer = OkThenCancel<Form_NewCustomerSensorList>(d => Find<TextBox>(dialog = d, "textBoxName").Text = "new");
+			Find<Button>(db, "buttonCreateNewList").PerformClick();
 			Assert.Equal(1, m_Messages.Count);
+			// and the dialog is disposed: Mono's finalizer of one left undisposed ended the program
+			Assert.True(dialog.IsDisposed);
 		}
 
 		[Fact]
