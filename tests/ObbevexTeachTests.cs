@@ -62,8 +62,9 @@ namespace Tests
 
         public override void Dispose()
         {
+            // closed, so their link timers stop (see TrayProgrammerCloneTeachTests.Dispose)
             foreach (SensorPort port in Global.SensorPorts)
-                port.LinkChecking = false;
+                port.Close();
             Frammer.Close();
             Global.SensorPorts.Clear();
             base.Dispose();
