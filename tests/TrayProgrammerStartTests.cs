@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using BriroMexPort;
@@ -56,8 +57,12 @@ namespace Tests
                     main.BeginInvoke(new MethodInvoker(((MenuItem)Field(main, "menuItemFileExit")).PerformClick));
                 }
             };
+            // Mono prints an exception that a window message handler let through
+            TextWriter stdout = Console.Out;
+            StringWriter printed = new StringWriter();
             using (new TrayRun("trayprogrammer-start", "--slots 2"))
             {
+                Console.SetOut(printed);
                 check.Start();
                 try
                 {
@@ -66,6 +71,7 @@ namespace Tests
                 finally
                 {
                     check.Stop();
+                    Console.SetOut(stdout);
                     TrayProgrammerRun.FreeInstance();
                 }
             }
@@ -74,6 +80,7 @@ namespace Tests
             Assert.Contains("two sensors", status);
             Assert.True(asked);
             Assert.Empty(ports);
+            Assert.DoesNotContain("Exception", printed.ToString());
         }
     }
 }

@@ -36,6 +36,18 @@ namespace TrayProgrammer.Controls
 		public ucBase()
 		{
 			InitializeComponent();
+			m_BasePanelData.ControlAdded += new ControlEventHandler(m_BasePanelData_ControlAdded);
+		}
+
+		/// <summary>
+		/// Mono validates every number box of a closing form, not only the focused one as Windows
+		/// does, and the boxes' Validated handlers write to the sensor port: a box takes part in
+		/// validation once a port is given.
+		/// </summary>
+		private void m_BasePanelData_ControlAdded(object sender, ControlEventArgs e)
+		{
+			if (e.Control is NumericUpDown)
+				e.Control.CausesValidation = m_SensorPort != null;
 		}
 
 		private void InitializeComponent()
@@ -104,6 +116,8 @@ namespace TrayProgrammer.Controls
 				m_SensorPort = value;
 				if (m_SensorPort == null)
 					return;
+				foreach (Control control in m_BasePanelData.Controls)
+					control.CausesValidation = true;
 				m_ModeAcDc = m_SensorPort.eVoltageType;
 				if (ucAccess != null)
 					ucAccess();
