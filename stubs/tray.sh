@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts or stops the tray stand-in (stubs/tray) on a serial pseudo-terminal pair made by socat.
-#   stubs/tray.sh start [--dir RUN] [--slots N] [--mode tray|rp1] [--port N] [--image FILE.ipx2]
+#   stubs/tray.sh start [--dir RUN] [--slots N] [--mode tray|rp1] [--port N] [--image FILE.ipx2] [--empty N[,N]]
 #   stubs/tray.sh button [--dir RUN]     one press of the tray button
 #   stubs/tray.sh detach|attach [--dir RUN]   takes the Rp1 off the sensor's face, puts it back
 #   stubs/tray.sh stop [--dir RUN]
@@ -9,7 +9,7 @@
 # LD_PRELOAD=stubs/pty/libptymodem.so, so that Mono's SerialPort opens COM<port> there.
 here="$(cd "$(dirname "$0")" && pwd)"
 action="$1"; shift
-run="$here/../run"; slots=4; mode=tray; port=1; image=
+run="$here/../run"; slots=4; mode=tray; port=1; image=-; empty=
 while [ $# -gt 0 ]; do
     case "$1" in
         --dir) run="$2"; shift 2 ;;
@@ -17,6 +17,7 @@ while [ $# -gt 0 ]; do
         --mode) mode="$2"; shift 2 ;;
         --port) port="$2"; shift 2 ;;
         --image) image="$(realpath "$2")"; shift 2 ;;
+        --empty) empty="$2"; shift 2 ;;
         *) echo "unknown option $1" >&2; exit 2 ;;
     esac
 done
@@ -40,7 +41,7 @@ case "$action" in
         socat "pty,raw,echo=0,link=$run/COM$port" "pty,raw,echo=0,link=$run/tray" >"$run/socat.log" 2>&1 &
         echo $! >"$run/socat.pid"
         for i in $(seq 50); do [ -e "$run/tray" ] && [ -e "$run/COM$port" ] && break; sleep 0.1; done
-        (cd "$run" && exec mono "$exe" "$run/tray" "$slots" "$mode" $image >"$run/tray.log" 2>&1) &
+        (cd "$run" && exec mono "$exe" "$run/tray" "$slots" "$mode" "$image" $empty >"$run/tray.log" 2>&1) &
         echo $! >"$run/tray.pid"
         for i in $(seq 100); do grep -q ready "$run/tray.log" && break; sleep 0.1; done
         grep -q ready "$run/tray.log" || { cat "$run/tray.log" >&2; stop; exit 1; }
@@ -51,5 +52,5 @@ case "$action" in
     detach) touch "$run/detached" ;;
     attach) rm -f "$run/detached" ;;
     stop) stop ;;
-    *) echo "usage: $0 start|stop|button|detach|attach [--dir RUN] [--slots N] [--mode tray|rp1] [--port N] [--image FILE.ipx2]" >&2; exit 2 ;;
+    *) echo "usage: $0 start|stop|button|detach|attach [--dir RUN] [--slots N] [--mode tray|rp1] [--port N] [--image FILE.ipx2] [--empty N[,N]]" >&2; exit 2 ;;
 esac

@@ -529,6 +529,7 @@ namespace Tests
             ObbevexRun run = new ObbevexRun();
             OpenConfigure(run);
             bool before = false;
+            string onText = null;
             run.Then(delegate { before = ObbevexRun.Port(0).SensorMap.RawValue(EMemoryID.TIMEFLAG1RST2) == "True"; });
             Change(run, "Output On / Off Delay", "FormConfigureOutputDelay", delegate(Form form)
             {
@@ -536,10 +537,14 @@ namespace Tests
                 CheckBox onDelay = Field<CheckBox>(form, "checkBoxOnDelayEnabled");
                 onDelay.Checked = !onDelay.Checked;
                 ObbevexRun.Call(form, "checkBoxOnDelayEnabled_Click", onDelay, EventArgs.Empty);
+                // a delay the map allows, shown in ms (3.15 ms a count)
+                Field<NumericUpDown>(form, "numericUpDownDelayOn").Value = 20000;
+                onText = Field<TextBox>(form, "textBoxDelayOn").Text;
             });
             run.Then(() => Field<Button>(OpenForm("FormConfigure"), "buttonProgramSensor").PerformClick());
-            string programmed = null;
-            run.Then(() => programmed = ObbevexCloneTests.Read(ObbevexRun.Port(0), EMemoryID.TIMEFLAG1RST2));
+            string programmed = null, delay = null;
+            run.Then(() => programmed = ObbevexCloneTests.Read(ObbevexRun.Port(0), EMemoryID.TIMEFLAG1RST2))
+                .Then(() => delay = ObbevexCloneTests.Read(ObbevexRun.Port(0), EMemoryID.DELAYONTIME1RST));
 
             using (new TrayRun("obbevex-configure", "--slots 2"))
             {
@@ -547,6 +552,8 @@ namespace Tests
             }
             Assert.Contains("Programming complete", run.Messages);
             Assert.Equal((!before).ToString(), programmed);
+            Assert.Equal("63000", onText);
+            Assert.Equal("20000", delay);
         }
 
         /// <summary>
@@ -597,6 +604,36 @@ namespace Tests
             Assert.Equal("3", programmed.SensorMap.RawValue(EMemoryID.COUNTBUFFERMASKRST));
             Assert.Equal((!normallyOpen).ToString(), programmed.SensorMap.RawValue(EMemoryID.TYPEFLAG1RST0));
             Assert.Equal("True", programmed.SensorMap.RawValue(EMemoryID.TYPEFLAG1RST2));
+        }
+
+        /// <summary>
+        /// An AC sensor's image file, as the library saves it (the stand-in's --image).
+        /// </summary>
+        internal static string ACSensorFile()
+        {
+            Sensor sensor = new Sensor(null, ESensorType.G4, EModelType.e18S, EVoltageType.AC, 20, 0u);
+            sensor.SensorMap.Value(EMemoryID.SWREV, "68");
+            string file = Path.Combine(Path.GetTempPath(), "ac-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".ipx2");
+            Assert.True(sensor.SerializeSensor(file));
+            return file;
+        }
+
+        /// <summary>
+        /// An AC sensor's output type is not offered for change: Output Type shows it locked.
+        /// </summary>
+        [Fact]
+        public void OutputTypeOfAnACSensorIsShownLocked()
+        {
+            ObbevexRun run = new ObbevexRun();
+            OpenConfigure(run);
+            bool locked = false;
+            Change(run, "Output Type NPN / PNP", "FormConfigureOutputType", form => locked = !Field<PictureBox>(form, "m_pictureBox1").Enabled);
+
+            using (new TrayRun("obbevex-configure-ac", "--slots 2 --image " + ACSensorFile()))
+            {
+                Assert.True(run.Run(new string[0], 90), run.Failure);
+            }
+            Assert.True(locked);
         }
 
         /// <summary>

@@ -93,7 +93,7 @@ namespace Tests
         }
 
         // Runs a step, closing the message boxes it shows; gives how many it showed.
-        static int Answering(Action step)
+        internal static int Answering(Action step)
         {
             int shown = 0;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
@@ -214,6 +214,9 @@ namespace Tests
             form.Close();
             Assert.Equal("View sensor data", Field<Label>(form, "labelSelectRead").Text);
             Assert.Contains(rows, r => r.Text == "Date/Time of last update" && r.SubItems[1].Text == m_Rp1.Port.SensorMap.Value(EMemoryID.DATETIME));
+            // a read-only item too: the stand-in's software revision 0x44, dotted
+            string revision = m_Rp1.Port.SensorMap.ConfigList.Cast<ConfigItem>().First(i => i.MemoryId == EMemoryID.SWREV).Description;
+            Assert.Contains(rows, r => r.Text == revision && r.SubItems[1].Text == "4.4");
         }
 
         // The values a new Advance Data window shows for the given parameters.
@@ -273,6 +276,55 @@ namespace Tests
             Sensor programmed = new Sensor(m_Rp1.Port, 0u);
             Assert.True(programmed.SensorToMap(EModes.eCONFIG));
             Assert.Equal(new[] { "True", "True" }, new[] { EMemoryID.TYPEFLAG1RST0, EMemoryID.TYPEFLAG1RST6 }.Select(id => programmed.SensorMap.RawValue(id)));
+        }
+    }
+
+    /// <summary>
+    /// QuickSets on a tray of three slots with the first one empty: the list offers slots 2 and
+    /// 3, and the one picked is the one programmed.
+    /// </summary>
+    public class ObbevexQuickSetsTests
+    {
+        [Fact]
+        public void QuickSetsProgramTheSensorPickedWhenASlotIsEmpty()
+        {
+            using (new TrayRun("obbevex-quicksets", "--slots 3 --empty 1"))
+            {
+                COMFrammer frammer = new COMFrammer(1, 0, 9600, Global.SensorPorts);
+                try
+                {
+                    Assert.True(ObbevexRp1.WaitFor(() => Global.SensorPorts.Count == 3 && new[] { 1, 2 }.All(i => ObbevexRun.Port(i).Sensor != null && ObbevexRun.Port(i).IsSensorLinked), 30));
+                    // both sensors N.C. and PNP
+                    EMemoryID[] settings = { EMemoryID.TYPEFLAG1RST0, EMemoryID.TYPEFLAG1RST2 };
+                    foreach (SensorPort port in new[] { ObbevexRun.Port(1), ObbevexRun.Port(2) })
+                    {
+                        Assert.Equal(0, port.LoadSensorMap(EModes.eCONFIG));
+                        foreach (EMemoryID id in settings)
+                            port.SensorMap.Value(id, "False");
+                        Assert.True(port.SaveSensorMap(EModes.eCONFIG) && port.Flash());
+                    }
+                    string[] kept = settings.Select(id => ObbevexCloneTests.Read(ObbevexRun.Port(1), id)).ToArray();
+                    FormQuickSets form = new FormQuickSets();
+                    form.Show();
+                    ComboBox list = (ComboBox)ObbevexRun.Field(form, "comboBoxSensorPorts");
+                    Assert.True(ObbevexRp1.WaitFor(() => list.Items.Count == 2, 10));
+                    list.SelectedIndex = 1;
+                    ((RadioButton)ObbevexRun.Field(form, "radioButtonNO")).Checked = true;
+                    ((RadioButton)ObbevexRun.Field(form, "radioButtonNPN")).Checked = true;
+                    ObbevexTeachTests.Answering(((Button)ObbevexRun.Field(form, "buttonSaveChanges")).PerformClick);
+                    form.Close();
+                    Assert.StartsWith("Stn 3", ((string)list.Items[1]).TrimStart());
+                    Assert.Equal(new[] { "True", "True" }, settings.Select(id => ObbevexCloneTests.Read(ObbevexRun.Port(2), id)));
+                    Assert.Equal(kept, settings.Select(id => ObbevexCloneTests.Read(ObbevexRun.Port(1), id)));
+                }
+                finally
+                {
+                    foreach (SensorPort port in Global.SensorPorts)
+                        port.Close();
+                    frammer.Close();
+                    Global.SensorPorts.Clear();
+                }
+            }
         }
     }
 

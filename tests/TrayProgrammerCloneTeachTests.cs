@@ -247,9 +247,7 @@ namespace Tests
 				{
 					ArrayList ports = SensorPorts();
 					UCClone clone = ShowClone(ports);
-					// the counter's first value, as the program stores it
 					PropertyInfo counter = typeof(UCClone).GetProperty("DBSerialNumber", BindingFlags.NonPublic | BindingFlags.Instance);
-					counter.SetValue(clone, 1);
 					Check<RadioButton>(clone, Port(ports, 1).PortDescription);
 					Check<CheckBox>(clone, Port(ports, 2).PortDescription);
 					StartCloning(clone);
@@ -373,6 +371,50 @@ namespace Tests
 			Assert.Equal(1, flashing);
 		}
 
+		/// <summary>
+		/// With no destination in the tray, each press of its button says so.
+		/// </summary>
+		[Fact]
+		public void TrayButtonWithoutADestinationSaysSoAtEachPress()
+		{
+			CytaVel.RegistrySettings settings = new CytaVel.RegistrySettings();
+			settings.ButtonMode = (int)EButtonMode.e1To2;
+			settings.SaveSettings();
+			string none = ZalvaRel.CyneNo.ResString(167);
+			System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
+			int presses = 0;
+			DateTime released = DateTime.MinValue;
+			try
+			{
+				using (TrayRun tray = new TrayRun("tp-clone", "--slots 1"))
+				{
+					RunMain(1, delegate(Form main, ArrayList ports)
+					{
+						if (presses == 0)
+							((UCClone)Field(main, "ucClone1")).StatusTextChange += texts.Add;
+						else if (texts.Count(t => t == none) < presses)
+							return false;
+						if (presses == 2)
+							return true;
+						// the tray reports a change of its button (polled every 2.5 s): the
+						// button is let go before it is pressed again
+						if (DateTime.Now < released)
+							return false;
+						presses++;
+						File.WriteAllText(Path.Combine(tray.Folder, "button"), "");
+						released = DateTime.Now.AddSeconds(6);
+						return false;
+					});
+				}
+			}
+			finally
+			{
+				settings.ButtonMode = (int)EButtonMode.None;
+				settings.SaveSettings();
+			}
+			Assert.Equal(2, texts.Count(t => t == none));
+		}
+
 		// a teach control on the Teach tab's wizard area, for this port
 		static ucBase ShowTeach(string control, SensorPort port)
 		{
@@ -452,6 +494,25 @@ namespace Tests
 			Assert.DoesNotContain(texts.Cast<string>(), string.IsNullOrEmpty);
 			Assert.Equal(nextTop, okTop);
 			Assert.True(okBelow <= 0);
+		}
+
+		/// <summary>
+		/// Recalibrate's Next follows the Rp1's link: gone while the Rp1 is off the sensor's
+		/// face, offered again once it is back.
+		/// </summary>
+		[Fact]
+		public void RecalibrateFollowsTheRp1sLink()
+		{
+			using (TrayRun rp1 = new TrayRun("tp-teach", "--mode rp1"))
+			{
+				Button next = Find<Button>(ShowTeach("UCRecalibrateMaxRange", (SensorPort)SensorPorts()[0]), "buttonNext");
+				Assert.True(next.Enabled);
+				string lifted = Path.Combine(rp1.Folder, "detached");
+				File.WriteAllText(lifted, "");
+				Assert.True(ObbevexRp1.WaitFor(() => !next.Enabled, 20));
+				File.Delete(lifted);
+				Assert.True(ObbevexRp1.WaitFor(() => next.Enabled, 20));
+			}
 		}
 
 		[Fact]

@@ -24,6 +24,7 @@ namespace Tests
         protected Func<Form, bool> m_Answer = delegate { return false; };
         // forms a step shows itself, left to the step
         protected readonly List<Form> m_Own = new List<Form>();
+        protected string m_TrayOptions = "--slots 2";
 
         protected static object Field(object o, string name)
         {
@@ -128,7 +129,7 @@ namespace Tests
                 }
             };
             string oldDBPath = new CytaVel.RegistrySettings().DBPath;
-            using (TrayRun tray = new TrayRun("trayprogrammer-configure", "--slots 2"))
+            using (TrayRun tray = new TrayRun("trayprogrammer-configure", m_TrayOptions))
             {
                 TrayProgrammerDataTests.UseDatabase(System.IO.Path.Combine(tray.Folder, "TrayProgrammer.mdb"));
                 timer.Start();
@@ -220,6 +221,7 @@ namespace Tests
             SensorPort port = null;
             bool refreshed = false;
             string blank = null;
+            string onSeconds = null;
             RunProgram(
                 (main, ports) =>
                 {
@@ -237,6 +239,7 @@ namespace Tests
                     object delay = Field(main, "ucOutputOnOffDelay1");
                     ((CheckBox)Field(delay, "checkBoxOnDelayEnabled")).Checked = true;
                     ((NumericUpDown)Field(delay, "numericUpDownDelayOn")).Value = 120;
+                    onSeconds = ((Label)Field(delay, "labelOnDelaySpeed")).Text;
                     object speed = Field(main, "ucOverUnderSpeed1");
                     ((CheckBox)Field(speed, "checkBoxOverEnabled")).Checked = true;
                     NumericUpDown over = (NumericUpDown)Field(speed, "numericUpDownOverSpeed");
@@ -274,6 +277,7 @@ namespace Tests
                 .Select(id => id + ":" + initial[id] + "/" + before[id] + "/" + changed[id] + "/" + programmed[id] + "/" + restored[id]));
             Assert.True(wrong == "", wrong);
             Assert.True(refreshed);
+            Assert.Equal("ms 0.120sec", onSeconds);
         }
     
         [Fact]
@@ -453,6 +457,30 @@ namespace Tests
             ((TabControl)Field(main, "tabControl1")).SelectedIndex = 1;
             ((ComboBox)Field(main, "comboBoxConfigureSensor")).SelectedIndex = 1;
             return (SensorPort)Field(main, "m_SensorPort");
+        }
+
+        /// <summary>
+        /// An AC sensor: Output Type shows its type locked, and the under-speed box its range in ms
+        /// (3.15 ms a count, the upper end 8.3 ms on).
+        /// </summary>
+        [Fact]
+        public void ACSensorShowsItsOutputTypeLockedAndItsUnderSpeedRange()
+        {
+            m_TrayOptions = "--slots 2 --image " + ObbevexConfigureTests.ACSensorFile();
+            bool locked = false;
+            string under = null;
+            RunProgram((main, ports) =>
+            {
+                SelectFirstSensor(main);
+                object type = Field(main, "ucOutputType1");
+                locked = !((Control)Field(type, "m_radiobuttonOutputTypeNPN")).Enabled && !((Control)Field(type, "m_radiobuttonOutputTypePNP")).Enabled;
+                object speed = Field(main, "ucOverUnderSpeed1");
+                ((NumericUpDown)Field(speed, "numericUpDownUnderSpeed")).Value = 100;
+                under = ((TextBox)Field(speed, "textBoxUnder")).Text;
+                return true;
+            });
+            Assert.True(locked);
+            Assert.Equal("315~323", under);
         }
 
         [Fact]

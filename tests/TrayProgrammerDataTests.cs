@@ -250,27 +250,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void CloneSerialNumberCounterIsKeptInTheDatabase()
-		{
-			PropertyInfo counter = typeof(UCClone).GetProperty("DBSerialNumber", BindingFlags.NonPublic | BindingFlags.Instance);
-			counter.SetValue(new UCClone(), 5);
-			Assert.Equal(1000, counter.GetValue(LoadedClone()));
-			counter.SetValue(new UCClone(), 1001);
-			Assert.Equal(1001, counter.GetValue(LoadedClone()));
-		}
-
-		// the Clone tab's control, loaded
-		static UCClone LoadedClone()
-		{
-			UCClone clone = new UCClone();
-			Form form = new Form();
-			form.Controls.Add(clone);
-			form.Show();
-			Application.DoEvents();
-			return clone;
-		}
-
-		[Fact]
 		public void ReportShowsTheStoredConfigurationsInTheOrderPicked()
 		{
 			Save("Cfg1", 30);
@@ -404,9 +383,13 @@ namespace Tests
 				// c:\ is the folder c: in the working folder under MONO_IOMAP
 				Directory.CreateDirectory("c:");
 				Find<Button>(form, "buttonBldXref").PerformClick();
-				Assert.Contains("* AB-12 3", File.ReadAllText("c:/CrossReference.txt"));
+				string report = File.ReadAllText("c:/CrossReference.txt");
+				Assert.Contains("* AB-12 3", report);
 				Find<Button>(form, "buttonGenXMLfile").PerformClick();
 				Assert.Contains("AB-12 3", File.ReadAllText("c:/dataset.xml"));
+				// the export leaves the configurations for the next build
+				Find<Button>(form, "buttonBldXref").PerformClick();
+				Assert.Equal(report, File.ReadAllText("c:/CrossReference.txt"));
 			}
 			finally
 			{

@@ -9,6 +9,8 @@ CREATE TABLE TBL_Configuration (
 	ConfigName VARCHAR(50) COLLATE NOCASE NOT NULL PRIMARY KEY,
 	ConfigValue VARCHAR(50) COLLATE NOCASE
 );
+-- the clone serial-number counter starts where UCClone's setter starts it
+INSERT INTO TBL_Configuration (ConfigName, ConfigValue) VALUES ('SensorSerialNumber', '1000');
 
 -- stored sensor configurations; PickListName names the custom sensor list a row belongs to
 CREATE TABLE TBL_SensorConfigurations (

@@ -8,7 +8,7 @@
 // answers the firmware update's commands (read, write, erase, read EEPROM, write EEPROM, and the
 // version, after which it starts the tray's program again once the EEPROM marker says valid).
 //
-// Usage: mono Tray.exe <pty> [slots] [tray|rp1] [sensor.ipx2]
+// Usage: mono Tray.exe <pty> [slots] [tray|rp1] [sensor.ipx2|-] [empty slots, as 1,3]
 // A file named "button" in the working folder is taken as one press of the tray button; while a
 // file named "detached" is there, the Rp1 is off the sensor's face (as the teach steps ask).
 using System;
@@ -24,14 +24,19 @@ namespace TrayStandIn
         {
             if (args.Length < 1)
             {
-                Console.Error.WriteLine("usage: Tray.exe <pty> [slots] [tray|rp1] [sensor.ipx2]");
+                Console.Error.WriteLine("usage: Tray.exe <pty> [slots] [tray|rp1] [sensor.ipx2|-] [empty slots]");
                 return 2;
             }
             bool rp1 = args.Length > 2 && args[2].ToLower() == "rp1";
             int slots = rp1 ? 1 : (args.Length > 1 ? Convert.ToInt32(args[1]) : 4);
-            string image = args.Length > 3 ? args[3] : null;
+            string image = (args.Length > 3 && args[3] != "-") ? args[3] : null;
 
             Device device = new Device(slots, rp1, image);
+            // a slot left empty reports no sensor
+            foreach (string empty in (args.Length > 4 ? args[4] : "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                device.Empty(Convert.ToInt32(empty));
+            }
             FileStream input = new FileStream(args[0], FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
             FileStream output = new FileStream(args[0], FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1);
             Console.WriteLine("ready");
@@ -118,6 +123,11 @@ namespace TrayStandIn
                 m_EEData[i] = 0xFF;
             }
             m_EEData[ProgramValid] = 0;
+        }
+
+        public void Empty(int slot)
+        {
+            m_Slots[slot] = null;
         }
 
         public byte[] Receive(byte b)

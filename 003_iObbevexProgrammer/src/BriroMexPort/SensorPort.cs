@@ -261,6 +261,7 @@ namespace BriroMexPort
                 do
                 {
                     dataPacket.Clear();
+                    retry = false;
                     switch (DeviceType)
                     {
                         case BralaVex.EDevice.Rp1:
@@ -1183,11 +1184,9 @@ namespace BriroMexPort
                                                 {
                                                     String srcValue = sourceMap.RawValue(destTestMatrixItem.MemoryId);
                                                     String destValue = detMap.RawValue(destTestMatrixItem.MemoryIdList[0]);
-                                                    // LE uses an ordinal string comparison, not a
-                                                    // numeric one. "9" sorts after "10", so values of
-                                                    // different length can be judged the wrong way
-                                                    // round.
-                                                    int compareResult = srcValue.CompareTo(destValue);
+                                                    // Compared as numbers; an empty raw value (an
+                                                    // item the map does not hold) counts as 0.
+                                                    int compareResult = (srcValue.Length > 0 ? Convert.ToDecimal(srcValue) : 0).CompareTo(destValue.Length > 0 ? Convert.ToDecimal(destValue) : 0);
                                                     if (compareResult > 0)
                                                     {
                                                         m_IncompatibilityText.Add(item.Description);

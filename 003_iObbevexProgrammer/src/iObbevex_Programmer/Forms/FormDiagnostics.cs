@@ -393,7 +393,7 @@ namespace iObbevex_Programmer.Forms
 
                 System.Collections.Hashtable htData = new System.Collections.Hashtable();
                 BriroMex.SensorMap aSensorMap = this.m_SelectedSensorPort.SensorMap;
-                EReadWrite readWrite = EReadWrite.ReadWrite;
+                EReadWrite readWrite = EReadWrite.eRD;
 
                 // get the current sensor configuration and include some additional parameters for DataView
                 foreach (BriroMex.ConfigItem anItem in aSensorMap.ConfigList)

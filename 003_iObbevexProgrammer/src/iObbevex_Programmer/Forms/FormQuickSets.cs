@@ -43,6 +43,7 @@ namespace iObbevex_Programmer.Forms
 
 		// Utility to relate controls to SensorPort.ESensorCMD
 		private Hashtable m_htControls = new Hashtable();
+		private Hashtable m_htSensorSelections = new Hashtable();
 
 		internal FormQuickSets()
 		{
@@ -552,9 +553,7 @@ namespace iObbevex_Programmer.Forms
 			// clears the items.
 			bool bSensorSelected = indexSelect > -1;
 
-			// The selected index is used directly as an index into Global.SensorPorts, so the
-			// combo entries are assumed to follow that list one for one.
-			m_SelectedSensorPort = bSensorSelected ? (BriroMexPort.SensorPort)Global.SensorPorts[indexSelect] : null;
+			m_SelectedSensorPort = bSensorSelected ? (BriroMexPort.SensorPort)m_htSensorSelections[indexSelect] : null;
 
 			UpdateControls(Controls, bSensorSelected);
 		}
@@ -708,6 +707,7 @@ namespace iObbevex_Programmer.Forms
 
 				// empty the combo
 				comboBoxSensorPorts.Items.Clear();
+				m_htSensorSelections.Clear();
 
 				BriroMex.Sensor s;
 
@@ -718,7 +718,7 @@ namespace iObbevex_Programmer.Forms
 					// Ports without a sensor are left out of the list.
 					if (s != null)
 					{
-						comboBoxSensorPorts.Items.Add(RBText(sp));
+						m_htSensorSelections.Add(comboBoxSensorPorts.Items.Add(RBText(sp)), sp);
 					}
 				}
 

@@ -1605,6 +1605,8 @@ namespace TrayProgrammer.Controls
 			{
 				StatusText(ZalvaRel.CyneNo.ResString(167));
 			}
+			// The clone, when it ran, has reset it already; otherwise the next press is taken.
+			m_CloneTray = 0;
 
 			if (this.LockUI != null)
 			{

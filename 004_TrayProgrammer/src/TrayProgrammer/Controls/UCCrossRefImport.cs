@@ -221,9 +221,6 @@ namespace TrayProgrammer.Controls
 			sw = new StreamWriter (xmlpath);
 			dsSensorConfigurations1.WriteXmlSchema (sw);
 			sw.Close ();
-			// The dataset is emptied after export, so the cross reference report sees no rows
-			// until the adapter fills it again.
-			dsSensorConfigurations1.Clear ();
 
 			button.Enabled = true;
 		}

@@ -398,8 +398,9 @@ namespace TrayProgrammer.Controls
           break;
       }
 
-      // The on-delay value is stored here, and the AC on-time text is refreshed from KeyUp.
+      // The value is stored first, and then the AC on-time text and seconds label are refreshed.
       m_SensorPort.SensorMap.Value( idDelayOn, DelayOn );
+      this.UpdateOnTime();
     }
 
 

@@ -570,7 +570,6 @@ namespace TrayProgrammer.Controls
 
 			// Update the rpm
 			decimal f = new decimal(1)/val * new decimal(60000);
-			textBoxUnder.Text = String.Format("{0}", System.Convert.ToInt32(val));
 
 			// Update units according to hook type
 			decimal seconds = val / new decimal(1000);

@@ -227,14 +227,21 @@ namespace TrayProgrammer.Controls
 
 			// Next follows only the link state, even when the panel itself was just disabled.
 			this.buttonNext.Enabled = m_SensorPort.IsSensorLinked;
+			m_SensorPort.SensorPortStatusChange += new SensorPort.SensorPortStatusChangeEventHandler(this.SensorPortStatusChange);
 
 			this.Refresh();
 		}
 
+		private delegate void SensorPortStatusChangeDelegate(SensorPort sensorPort);
+
 		protected void SensorPortStatusChange(SensorPort sensorPort)
 		{
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new SensorPortStatusChangeDelegate(SensorPortStatusChange), new object[] { sensorPort });
+			}
 			// Link changes touch Next only on step 1, so its buttons stay hidden on step 2.
-			if (1 == Convert.ToInt16 ( this.numericUpDownTeachStep.Value ))
+			else if (1 == Convert.ToInt16 ( this.numericUpDownTeachStep.Value ))
 			{
 				this.buttonNext.Enabled = sensorPort.IsSensorLinked;
 				buttonNext.Visible = true;

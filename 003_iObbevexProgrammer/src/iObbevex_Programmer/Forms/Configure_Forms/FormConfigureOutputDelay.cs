@@ -447,10 +447,8 @@ namespace iObbevex_Programmer.Forms.Configure_Forms
 					break;
 			}
 
-			// The on time in ms is the raw value times 3.15; raw 100 shows 315. Convert.ToInt16
-			// rounds to nearest even and throws OverflowException above 32767, so the raw maximum
-			// must stay below about 10402.
-			int z = Convert.ToInt16(Convert.ToDecimal(DelayOn)*3.15m);
+			// The on time in ms is the raw value times 3.15; raw 100 shows 315.
+			int z = Convert.ToInt32(Convert.ToDecimal(DelayOn)*3.15m);
 			textBoxDelayOn.Text = string.Format("{0}",z);
 
             try
@@ -478,10 +476,10 @@ namespace iObbevex_Programmer.Forms.Configure_Forms
 					break;
 			}
 
-			int x = Convert.ToInt16(Convert.ToDecimal(DelayOff)*3.15m);
+			int x = Convert.ToInt32(Convert.ToDecimal(DelayOff)*3.15m);
 			// The upper end adds a fixed 8.3 ms to the same product, so the off text shows a
 			// range; raw 100 gives "315~323" (323.3 rounded).
-			int y = Convert.ToInt16(8.3m+Convert.ToDecimal(DelayOff)*3.15m);
+			int y = Convert.ToInt32(8.3m+Convert.ToDecimal(DelayOff)*3.15m);
 			textBoxDelayOff.Text = string.Format("{0}~{1}",x,y);
 
             try

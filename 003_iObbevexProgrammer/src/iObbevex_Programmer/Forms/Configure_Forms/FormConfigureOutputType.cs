@@ -123,6 +123,7 @@ namespace iObbevex_Programmer.Forms.Configure_Forms
             this.m_imageListOptions.Images.Add(((System.Drawing.Image)(resources.GetObject("resource"))));
             this.m_imageListOptions.Images.Add(((System.Drawing.Image)(resources.GetObject("resource1"))));
             this.m_imageListOptions.Images.Add(((System.Drawing.Image)(resources.GetObject("resource2"))));
+            this.m_imageListOptions.Images.Add(((System.Drawing.Image)(resources.GetObject("resource3"))));
             // 
             // panelChannel
             // 
