@@ -497,22 +497,45 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Recalibrate's Next follows the Rp1's link: gone while the Rp1 is off the sensor's
-		/// face, offered again once it is back.
+		/// Over the Rp1, Recalibrate's Next follows the link: gone while the Rp1 is off the
+		/// sensor's face, offered again once it is back. With no teach running, a sensor that goes
+		/// loses its selection on the Teach tab, so that no teach opens on it.
 		/// </summary>
 		[Fact]
-		public void RecalibrateFollowsTheRp1sLink()
+		public void RecalibrateFollowsTheRp1sLinkAndALostSensorIsNotOffered()
 		{
+			bool[] seen = null;
 			using (TrayRun rp1 = new TrayRun("tp-teach", "--mode rp1"))
 			{
-				Button next = Find<Button>(ShowTeach("UCRecalibrateMaxRange", (SensorPort)SensorPorts()[0]), "buttonNext");
-				Assert.True(next.Enabled);
 				string lifted = Path.Combine(rp1.Folder, "detached");
-				File.WriteAllText(lifted, "");
-				Assert.True(ObbevexRp1.WaitFor(() => !next.Enabled, 20));
-				File.Delete(lifted);
-				Assert.True(ObbevexRp1.WaitFor(() => next.Enabled, 20));
+				RunMain(1, delegate(Form main, ArrayList ports)
+				{
+					((MenuItem)Field(main, "menuItemViewSuper")).PerformClick();
+					((TabControl)Field(main, "tabControl1")).SelectedIndex = 3;
+					Application.DoEvents();
+					ComboBox sensors = (ComboBox)Field(main, "comboBoxTeabriroMexs");
+					sensors.SelectedIndex = 1;
+					((Button)Field(main, "buttonTeachRecalibrateMaxRange")).PerformClick();
+					ucBase teach = (ucBase)Field(main, "ucRecalibrateMaxRange1");
+					Button next = Find<Button>(teach, "buttonNext");
+					bool offered = next.Enabled;
+					File.WriteAllText(lifted, "");
+					bool withdrawn = ObbevexRp1.WaitFor(() => !next.Enabled, 20);
+					File.Delete(lifted);
+					bool back = ObbevexRp1.WaitFor(() => next.Enabled, 20);
+					// Cancel, the sensor picked again, then taken away
+					Find<Button>(teach, "buttonBack").PerformClick();
+					sensors.SelectedIndex = 1;
+					Control teaches = (Control)Field(main, "groupBoxTeach");
+					bool open = teaches.Enabled;
+					File.WriteAllText(lifted, "");
+					bool closed = ObbevexRp1.WaitFor(() => !teaches.Enabled, 20);
+					File.Delete(lifted);
+					seen = new[] { offered, withdrawn, back, open, closed };
+					return true;
+				});
 			}
+			Assert.Equal(new[] { true, true, true, true, true }, seen);
 		}
 
 		[Fact]

@@ -3205,6 +3205,12 @@ namespace TrayProgrammer
 
                     break; // configure
                 case 3:
+                    // As on Configure, so that no teach opens on a missing sensor; a running teach
+                    // takes the Remote Programmer off the sensor itself, and keeps its selection.
+                    if (m_TeachCtl == null && comboBoxTeabriroMexs.Text.StartsWith(sensorPort.PortDescription) && !sensorPort.IsSensorLinked)
+                    {
+                        DeSelectSensor();
+                    }
                     if (comboBoxTeabriroMexs.SelectedIndex == 0)
                         BuildSensorList(comboBoxTeabriroMexs, true);
 
