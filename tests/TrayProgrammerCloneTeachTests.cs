@@ -270,16 +270,25 @@ namespace Tests
 		}
 
 		// TrayProgrammer started as the README says; once its sensors are linked, 'job' is called
-		// on each tick until it returns true, then File > Exit
+		// on each tick until it returns true, then File > Exit. A program still running 30 s
+		// later is left through its context, and fails the test.
 		static void RunMain(int sensors, Func<Form, ArrayList, bool> job)
 		{
 			Type mainForm = typeof(TrayProgrammer.MainForm);
-			bool busy = false, closing = false;
+			bool busy = false, closing = false, stuck = false;
 			DateTime end = DateTime.Now.AddSeconds(120);
 			Timer check = new Timer();
 			check.Interval = 200;
 			check.Tick += delegate
 			{
+				if (closing && DateTime.Now > end)
+				{
+					stuck = true;
+					ApplicationContext context = (ApplicationContext)mainForm.GetField("gContext", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+					context.MainForm = null;
+					context.ExitThread();
+					return;
+				}
 				Form main = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType() == mainForm);
 				if (main == null || busy || closing)
 					return;
@@ -291,6 +300,7 @@ namespace Tests
 					|| DateTime.Now > end)
 				{
 					closing = true;
+					end = DateTime.Now.AddSeconds(30);
 					main.BeginInvoke(new MethodInvoker(((MenuItem)Field(main, "menuItemFileExit")).PerformClick));
 				}
 				busy = false;
@@ -305,6 +315,7 @@ namespace Tests
 				check.Stop();
 				TrayProgrammerRun.FreeInstance();
 			}
+			Assert.False(stuck, "TrayProgrammer did not end after File > Exit");
 		}
 
 		[Fact]

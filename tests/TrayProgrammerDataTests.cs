@@ -78,11 +78,17 @@ namespace Tests
 			settings.SaveSettings();
 		}
 
-		// a file dialog answered with this file name
+		// a file dialog answered with this file name, its list first moved to the file's folder:
+		// Mono's dialog starts in the folder last used, or in ~/Desktop where that has since
+		// been deleted, and refuses every name while its folder does not exist (with a message
+		// box, in which the next tick queued the next click)
 		internal static bool AnswerFile(Form form, string file)
 		{
 			if (!form.GetType().FullName.EndsWith("DialogForm"))
 				return false;
+			foreach (Control c in form.Controls)
+				if (c.GetType().Name == "MWFFileView")
+					c.GetType().GetMethod("ChangeDirectory", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, new Type[] { typeof(object), typeof(string) }, null).Invoke(c, new object[] { null, Path.GetDirectoryName(file) });
 			foreach (Control c in form.Controls)
 				if (c is ComboBox && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList)
 					c.Text = file;

@@ -137,6 +137,7 @@ namespace TrayProgrammer
         /// until exit.
         /// </summary>
         private static Mutex gM1;
+        private static ApplicationContext gContext;
         private Panel panelMain;
         private Button buttonRestoreFactoryDefaults;
         private Button buttonPrintLabel;
@@ -1960,6 +1961,9 @@ namespace TrayProgrammer
 
                     if (m_CurrentForm != null)
                         m_CurrentForm.Dispose();
+                    // Mono: a close run from a DoEvents (the frammers pump messages while they wait
+                    // for the tray) loses the quit message of the closed window to that DoEvents
+                    Application.Idle += new EventHandler(QuitWhenIdle);
                 }
                 else
                     StatusTextChange(m_strReady);
@@ -1967,6 +1971,21 @@ namespace TrayProgrammer
                 // The base handler runs only on the first pass, with e.Cancel possibly set by the
                 // exit question.
                 base.OnClosing(e);
+            }
+        }
+
+        /// <summary>
+        /// Ends the message loop once it is idle with no form left open (a DoEvents raises no
+        /// Idle). Mono posts the quit to the main form's window while the context names it, so the
+        /// context lets it go first.
+        /// </summary>
+        private static void QuitWhenIdle(object sender, EventArgs e)
+        {
+            if (Application.OpenForms.Count == 0)
+            {
+                Application.Idle -= new EventHandler(QuitWhenIdle);
+                gContext.MainForm = null;
+                gContext.ExitThread();
             }
         }
 
@@ -3573,7 +3592,8 @@ namespace TrayProgrammer
                     }
                 }
                 Application.EnableVisualStyles();
-                Application.Run(new MainForm(bSplash, strFileName));
+                gContext = new ApplicationContext(new MainForm(bSplash, strFileName));
+                Application.Run(gContext);
             }
             else
             {
