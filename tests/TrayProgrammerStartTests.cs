@@ -49,10 +49,11 @@ namespace Tests
                 linked = 0;
                 foreach (SensorPort port in ports)
                     linked += (port.Sensor != null && port.IsSensorLinked) ? 1 : 0;
-                if ((found == 2 && linked == 2) || DateTime.Now > end)
+                // the text follows the ports' status changes, which reach the form after the link
+                status = ((RichTextBox)Field(main, "richTextBoxConnectionStatus")).Text;
+                if ((found == 2 && linked == 2 && status.Contains("two sensors")) || DateTime.Now > end)
                 {
                     closing = true;
-                    status = ((RichTextBox)Field(main, "richTextBoxConnectionStatus")).Text;
                     // File > Exit after this tick, so the exit question meets a running timer
                     main.BeginInvoke(new MethodInvoker(((MenuItem)Field(main, "menuItemFileExit")).PerformClick));
                 }
