@@ -173,7 +173,17 @@ namespace CytaVel
 		{
 			// Save window dimensions, menu/toolbar item check state, etc.
 			// This function is called by the finalizer to save registry settings at app termination
-			RegistryKey rk = Registry.LocalMachine.OpenSubKey("SOFTWARE", true);
+			RegistryKey rk = null;
+			try
+			{
+				rk = Registry.LocalMachine.OpenSubKey("SOFTWARE", true);
+			}
+			catch (SecurityException)
+			{
+			}
+			catch (UnauthorizedAccessException)
+			{
+			}
 			if (rk != null)
 			{
 				RegistryKey RKsubkey = null;
