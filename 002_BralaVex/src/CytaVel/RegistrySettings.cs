@@ -171,7 +171,15 @@ namespace CytaVel
 		public void SaveSettings ()
 		{
 			// Set the top-level hive you desire; here, HKEY_LOCAL_MACHINE.
-			RegistryKey retKey = Registry.LocalMachine.OpenSubKey ("SOFTWARE", true);
+			RegistryKey retKey = null;
+			try
+			{
+				retKey = Registry.LocalMachine.OpenSubKey ("SOFTWARE", true);
+			}
+			catch(Exception e)
+			{
+				Trace.WriteLine ("SaveSettings catch:" + e.Message);
+			}
 			if(retKey!=null)
 			{
 				// Settings are kept in the key HKLM\Software\CompanyName\SoftwareName\Settings.
