@@ -1015,7 +1015,7 @@ namespace BriroMex
                 if (0 != m_SensorMap.SwapDataSize)
                 {
 
-                    m_SwapBuffer = new byte[m_SensorMap.SwapDataSize];
+                    byte[] swapBuffer = new byte[m_SensorMap.SwapDataSize];
                     m_progressMax = m_SensorMap.SwapDataSize;
                     m_progressNow = 0;
                     bool keepgoing = ProgressChange(m_progressNow);
@@ -1026,7 +1026,7 @@ namespace BriroMex
                     DataPacket dp = new DataPacket();
                     // The bytes read are kept in m_SwapBuffer, so a later set writes only the
                     // bytes that differ from them.
-                    int rc = SensorToMapBlockIO(dp, m_SensorMap.SwapDataAddress, m_SensorMap.SwapDataSize, ref m_SwapBuffer);
+                    int rc = SensorToMapBlockIO(dp, m_SensorMap.SwapDataAddress, m_SensorMap.SwapDataSize, ref swapBuffer);
                     keepgoing = ProgressChange(-1);
                     if (keepgoing)
                     {
@@ -1036,6 +1036,7 @@ namespace BriroMex
                     {
                         throw new Exception("SwapData:" + rc.ToString());
                     }
+                    m_SwapBuffer = swapBuffer;
                 }
                 return m_SwapBuffer;
             }
@@ -1440,7 +1441,7 @@ namespace BriroMex
                                             m_SoftwareVersion = result;
                                     }
                                 }
-                                else if (EDevice.Tp1 == m_SensorPort.DeviceType)
+                                else if (EDevice.Tp1 == m_SensorPort.DeviceType || EDevice.Rp2 == m_SensorPort.DeviceType)
                                 {
                                     // This seems crazy but the TP1 does not actually send
                                     // this value through to the laptop without a handshake
@@ -1550,16 +1551,20 @@ namespace BriroMex
                         switch (rcv)
                         {
                             // 0x2A means the sensor is locked; the port unlocks it and the write
-                            // is repeated without using up a retry.
+                            // is repeated, using up a retry.
                             case 0x2A:
                                 m_SensorPort.UnlockSensor();
+                                rcvAck--;
+                                break;
+                            default:
+                                rcvAck--;
                                 break;
                             case 0x4D:
                                 {
                                     // The status byte comes after the command, the two address
                                     // bytes and the data byte.
                                     rcv = dp.m_RcvdData[4 + idx];
-                                    if (0x2D == rcv)
+                                    if (0x2B != rcv)
                                     {
                                         retry = true;
                                         rcvAck--;
@@ -1787,6 +1792,12 @@ namespace BriroMex
                         case 0x2A:
                             {
                                 m_SensorPort.UnlockSensor();
+                                --nRetryMode;
+                                break;
+                            }
+                        default:
+                            {
+                                --nRetryMode;
                                 break;
                             }
                     }
@@ -1920,6 +1931,12 @@ namespace BriroMex
                         case 0x2A:
                             {
                                 m_SensorPort.UnlockSensor();
+                                --nRetryMode;
+                                break;
+                            }
+                        default:
+                            {
+                                --nRetryMode;
                                 break;
                             }
                     }
@@ -1959,6 +1976,7 @@ namespace BriroMex
             {
                 m_progressMax = m_SensorMap.BufferSize;
                 m_progressNow = 0;
+                nReturn = 0;
                 short startAddress;
                 short endAddress;
                 // Each run of consecutive changed bytes is sent as one block call. The for
@@ -2177,8 +2195,8 @@ namespace BriroMex
                     else
                     {
                         // Tray devices put the status byte right after the data; 0x2D means a
-                        // retry, 0x2B means the byte is accepted, and any other status accepts it
-                        // without confirmation.
+                        // retry, 0x2B means the byte is accepted, and any other status ends the
+                        // read.
                         byte handshake = dp.m_RcvdData[pos + 1];
                         switch (handshake)
                         {
