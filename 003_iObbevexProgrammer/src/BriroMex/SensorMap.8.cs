@@ -361,8 +361,15 @@ namespace BriroMex
 
 							// Seconds are shown as stored, without the doubling applied when
 							// writing.
-							System.DateTime dtTemp = new System.DateTime(tempYrs, tempMth, tempDay, tempHrs, tempMin, tempSec);
-							tempString = dtTemp.ToShortDateString() + " " + dtTemp.ToShortTimeString();
+							try
+							{
+								System.DateTime dtTemp = new System.DateTime(tempYrs, tempMth, tempDay, tempHrs, tempMin, tempSec);
+								tempString = dtTemp.ToShortDateString() + " " + dtTemp.ToShortTimeString();
+							}
+							catch(System.ArgumentOutOfRangeException)
+							{
+								tempString = "##/##/## ##:##:##";
+							}
 						}
 						else
 						{
