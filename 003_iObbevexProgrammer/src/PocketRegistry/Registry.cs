@@ -69,9 +69,9 @@ namespace PocketRegistry
 				byte[] values = GetValue(rootKey, keyName, valueName);
 				if (values != null) 
 				{
-					// The decoded text keeps any terminating null characters, because this method
-					// does not trim them, unlike GetValueObject.
-					szData = System.Text.Encoding.Unicode.GetString(values, 0, values.Length);
+					// Any terminating null characters are trimmed from the decoded text, as in
+					// GetValueObject.
+					szData = System.Text.Encoding.Unicode.GetString(values, 0, values.Length).TrimEnd(new char[] {'\0'});
 				}
 			} 
 			catch {}
