@@ -108,12 +108,15 @@ private void textBox1_KeyPress(object sender, System.Windows.Forms.KeyPressEvent
 	}
 #endregion	End of - private void textBox1_KeyPress....
 	
+bool updatingFromText;
 private void textBox1_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 	{
 	// Updates Value on every key release, so the spinner follows typing without waiting for focus
 	// to leave.
+	updatingFromText = true;
 	try {this.Value = Convert.ToDecimal(this.textBox1.Text);}
 	catch {}
+	updatingFromText = false;
 	}
 
 private void numericUpDown_ValueChanged(object sender, EventArgs e)
@@ -121,9 +124,14 @@ private void numericUpDown_ValueChanged(object sender, EventArgs e)
 	// Converts back from tenths, e.g. an internal 125 shows as "12.5".
 	decimal temp = numericUpDown.Value/10;
 	// Rewriting Text moves the caret, so its position is saved first and restored afterwards.
-	int cursor = this.textBox1.SelectionStart;
-	this.textBox1.Text = temp.ToString("00.0");
-	this.textBox1.SelectionStart = cursor;
+	if (!updatingFromText)
+		{
+		int cursor = this.textBox1.SelectionStart;
+		this.textBox1.Text = temp.ToString("00.0");
+		this.textBox1.SelectionStart = cursor;
+		}
+	// A change that the form makes in answer to the typed value is shown again.
+	updatingFromText = false;
 	if (ValueChanged != null)
 		{
 		ValueChanged();
