@@ -335,10 +335,9 @@ namespace iObbevex_Programmer.Forms.Configure_Forms
                 s = m_SensorPort.SensorMap.RawValue(EMemoryID.PRGMATRIX27);
                 bool boolPrgMatrix27 = (s.Length > 0) ? Convert.ToBoolean(s) : false;
 
-                // Both channel buttons are gated on PRGMATRIX26; PRGMATRIX27 is read but not used
-                // here.
+                // Channel 1 is gated on PRGMATRIX26 and channel 2 on PRGMATRIX27.
                 this.radioButtonChannel1.Enabled = (prgValue == false) ? false : (boolPrgMatrix26);
-                this.radioButtonChannel2.Enabled = (prgValue == false) ? false : (boolPrgMatrix26);
+                this.radioButtonChannel2.Enabled = (prgValue == false) ? false : (boolPrgMatrix27);
 
                 // Checking channel 1 while m_Channel is already 1 makes the CheckedChanged handler
                 // skip its reload, so the memory map is read explicitly on the next line.
