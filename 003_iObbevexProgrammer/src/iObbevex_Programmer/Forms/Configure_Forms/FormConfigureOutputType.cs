@@ -329,14 +329,14 @@ namespace iObbevex_Programmer.Forms.Configure_Forms
             sReadValue = m_SensorPort.SensorMap.RawValue(nEMemoryID_AutoConfiguration);
             // Auto takes precedence, and the output-type flag is read only when auto is off. A
             // true output-type flag means NPN, a false one PNP.
-            if (Convert.ToBoolean(sReadValue))
+            if ((sReadValue.Length > 0) ? Convert.ToBoolean(sReadValue) : false)
             {
                 m_OutputType = 1;
             }
             else
             {
                 sReadValue = m_SensorPort.SensorMap.RawValue(nEMemoryID_OutputType);
-                if (Convert.ToBoolean(sReadValue))
+                if ((sReadValue.Length > 0) ? Convert.ToBoolean(sReadValue) : false)
                 {
                     m_OutputType = 2;
                 }
