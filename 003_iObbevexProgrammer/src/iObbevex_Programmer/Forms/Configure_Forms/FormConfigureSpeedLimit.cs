@@ -267,10 +267,9 @@ namespace iObbevex_Programmer.Forms.Configure_Forms
             s = m_SensorPort.SensorMap.RawValue(EMemoryID.PRGMATRIX31);
             bool bSpeedDetection2Enabled = (s.Length > 0) ? System.Convert.ToBoolean(s) : false;
 
-            // Both channel buttons are gated on channel 1's speed-detection flag; channel 2's flag
-            // is read but not used here.
+            // Each channel button is gated on its own channel's speed-detection flag.
             this.radioButtonChannel1.Enabled = bChannelSelectEnabled && bSpeedDetection1Enabled;
-            this.radioButtonChannel2.Enabled = bChannelSelectEnabled && bSpeedDetection1Enabled;
+            this.radioButtonChannel2.Enabled = bChannelSelectEnabled && bSpeedDetection2Enabled;
             // Checking channel 1 leaves m_Channel at 1, so no reload happens in the handler. The
             // explicit call below does the first load.
             this.radioButtonChannel1.Checked = true;
@@ -758,11 +757,11 @@ namespace iObbevex_Programmer.Forms.Configure_Forms
             get { return this.numericUpDownOverSpeed.Value.ToString(); }
             set
             {
-                // An empty map value means the limit has no stored setting. The value is zeroed
-                // and the control is locked, which may lower Value below Minimum.
+                // An empty map value means the limit has no stored setting. The value drops to
+                // the current Minimum and the control is locked.
                 if ("" == value)
                 {
-                    numericUpDownOverSpeed.Value = 0m;
+                    numericUpDownOverSpeed.Value = numericUpDownOverSpeed.Minimum;
                     this.numericUpDownOverSpeed.Enabled = false;
                 }
                 else
@@ -812,7 +811,7 @@ namespace iObbevex_Programmer.Forms.Configure_Forms
             {
                 if ("" == value)
                 {
-                    numericUpDownUnderSpeed.Value = 0m;
+                    numericUpDownUnderSpeed.Value = numericUpDownUnderSpeed.Minimum;
                     this.numericUpDownUnderSpeed.Enabled = false;
                 }
                 else
