@@ -33,6 +33,11 @@ namespace System.Data.SqlServerCe
 			SelectCommand = new SqlCeCommand(selectCommandText, selectConnection);
 		}
 
+		public SqlCeDataAdapter(SqlCeCommand selectCommand)
+		{
+			SelectCommand = selectCommand;
+		}
+
 		public new SqlCeCommand SelectCommand
 		{
 			get { return m_Select; }

@@ -1849,10 +1849,14 @@ namespace iObbevex_Programmer.Forms
 
 					SqlCeCommand CECommand = new SqlCeCommand(insertString, myCEConn);
 
-					SqlCeResultSet myResult = CECommand.ExecuteResultSet(ResultSetOptions.Scrollable);
-					// The grid reads straight from the scrollable result set, so the connection is
-					// left open here.
-					dataGrid1.DataSource = myResult;
+					SqlCeDataAdapter adapter = new SqlCeDataAdapter(CECommand);
+					dsSensorConfigurations.Clear();
+					adapter.Fill(dsSensorConfigurations, cTABLE);
+					// The grid reads through the data view, so the filter text applies to its rows.
+					m_dvTP.Table = dsSensorConfigurations.Tables[cTABLE];
+					// Read only, as the result set it stands for: no row is added or edited here.
+					dataGrid1.ReadOnly = true;
+					dataGrid1.DataSource = m_dvTP;
 
 				}
 				catch(Exception ex)
@@ -1866,6 +1870,10 @@ namespace iObbevex_Programmer.Forms
 			}
 			finally
 			{
+				if (null != myCEConn)
+				{
+					myCEConn.Close();
+				}
 				ShowStatus("");
 			}
 
@@ -1894,10 +1902,10 @@ namespace iObbevex_Programmer.Forms
 				if(de.Value.ToString().Length > 0)
 				{
 					// Single quotes are doubled so typed text cannot end the LIKE literal. For
-					// example, "ab" in ConfigurationName and "x" in UserComment1 give
-					// "ConfigurationName LIKE '*ab*' AND UserComment1 LIKE '*x*'". Hashtable order
-					// decides the clause order.
-					string this_filter = String.Format("{0} LIKE '*{1}*'", de.Key.ToString(), de.Value.ToString().Replace("'", "''"));
+					// example, "ab" in ConfigurationName gives
+					// "CONVERT(ConfigurationName, 'System.String') LIKE '*ab*'"; the conversion lets
+					// the date column be searched as text. Hashtable order decides the clause order.
+					string this_filter = String.Format("CONVERT({0}, 'System.String') LIKE '*{1}*'", de.Key.ToString(), de.Value.ToString().Replace("'", "''"));
 					if (filter.Length > 0)
 					{
 						filter += " AND ";
@@ -1905,7 +1913,16 @@ namespace iObbevex_Programmer.Forms
 					filter += this_filter;
 				}
 			}
-			this.m_dvTP.RowFilter = filter;
+			// A wildcard typed inside the text makes no valid pattern; the last filter stays.
+			try {this.m_dvTP.RowFilter = filter;}
+			catch (EvaluateException) {}
+			// Mono's grid starts editing its new current cell and takes the focus; typing goes on.
+			if (!textBoxFilter.Focused)
+			{
+				int caret = textBoxFilter.SelectionStart;
+				textBoxFilter.Focus();
+				textBoxFilter.SelectionStart = caret;
+			}
 		}
 
 		// Computes longest field in a table
