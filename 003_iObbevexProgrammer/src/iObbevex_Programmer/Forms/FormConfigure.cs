@@ -462,6 +462,7 @@ namespace iObbevex_Programmer.Forms
                 }
                 catch
                 {
+                    result = -1;
                 }
                 Cursor.Current = Cursors.Default;
 
@@ -559,7 +560,10 @@ namespace iObbevex_Programmer.Forms
                     }
 
                     Cursor.Current = Cursors.Default;
-                    comboBoxSensorPorts.SelectedIndex = -1;
+                    if (!restart)
+                    {
+                        comboBoxSensorPorts.SelectedIndex = -1;
+                    }
                     progressBar1.Visible = false;
                     comboBoxSensorPorts.Visible = true;
                 }
