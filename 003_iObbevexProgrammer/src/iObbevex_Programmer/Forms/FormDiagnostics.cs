@@ -346,7 +346,7 @@ namespace iObbevex_Programmer.Forms
                 {
                     if (aSensorPort.IsSensorLinked)
                     {
-                        int addedIndex = 0;
+                        int addedIndex = -1;
                         if (aSensorPort.DeviceType == EDevice.Tp1)
                         {
                             addedIndex = comboBoxSensorPorts.Items.Add(aSensorPort.PortDescription + aSensor.SensorModel);
@@ -355,7 +355,10 @@ namespace iObbevex_Programmer.Forms
                         {
                             addedIndex = comboBoxSensorPorts.Items.Add("RP1: " + aSensor.SensorModel);
                         }
+                        if (addedIndex > -1)
+                        {
                             m_htSensorSelections.Add(addedIndex, aSensorPort);
+                        }
                         }
                 }
             }
