@@ -277,9 +277,23 @@ namespace iObbevex_Programmer.Forms
 			int selectedIndex = comboBoxSensorPorts.SelectedIndex;
 			
 			bool hasItem = (selectedIndex > -1);
-			// Combo indexes map straight onto Global.SensorPorts, which only holds while every
-			// port has a non-null Sensor, since UpdateSensorList skips ports without one.
-			m_SelectedSensorPort = (BriroMexPort.SensorPort)(hasItem ? Global.SensorPorts[selectedIndex] : null);
+			// Combo indexes count only the ports with a non-null Sensor, matching the order in
+			// which UpdateSensorList adds them.
+			m_SelectedSensorPort = null;
+			if (hasItem)
+			{
+				int index = 0;
+				foreach (BriroMexPort.SensorPort sensorPort in Global.SensorPorts)
+				{
+					if (sensorPort.Sensor == null)
+						continue;
+					if (index++ == selectedIndex)
+					{
+						m_SelectedSensorPort = sensorPort;
+						break;
+					}
+				}
+			}
 
 			if (m_SelectedSensorPort != null)
 			{
@@ -299,10 +313,11 @@ namespace iObbevex_Programmer.Forms
 						// Error reading
 					catch
 					{
+						outcome = -1;
 					}
 					Cursor.Current = Cursors.Default;
-					// outcome starts at 0 and is only replaced when LoadSensorMap returns, so a
-					// thrown exception leaves it 0 and the buttons are enabled.
+					// outcome starts at 0 and is replaced when LoadSensorMap returns; a thrown
+					// exception sets it non-zero so the buttons stay disabled.
 					hasItem = outcome == 0;
 					UpdateButtons(hasItem);
 					if (hasItem)
