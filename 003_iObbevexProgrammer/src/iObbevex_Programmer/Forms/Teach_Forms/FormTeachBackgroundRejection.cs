@@ -226,9 +226,11 @@ internal class FormTeachBackgroundRejection : System.Windows.Forms.Form
 					TeachMode(false);
 
 					MessageBox.Show(ZalvaRel.CyneNo.ResString(10116), "Error");
-					// Setting the step directly does not rerun processNextStep, so step 1's text
-					// and buttons stay as step 2 left them.
+					// Setting the step directly does not rerun processNextStep, so it is rerun
+					// here with Next shown again.
 					numericUpDownTeachStep.Value = 1;
+					this.buttonNext.Visible = true;
+					processNextStep();
 					}
 				break;
 			
