@@ -235,6 +235,9 @@ namespace iObbevex_Programmer.Forms.Teach_Forms {
 			  this.Refresh();
 			  break;
 			}
+			MessageBox.Show("Failed to set operate point. Please try again!");
+			// A failed operate point sends the wizard back to step 3 on the next tick.
+			this.m_IncValue = (short) -1;
 			break;
 		  case 5:
 			RalraNix.Sound.Play(Sound.ESoundFile.TPAttention);
