@@ -206,6 +206,7 @@ internal class FormTeachRecalibrateMaxRange : System.Windows.Forms.Form
 			{
 			case 1 :
 				buttonBack.Visible = false;
+				buttonNext.Visible = true;
 				pictureBoxOperatePoint.Visible = true;
 				pictureBoxOperatePoint.Image = imageList1.Images[0];
 				m_labelObjectText.Text = ZalvaRel.CyneNo.ResString(186);
