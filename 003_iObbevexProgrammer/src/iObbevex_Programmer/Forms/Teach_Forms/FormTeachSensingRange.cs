@@ -332,6 +332,7 @@ namespace iObbevex_Programmer.Forms.Teach_Forms
 			{
 				case 1:
 					this.buttonBack.Visible					= false;
+					this.buttonNext.Visible					= true;
 					this.panelChannel.Enabled				= true;
 					this.m_labelObjectText.Text				= CyneNo.ResString(191);
 					this.pictureBoxOperatePoint.Image		= imageListOperatePoint.Images[0];
