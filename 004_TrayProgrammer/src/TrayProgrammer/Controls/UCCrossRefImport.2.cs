@@ -200,20 +200,25 @@ namespace TrayProgrammer.Controls
                     if (stringValue.IndexOf("m") > -1) { stringValue = stringValue.Replace("m", "").Trim(); }
 
                     // Ranges are held in hundredths of a millimetre, e.g. "0.8" gives 80 and "8"
-                    // gives 800. An unparsable whole number leaves -1.
+                    // gives 800. An unparsable whole number rejects the entry.
                     if (stringValue.IndexOf(".") > -1)
                     { iSensingRangeCM = System.Convert.ToInt16(System.Convert.ToDecimal(stringValue) * 100); }
                     else
                     {
                         try { iSensingRangeCM = System.Convert.ToInt16(stringValue) * 100; }
-                        catch (Exception ex) { Trace.Assert(false, "unhandled value(" + stringValue + ") " + ex.Message); }
+                        catch (Exception ex)
+                        {
+                            Trace.Assert(false, "unhandled value(" + stringValue + ") " + ex.Message);
+                            stringBuilderMessage.Append(string.Format("{0} {1} {2}{3}", "Sensing range", stringValue, "is not a number", message));
+                            bRemoveDRow = true;
+                        }
                     }
 
                     // An unknown diameter is built as 12 mm and rejected, unless the check box
-                    // asks to include diameter differences.
+                    // asks to include diameter differences; an entry rejected above stays so.
                     if (r1.IsDiameterNull() || "0" == r1.Diameter.ToString())
                     {
-                        bRemoveDRow = !checkBoxIncludeDiameterDifferences.Checked;
+                        bRemoveDRow |= !checkBoxIncludeDiameterDifferences.Checked;
                         byteDiameter = 12;
                         stringBuilderMessage.Append(string.Format("{0} {1} {2}{3}", "Sensor diameter", "", "is unknown", message));
                     }
@@ -230,7 +235,7 @@ namespace TrayProgrammer.Controls
                                 // *** DIAMETER NOT 12,18,30 ***
                                 string diameterExceptionText = "diameter is not currently available. ";
                                 byteDiameter = 12;
-                                bRemoveDRow = !checkBoxIncludeDiameterDifferences.Checked;
+                                bRemoveDRow |= !checkBoxIncludeDiameterDifferences.Checked;
 
                                 // create new Diameter Exception messages
                                 string diameterSuggestionText = " Suggestion:" + byteDiameter.ToString() + "mm sensor";
@@ -244,7 +249,7 @@ namespace TrayProgrammer.Controls
                         {
                             // *** DIAMETER NOT 12,18,30 ***
                             string diameterExceptionText = "diameter is not currently available.";
-                            bRemoveDRow = !checkBoxIncludeDiameterDifferences.Checked;
+                            bRemoveDRow |= !checkBoxIncludeDiameterDifferences.Checked;
 
                             // Nonstandard diameters round up to the next supported size: 8 gives
                             // 12, 14 gives 18, and 25 or anything above 18 gives 30.
@@ -542,32 +547,38 @@ namespace TrayProgrammer.Controls
                         progressBar1.Maximum = dsSensorConfigurations1.TBL_SensorConfigurations.Rows.Count;
 
                         int iResult;
+                        bool bSaved = false;
 
                         try
                         {
                             iResult = oleDbDataAdapterTrayProgrammer.Update(dsSensorConfigurations1);
+                            bSaved = true;
                         }
                         catch (OleDbException oleDbException) { System.Diagnostics.Trace.Assert(false, "error(" + oleDbException.Message + ")"); }
 
-                        // Reloads the table so the form shows the saved rows. Fill returns the
-                        // number of rows loaded.
-                        iResult = oleDbDataAdapterTrayProgrammer.Fill(dsSensorConfigurations1);
-                        this.textBoxTPRecordCount.Text = iResult.ToString();
+                        if (bSaved)
+                        {
+                            // Reloads the table so the form shows the saved rows. Fill returns the
+                            // number of rows loaded.
+                            iResult = oleDbDataAdapterTrayProgrammer.Fill(dsSensorConfigurations1);
+                            this.textBoxTPRecordCount.Text = iResult.ToString();
 
-                        labelStatus.Text = "Updating Crossreference database...";
-                        this.labelStatus.Refresh();
-                        progressBar1.Value = 0;
-                        progressBar1.Maximum = dsUCCrossReference1.ObbevexCrossReference.Rows.Count;
+                            labelStatus.Text = "Updating Crossreference database...";
+                            this.labelStatus.Refresh();
+                            progressBar1.Value = 0;
+                            progressBar1.Maximum = dsUCCrossReference1.ObbevexCrossReference.Rows.Count;
 
-                        iResult = this.oleDbDataAdapterCrossRef.Update(dsUCCrossReference1);
+                            iResult = this.oleDbDataAdapterCrossRef.Update(dsUCCrossReference1);
 
-                        labelStatus.Text = "Updated Crossreference database...";
-                        this.labelStatus.Refresh();
+                            labelStatus.Text = "Updated Crossreference database...";
+                            this.labelStatus.Refresh();
+                        }
                         Cursor.Current = Cursors.Default;
                     }
 
                     // Opens the exception file with its associated program, even when the import
                     // was stopped.
+                    wSR.Close();
                     System.Diagnostics.Process.Start(ExceptionFilePath);
                 }
             }
