@@ -185,9 +185,9 @@ namespace TrayProgrammer.Controls
 			using (StreamWriter sw = new StreamWriter (@"c:\CrossReference.txt"))
 			{
 				// Each system record allows four data points. For 10 records and 30 entries this
-				// gives 30 / 40 * 100 = 75%. With no system records, a is zero and the decimal
-				// division throws.
-				decimal percent = ((decimal)((b / (a * 4)) * 100));
+				// gives 30 / 40 * 100 = 75%. With no system records, a is zero and the percentage
+				// is reported as 0.
+				decimal percent = (a == 0) ? 0 : ((decimal)((b / (a * 4)) * 100));
 				sw.WriteLine ("Package data fill statistics:");
 				sw.WriteLine ("  data points entered: " + b);
 				sw.WriteLine ("  out of a possible: " + (a * 4));
