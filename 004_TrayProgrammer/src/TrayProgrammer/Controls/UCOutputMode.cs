@@ -194,7 +194,10 @@ namespace TrayProgrammer.Controls
 			string raw = m_SensorPort.SensorMap.RawValue(TFID);
 			// Setting Checked fires CheckedChanged, which writes the mode back into the sensor
 			// map.
-			this.OutputMode = Convert.ToBoolean(raw);
+			if (raw.Length > 0)
+			{
+				this.OutputMode = Convert.ToBoolean(raw);
+			}
         }
 
 		/// <summary>
