@@ -306,7 +306,8 @@ namespace TrayProgrammer.Controls
 					this.buttonNext.Visible = false;
 
                     // If this call or WaitForBrokenLink returns false, the panel stays on step 2
-                    // with Back, Next and OK all hidden.
+                    // with Back shown so the operator can return to step 1.
+                    bool configured = false;
                     if (this.m_SensorPort.ConfigureMaxRange() == true)
                     {
                         //set the maximum range with the target is at the sensing point
@@ -321,6 +322,7 @@ namespace TrayProgrammer.Controls
 
                         if (this.m_SensorPort.WaitForBrokenLink() == true)
                         {
+                            configured = true;
                             RalraNix.Sound.Play(RalraNix.Sound.ESoundFile.TPAttention);
                             this.pictureBoxOperatePoint.Image = imageListRecalibrate.Images[1];
 
@@ -333,6 +335,11 @@ namespace TrayProgrammer.Controls
                             this.m_labelStep.Visible = false;
                             this.Refresh();
                         }
+                    }
+                    if (!configured)
+                    {
+                        this.buttonBack.Visible = true;
+                        this.buttonBack.Enabled = true;
                     }
                     break;
 				default:
