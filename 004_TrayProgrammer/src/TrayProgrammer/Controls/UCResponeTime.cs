@@ -319,10 +319,9 @@ namespace TrayProgrammer.Controls
             // A missing matrix value counts as no side-by-side support.
             Boolean EnableSideBySide = (strTmp.Length > 0) ? Convert.ToBoolean(strTmp, CultureInfo.CurrentCulture) : false; //if we do not have the matrix value, default to false
 
-            // This only ever disables the slider. When the feature is present, Enabled is left as
-            // it was.
-            if (!EnableSideBySide) //disable the trackbar if the hardware setting doesn't allow for side-by-side correction
-                trackBarSampleRate.Enabled = EnableSideBySide;
+            // The slider's enabled state follows the hardware flag.
+            //disable the trackbar if the hardware setting doesn't allow for side-by-side correction
+            trackBarSampleRate.Enabled = EnableSideBySide;
             // The base control's enabled state follows the same hardware flag.
             ControlEnabled = EnableSideBySide; 
             //
@@ -351,13 +350,14 @@ namespace TrayProgrammer.Controls
 
             // COUNTBUFFERMASKRST - count buffer masking and count buffer reset
             strTmp = m_SensorPort.SensorMap.RawValue(BralaVex.EMemoryID.COUNTBUFFERMASKRST);
-            // With no stored code, the lowest level without side-by-side correction is assumed.
+            // With no stored code, the lowest level without side-by-side correction is assumed
+            // (in AC mode, the lowest available level).
             if (strTmp.Length <= 0)
             {
                 // Setting ResponseTime moves the slider. The resulting ValueChanged writes the
                 // code back to sensor memory, and this happens only when the position actually
                 // changes.
-                ResponseTime = (int)BralaVex.EResponseTime.LowNoise_No_SXS;
+                ResponseTime = (BralaVex.EVoltageType.AC == VoltageType) ? (int)BralaVex.EResponseTime.LowNoise_SXS : (int)BralaVex.EResponseTime.LowNoise_No_SXS;
             }
             else
             {
