@@ -356,8 +356,8 @@ namespace TrayProgrammer.Controls
                     break;
 
                 case 2:
-		            // Back and Next stay disabled until the release point is set and the link
-		            // breaks. Only then is Next enabled.
+		            // Back and Next stay disabled while the release point is taught. Next is
+		            // enabled only once it is set and the link breaks.
 		            TeachMode(this, true);
                     buttonBack.Enabled = false;
                     buttonBack.Text = "&Back";
@@ -380,6 +380,7 @@ namespace TrayProgrammer.Controls
                         }
 
                     }
+                    buttonBack.Enabled = true;
                     break;
                 case 3:
                     {
@@ -398,6 +399,7 @@ namespace TrayProgrammer.Controls
                         buttonNext.Enabled = false;
                         buttonBack.Visible = false;
                         buttonNext.Visible = false;
+                        bool operateSet = false;
                         if (m_SensorPort.SetOperatePoint(Channel, false))
                         {
                             RalraNix.Sound.Play(RalraNix.Sound.ESoundFile.TPAttention);
@@ -413,8 +415,15 @@ namespace TrayProgrammer.Controls
                                 buttonNext.Visible = false;
                                 buttonOk.Visible = true;
                                 m_labelStep.Visible = false;
+                                operateSet = true;
                                 this.Refresh();
                             }
+                        }
+                        if (!operateSet)
+                        {
+                            buttonBack.Visible = true;
+                            buttonBack.Enabled = true;
+                            buttonNext.Visible = true;
                         }
                     }
                     break;
