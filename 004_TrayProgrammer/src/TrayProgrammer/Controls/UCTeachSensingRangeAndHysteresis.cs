@@ -338,8 +338,8 @@ namespace TrayProgrammer.Controls
 
                     // This runs inside the ValueChanged handler on the UI thread. The Refresh
                     // calls force the prompts to repaint before each sensor call returns. If
-                    // either call returns false, the panel stays on step 2 with Back and Next
-                    // disabled.
+                    // either call returns false, the panel stays on step 2 with Back enabled so
+                    // the user can return to step 1.
                     if (m_SensorPort.SetOperatePoint(this.Channel, true))
                     {
                         RalraNix.Sound.Play(RalraNix.Sound.ESoundFile.TPAttention);
@@ -359,6 +359,7 @@ namespace TrayProgrammer.Controls
 
                         }
                     }
+                    buttonBack.Enabled = true;
                     break;
                 default:
                     break;
