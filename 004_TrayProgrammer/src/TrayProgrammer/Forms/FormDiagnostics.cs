@@ -1281,6 +1281,18 @@ namespace TrayProgrammer.Forms
                     {
                         TrayProgrammer.Class_Source.MessageBoxEx.Show(this,"Failed to serialize. Reason: " + ex.Message);
                     }
+                    catch(System.IO.IOException ex)
+                    {
+                        if (null != stream)
+                        {
+                            stream.Close();
+                        }
+                        TrayProgrammer.Class_Source.MessageBoxEx.Show(this, ex.Message);
+                    }
+                    catch(System.UnauthorizedAccessException ex)
+                    {
+                        TrayProgrammer.Class_Source.MessageBoxEx.Show(this, ex.Message);
+                    }
                 }
                 // Reset clears the filter and name set above, so later uses of the dialog start
                 // from defaults.
@@ -1333,6 +1345,7 @@ namespace TrayProgrammer.Forms
                     byte[] datablock = new byte[fi.Length];
                     FileStream stream = null;
                     BinaryReader reader = null;
+                    bool read = false;
                     try
                     {
                         stream = new FileStream(openFileDialog1.FileName, FileMode.Open, FileAccess.Read, FileShare.None);
@@ -1343,21 +1356,33 @@ namespace TrayProgrammer.Forms
                         }
                         reader.Close();
                         stream.Close();
+                        read = true;
                     }
                     catch(System.Runtime.Serialization.SerializationException ex)
                     {
                         TrayProgrammer.Class_Source.MessageBoxEx.Show(this,"Failed to serialize. Reason: " + ex.Message);
                     }
+                    catch(System.IO.IOException ex)
+                    {
+                        if (null != stream)
+                        {
+                            stream.Close();
+                        }
+                        TrayProgrammer.Class_Source.MessageBoxEx.Show(this, ex.Message);
+                    }
                     finally
                     {
-                        bool enabled = false;
-                        m_SensorPort.TrayLedControl(BralaVex.ELedMode.BlinkRed);
-                        m_SensorPort.SwapData = datablock;
-                        enabled = true;
-                        m_SensorPort.TrayLedControl(BralaVex.ELedMode.Green);
-                        buttonSwap2Const.Enabled = enabled;
-                        buttonSaveSwapData.Enabled = enabled;
-                        buttonPrint.Enabled = enabled;
+                        if (read)
+                        {
+                            bool enabled = false;
+                            m_SensorPort.TrayLedControl(BralaVex.ELedMode.BlinkRed);
+                            m_SensorPort.SwapData = datablock;
+                            enabled = true;
+                            m_SensorPort.TrayLedControl(BralaVex.ELedMode.Green);
+                            buttonSwap2Const.Enabled = enabled;
+                            buttonSaveSwapData.Enabled = enabled;
+                            buttonPrint.Enabled = enabled;
+                        }
                     }
                 }
 
@@ -1384,7 +1409,7 @@ namespace TrayProgrammer.Forms
                     {
                         Process process = new Process();
                         process.StartInfo.FileName = m_FileEditor;
-                        process.StartInfo.Arguments = m_ipxcFilename;
+                        process.StartInfo.Arguments = "\"" + m_ipxcFilename + "\"";
                         process.StartInfo.Verb = "Open";
                         process.StartInfo.CreateNoWindow = true;
                         process.Start();
