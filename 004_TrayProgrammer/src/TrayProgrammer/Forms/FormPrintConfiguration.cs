@@ -462,7 +462,14 @@ namespace TrayProgrammer.Forms
 			if (buttonBold.Font.Bold)		fontStyle |= FontStyle.Bold;
 			if (buttonUnderline.Font.Bold)  fontStyle |= FontStyle.Underline;
 
-			m_RT_Font = new Font(fontName,(float)nSize,fontStyle);
+			try
+			{
+				m_RT_Font = new Font(fontName,(float)nSize,fontStyle);
+			}
+			catch (ArgumentException)
+			{
+				return;
+			}
 		    // This restyles only the current selection. m_RT_Font keeps the choice so the next
 		    // SetupText applies it to the whole text.
 		    richTextBox1.SelectionFont = m_RT_Font;
@@ -523,6 +530,7 @@ namespace TrayProgrammer.Forms
 			// do a local page setup ...
 			if (PageSetup())
 			{
+				printDoc.PrinterSettings = prtSettings;
 				printDoc.DefaultPageSettings = pgSettings;
 
 				PrintPreviewDialog printPreviewDialog = new PrintPreviewDialog();
