@@ -484,8 +484,10 @@ namespace TrayProgrammer
 				dTmp = dMaxRel * 100;
 				this.ReleaseMax = dTmp.ToString();
 				this.OperateMax = dTmp.ToString();
-				dOperate = Convert.ToDecimal(m_SensorPort.SensorMap.RawValue(eOperate));
-				dRelease = Convert.ToDecimal(m_SensorPort.SensorMap.RawValue(eRelease));
+				sRaw = m_SensorPort.SensorMap.RawValue(eOperate);
+				dOperate = (sRaw.Length > 0) ? Convert.ToDecimal(sRaw) : 0;
+				sRaw = m_SensorPort.SensorMap.RawValue(eRelease);
+				dRelease = (sRaw.Length > 0) ? Convert.ToDecimal(sRaw) : 0;
 				// An operate value above the release value means the stored pair is a band. The
 				// near setpoint goes in the Operate spinner and the far one in Release, so the
 				// slider always gets the lower value first.
