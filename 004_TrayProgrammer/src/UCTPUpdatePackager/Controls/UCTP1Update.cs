@@ -199,6 +199,7 @@ namespace UCTPUpdatePackager.Controls
     public bool ApplyUpdate(Frammer frammer)
     {
       bool flag1 = false;
+      bool writesOk = true;
       this.m_Frammer = frammer;
       this.m_Frammer.ReallyBusy = true;
       this.m_SensorPorts = frammer.SensorPorts;
@@ -238,17 +239,17 @@ namespace UCTPUpdatePackager.Controls
                 if (memoryStream1.Length > 0L)
                 {
                   memoryStream1.Seek(0L, SeekOrigin.Begin);
-                  this.WriteRangeDevMem(picConfiguration.WriteBlock, picConfiguration.BytesPerAddress, ETrayCMD.WTFlash, memoryStream1);
+                  writesOk &= this.WriteRangeDevMem(picConfiguration.WriteBlock, picConfiguration.BytesPerAddress, ETrayCMD.WTFlash, memoryStream1) >= 0;
                 }
                 if (memoryStream2.Length > 0L)
                 {
                   memoryStream2.Seek(0L, SeekOrigin.Begin);
-                  this.WriteRangeDevMem((byte) 1, (byte) 1, ETrayCMD.WREEData, memoryStream2);
+                  writesOk &= this.WriteRangeDevMem((byte) 1, (byte) 1, ETrayCMD.WREEData, memoryStream2) >= 0;
                 }
                 if (memoryStream3.Length > 0L)
                 {
                   memoryStream3.Seek(0L, SeekOrigin.Begin);
-                  this.WriteRangeDevMem(picConfiguration.WriteBlock, (byte) 1, ETrayCMD.WTFlash, memoryStream3);
+                  writesOk &= this.WriteRangeDevMem(picConfiguration.WriteBlock, (byte) 1, ETrayCMD.WTFlash, memoryStream3) >= 0;
                 }
                 if (memoryStream4.Length > 0L)
                   memoryStream4.Seek(0L, SeekOrigin.Begin);
@@ -259,12 +260,12 @@ namespace UCTPUpdatePackager.Controls
               if (memoryStream1.Length > 0L)
               {
                 memoryStream1.Seek(0L, SeekOrigin.Begin);
-                this.WriteRangeDevMem(picConfiguration.WriteBlock, picConfiguration.BytesPerAddress, ETrayCMD.WTFlash, memoryStream1);
+                writesOk &= this.WriteRangeDevMem(picConfiguration.WriteBlock, picConfiguration.BytesPerAddress, ETrayCMD.WTFlash, memoryStream1) >= 0;
               }
               if (memoryStream2.Length > 0L)
               {
                 memoryStream2.Seek(0L, SeekOrigin.Begin);
-                this.WriteRangeDevMem((byte) 1, (byte) 1, ETrayCMD.WREEData, memoryStream2);
+                writesOk &= this.WriteRangeDevMem((byte) 1, (byte) 1, ETrayCMD.WREEData, memoryStream2) >= 0;
               }
             }
             streamWriter1.Close();
@@ -277,7 +278,7 @@ namespace UCTPUpdatePackager.Controls
             memoryStream4.Close();
           }
         }
-        flag1 = this.EndProgramMode();
+        flag1 = this.EndProgramMode() && writesOk;
       }
       Cursor.Current = current;
       frammer.ReallyBusy = false;
@@ -368,7 +369,7 @@ namespace UCTPUpdatePackager.Controls
             dataPacket2.AddSend((byte) ((num6 & 16711680L) / 65536L));
             dataPacket2.ExpectedReturnCount = (short) num5;
             if (!this.m_Frammer.SendData(dataPacket2) || (int) dataPacket2.m_RcvdData[0] != (int) (byte) BCom - 1)
-              break;
+              continue;
             bool verified = true;
             for (int order = 2; order < (int) dataPacket1.SendSize; ++order)
             {
@@ -433,6 +434,7 @@ namespace UCTPUpdatePackager.Controls
             }
             continue;
           default:
+            ++index1;
             continue;
         }
       }
@@ -560,6 +562,7 @@ namespace UCTPUpdatePackager.Controls
             num2 = (long) (Convert.ToInt32("1" + hexstr.Substring(8, 4), 16) & (int) ushort.MaxValue);
             continue;
           default:
+            ++index1;
             continue;
         }
       }
@@ -649,6 +652,7 @@ namespace UCTPUpdatePackager.Controls
             num2 = (long) (Convert.ToUInt32("1" + hexstr.Substring(8, 4), 16) & 65535U);
             continue;
           default:
+            ++index1;
             continue;
         }
       }
