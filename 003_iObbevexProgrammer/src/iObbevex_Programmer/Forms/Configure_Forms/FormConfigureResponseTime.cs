@@ -223,8 +223,9 @@ namespace iObbevex_Programmer.Forms.Configure_Forms
             // the labels while SampleRates still holds its starting values, and writes the setting
             // back to the map. The UpdateLabels call at the end shows the loaded rates.
             rawVal = m_SensorPort.SensorMap.RawValue(BralaVex.EMemoryID.COUNTBUFFERMASKRST);
+            // With no stored code, the lowest level is assumed (in AC mode, the lowest available).
             if ("" == rawVal)
-                ResponseTime = 0;
+                ResponseTime = (BralaVex.EVoltageType.AC == m_SensorPort.Sensor.SensorVoltageType) ? 1 : 0;
             else
                 ResponseTime = System.Convert.ToInt16(rawVal);
 
