@@ -306,9 +306,11 @@ namespace iObbevex_Programmer.Forms.Configure_Forms
 			// the current Maximum.
 			ReleaseMax = strRawData;
 			OperateMax = strRawData;
-			// These raw values are converted without an empty check.
-			decimal dOperate = Convert.ToDecimal(m_SensorPort.SensorMap.RawValue(OpRangeRstId1));
-			decimal dRelease = Convert.ToDecimal(m_SensorPort.SensorMap.RawValue(RelRangeRstId1));
+			// An empty raw value (no stored setting) reads as 0, as in UCRange.
+			strRawData = m_SensorPort.SensorMap.RawValue(OpRangeRstId1);
+			decimal dOperate = (strRawData.Length > 0) ? Convert.ToDecimal(strRawData) : 0;
+			strRawData = m_SensorPort.SensorMap.RawValue(RelRangeRstId1);
+			decimal dRelease = (strRawData.Length > 0) ? Convert.ToDecimal(strRawData) : 0;
 
 			// The smaller stored value always goes to the Operate box and the larger to Release,
 			// so the splitter starts with its two handles uncrossed.
