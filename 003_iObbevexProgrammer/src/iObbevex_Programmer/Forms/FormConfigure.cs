@@ -690,7 +690,7 @@ namespace iObbevex_Programmer.Forms
                     BriroMex.Sensor sensor = sp.Sensor;
                     if (sensor != null && sp.IsSensorLinked)
                     {
-                        int idx = 0;
+                        int idx = -1;
                         if (sp.DeviceType == EDevice.Tp1)
                         {
                             idx = comboBoxSensorPorts.Items.Add(sp.PortDescription + sensor.SensorModel);
@@ -700,7 +700,10 @@ namespace iObbevex_Programmer.Forms
                             idx = comboBoxSensorPorts.Items.Add("RP1: " + sensor.SensorModel);
 
                         }
-                        m_htSensorSelections.Add(idx, sp);
+                        if (idx > -1)
+                        {
+                            m_htSensorSelections.Add(idx, sp);
+                        }
                     }
                     if (comboBoxSensorPorts.Items.Count > 0)
                     {
