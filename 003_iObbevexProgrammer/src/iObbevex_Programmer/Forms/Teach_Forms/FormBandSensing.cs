@@ -438,7 +438,7 @@ namespace iObbevex_Programmer.Forms.Teach_Forms
 					buttonNext.Enabled=false;
 					this.Refresh();
 					// The false argument is passed through to SetOperatePoint unchanged. On
-					// failure the wizard stays on this step with Back and Next disabled.
+					// failure the wizard goes back to the operate step, as FormTeachPositionSensing.
 					if(m_SensorPort.SetOperatePoint(m_Channel, false))
 					{
 						RalraNix.Sound.Play(RalraNix.Sound.ESoundFile.TPAttention);
@@ -447,6 +447,11 @@ namespace iObbevex_Programmer.Forms.Teach_Forms
 						buttonBack.Visible=false;
 						pictureBoxOperatePoint.Image=FormTeach.g_imageListRP1.Images[1];
 						this.Refresh();
+					}
+					else
+					{
+						MessageBox.Show("Failed to set operate point. Please try again!");
+						m_IncValue=-STEP_ONE;
 					}
 
 					break;
