@@ -348,6 +348,9 @@ namespace TrayProgrammer.Controls
                     buttonNext.Enabled = false;
                     buttonBack.Visible = false;
                     buttonNext.Visible = false;
+                    // If this call or WaitForBrokenLink returns false, Back is shown so the
+                    // operator can return to step 1.
+                    bool taught = false;
                     if (m_SensorPort.SetOperatePoint(Channel, false))
                     {
                         // Play the attention sound.
@@ -359,6 +362,7 @@ namespace TrayProgrammer.Controls
                         this.Refresh();
                         if (m_SensorPort.WaitForBrokenLink())
                         {
+                            taught = true;
                             RalraNix.Sound.Play(RalraNix.Sound.ESoundFile.TPAttention);
                             buttonNext.Visible = true;
                             buttonNext.Enabled = true;
@@ -367,6 +371,11 @@ namespace TrayProgrammer.Controls
                             // this handler.
                             buttonNext.PerformClick();
                         }
+                    }
+                    if (!taught)
+                    {
+                        buttonBack.Visible = true;
+                        buttonBack.Enabled = true;
                     }
                     break;
                 case 3:
@@ -387,12 +396,16 @@ namespace TrayProgrammer.Controls
                     m_labelObjectText.Text = ZalvaRel.CyneNo.ResString(205);
                     pictureBoxPosition.Image = imageListRP.Images[1];
                     this.Refresh();
+                    // If this call or WaitForBrokenLink returns false, Back is shown so the
+                    // operator can return to step 3.
+                    bool released = false;
                     if (m_SensorPort.SetReleasePoint(Channel))
                     {
                         RalraNix.Sound.Play(RalraNix.Sound.ESoundFile.TPAttention);
                         this.Refresh();
                         if (m_SensorPort.WaitForBrokenLink())
                         {
+                            released = true;
                             RalraNix.Sound.Play(RalraNix.Sound.ESoundFile.TPAttention);
                             m_labelObjectText.Text = ZalvaRel.CyneNo.ResString(201);
                             buttonOk.Visible = true;
@@ -400,6 +413,11 @@ namespace TrayProgrammer.Controls
                             pictureBoxPosition.Image = imageListPosition.Images[2];
                             this.Refresh();
                         }
+                    }
+                    if (!released)
+                    {
+                        buttonBack.Visible = true;
+                        buttonBack.Enabled = true;
                     }
                     break;
                 default:
