@@ -225,9 +225,9 @@ namespace TrayProgrammer.Controls
                 m_pictureBox1.Image = m_imageListOptions.Images[0];
                 // Decoding mirrors SettingChanged: RST6 set means Auto (1), RST6 clear with RST2
                 // set means NPN (2), and both clear means PNP (3). RST6 wins when both are set.
-                // These reads have no empty check, so each value must parse as a boolean.
+                // An empty value (no such item in the map) reads as false.
                 strData = m_SensorPort.SensorMap.RawValue(bitValue);
-                if (Convert.ToBoolean(strData))
+                if ((strData.Length > 0) ? Convert.ToBoolean(strData) : false)
                 {
                     // Setting OutputType checks a radio button, and its CheckedChanged handler
                     // runs SettingChanged, writing this type back into the map. The image is set
@@ -238,7 +238,7 @@ namespace TrayProgrammer.Controls
                 else 
                 {
                     strData = m_SensorPort.SensorMap.RawValue(bitValue2);
-                    if (Convert.ToBoolean(strData))
+                    if ((strData.Length > 0) ? Convert.ToBoolean(strData) : false)
                     {
                         OutputType = 2;
                         m_pictureBox1.Image = m_imageListOptions.Images[1];
