@@ -1482,6 +1482,7 @@ namespace TrayProgrammer.Forms
                     rb.Left = x;
                     rb.Top = y;
                     this.groupBoxSensors.Height = rb.Bottom + 5;
+                    x += rb.Size.Width + 3;
                 }
                 else
                 {
