@@ -1504,6 +1504,14 @@ namespace TrayProgrammer.Controls
             {
                 StatusText("Save data failed.");
             }
+            catch (IOException)
+            {
+                StatusText("Save data failed.");
+            }
+            catch (UnauthorizedAccessException)
+            {
+                StatusText("Save data failed.");
+            }
             finally
             {
                 if (bwrite != null)
@@ -1643,6 +1651,14 @@ namespace TrayProgrammer.Controls
                 StatusText("Item(s) Loaded");
             }
             catch (SerializationException)
+            {
+                StatusText("Load data failed.");
+            }
+            catch (IOException)
+            {
+                StatusText("Load data failed.");
+            }
+            catch (UnauthorizedAccessException)
             {
                 StatusText("Load data failed.");
             }
