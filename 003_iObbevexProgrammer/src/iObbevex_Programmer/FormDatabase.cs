@@ -1241,6 +1241,12 @@ namespace iObbevex_Programmer
 			catch (SqlCeException)
 			{
 			}
+			catch (IOException)
+			{
+			}
+			catch (UnauthorizedAccessException)
+			{
+			}
 			finally
 			{
 				if (bw != null)
