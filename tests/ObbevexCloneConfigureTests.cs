@@ -473,6 +473,49 @@ namespace Tests
                 names.Add(rs.GetString(0));
             Assert.Contains(name, names);
         }
+
+        /// <summary>
+        /// Advanced Search: the text typed for a column keeps the grid to the configurations that
+        /// hold it, the date column searched as text.
+        /// </summary>
+        [Fact]
+        public void AdvancedSearchKeepsTheGridToTheConfigurationsFound()
+        {
+            string name = "FIND-A-" + System.Diagnostics.Process.GetCurrentProcess().Id;
+            int all = 0, found = 0, foundByDate = 0;
+            ObbevexRun run = new ObbevexRun();
+            run.Then(delegate
+            {
+                ObbevexDatabaseTests.AddConfiguration(name, "Line1", "me", new byte[] { 1 });
+                ObbevexDatabaseTests.AddConfiguration(name.Replace("-A-", "-B-"), "Line1", "me", new byte[] { 2 });
+            });
+            StartCloneFrom(run, "Database");
+            run.Then(() => ((Button)ObbevexRun.Field(Clone(), "buttonAdvanceSearch")).PerformClick())
+                .Then(() => Clone().Controls["panelSrcDatabase"].Enabled)
+                .Then(delegate
+                {
+                    DataGrid grid = (DataGrid)ObbevexRun.Field(Clone(), "dataGrid1");
+                    ComboBox column = (ComboBox)ObbevexRun.Field(Clone(), "comboBox1");
+                    TextBox filter = (TextBox)ObbevexRun.Field(Clone(), "textBoxFilter");
+                    all = grid.BindingContext[grid.DataSource, grid.DataMember].Count;
+                    column.SelectedIndex = column.FindStringExact("Catalog Number");
+                    filter.Text = name;
+                    found = grid.BindingContext[grid.DataSource, grid.DataMember].Count;
+                    column.SelectedIndex = column.FindStringExact("Date Saved");
+                    filter.Text = "2026";
+                    foundByDate = grid.BindingContext[grid.DataSource, grid.DataMember].Count;
+                    Clone().Close();
+                })
+                .Then(() => Clone() == null);
+
+            using (new TrayRun("obbevex-clone-search", "--slots 2"))
+            {
+                Assert.True(run.Run(new string[0], 90), run.Failure);
+            }
+            Assert.True(all >= 2);
+            Assert.Equal(1, found);
+            Assert.Equal(1, foundByDate);
+        }
     }
 
     public class ObbevexConfigureTests
@@ -637,19 +680,34 @@ namespace Tests
         }
 
         /// <summary>
-        /// An operate point typed beyond the form's maximum (the default release point plus 10%)
-        /// is not taken: the sensor keeps its operate point.
+        /// An operate point typed key by key is taken as typed; one typed beyond the form's maximum
+        /// (the default release point plus 10%) is not taken: the sensor keeps its operate point.
         /// </summary>
         [Fact]
         public void RangeBeyondTheMaximumIsNotTaken()
         {
             ObbevexRun run = new ObbevexRun();
             OpenConfigure(run);
-            decimal shown = 0;
+            decimal shown = 0, typed = 0;
             Change(run, "Sensing Range Characteristics", "FormConfigureRange", delegate(Form form)
             {
                 object operate = ObbevexRun.Field(form, "numericUpDownOperate");
                 TextBox text = (TextBox)ObbevexRun.Field(operate, "textBox1");
+                // 4.5 typed key by key at the caret, as far as the box's length allows
+                text.Text = "";
+                foreach (char key in "4.5")
+                {
+                    if (text.Text.Length < text.MaxLength)
+                    {
+                        int caret = text.SelectionStart;
+                        text.Text = text.Text.Insert(caret, key.ToString());
+                        text.SelectionStart = caret + 1;
+                    }
+                    ObbevexRun.Call(operate, "textBox1_KeyUp", text, new KeyEventArgs(Keys.None));
+                }
+                typed = ((NumericUpDown)ObbevexRun.Field(operate, "numericUpDown")).Value / 10;
+                text.Text = "5.0";
+                ObbevexRun.Call(operate, "textBox1_Validated", text, EventArgs.Empty);
                 text.Text = "20.0";
                 ObbevexRun.Call(operate, "textBox1_Validated", text, EventArgs.Empty);
                 // the spinner holds tenths of a millimetre
@@ -664,6 +722,7 @@ namespace Tests
                 Assert.True(run.Run(new string[0], 90), run.Failure);
             }
             Assert.Contains("Programming complete", run.Messages);
+            Assert.Equal(4.5m, typed);
             Assert.Equal(5.0m, shown);
             Assert.Equal("500", programmed);
         }

@@ -61,7 +61,7 @@ namespace Tests
             return captions;
         }
 
-        static void AddConfiguration(string name, string pickList, string author, byte[] data)
+        internal static void AddConfiguration(string name, string pickList, string author, byte[] data)
         {
             using (SqlCeConnection con = new SqlCeConnection("Data Source='" + DbFile + "'"))
             {

@@ -160,6 +160,33 @@ namespace Tests
         }
 
         /// <summary>
+        /// A teach step the locked sensor does not take says so and brings back the first step
+        /// with its Next, so the user can try again.
+        /// </summary>
+        [Theory]
+        [InlineData("buttonTeachSensingRange")]
+        [InlineData("buttonTeachBackgroundRejection")]
+        [InlineData("buttonTeachRecalibrateMaximumRange")]
+        public void FailedTeachStepOffersTheFirstStepAgain(string teachButton)
+        {
+            FormTeach teach = ShowWithSensor(new FormTeach());
+            Field<Button>(teach, teachButton).PerformClick();
+            Form wizard = Application.OpenForms.Cast<Form>().Last();
+            Button next = Field<Button>(wizard, "buttonNext");
+            NumericUpDown step = Field<NumericUpDown>(wizard, "numericUpDownTeachStep");
+            m_Rp1.Port.LinkChecking = false;
+            Assert.Equal(0, m_Rp1.Port.SetLockout());
+            next.PerformClick();
+            int shown = Answering(() => ObbevexRp1.WaitFor(() => false, 3));
+            bool offered = step.Value == 1 && next.Visible;
+            m_Rp1.Port.LinkChecking = true;
+            wizard.Close();
+            teach.Close();
+            Assert.Equal(1, shown);
+            Assert.True(offered);
+        }
+
+        /// <summary>
         /// A locked sensor does not take a teach command (its reply is not the command's echo).
         /// </summary>
         [Fact]

@@ -567,5 +567,29 @@ namespace Tests
 				Assert.Equal(1, Find<NumericUpDown>(teach, "numericUpDownTeachStep").Value);
 			}
 		}
+
+		// The step that teaches fails on the locked sensor; its Back leads to the first step.
+		[Theory]
+		[InlineData("UCTeachSensingRangeAndHysteresis")]
+		[InlineData("UCTeachBandSensing")]
+		[InlineData("UCTeachPositionSensing")]
+		[InlineData("UCRecalibrateMaxRange")]
+		public void TeachStepThatFailsOffersBack(string control)
+		{
+			using (TrayRun rp1 = new TrayRun("tp-teach", "--mode rp1"))
+			{
+				SensorPort port = (SensorPort)SensorPorts()[0];
+				Assert.Equal(0, port.LoadSensorMap(EModes.eCONFIG));
+				ucBase teach = ShowTeach(control, port);
+				port.LinkChecking = false;
+				Assert.Equal(0, port.SetLockout());
+				Find<Button>(teach, "buttonNext").PerformClick();
+				Application.DoEvents();
+				Button back = Find<Button>(teach, "buttonBack");
+				Assert.True(back.Visible && back.Enabled);
+				back.PerformClick();
+				Assert.Equal(1, Find<NumericUpDown>(teach, "numericUpDownTeachStep").Value);
+			}
+		}
 	}
 }

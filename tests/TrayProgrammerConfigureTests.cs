@@ -370,7 +370,8 @@ namespace Tests
             byte[] swapData = Enumerable.Range(0, 512).Select(i => (byte)(i % 251)).ToArray();
             System.IO.File.WriteAllBytes(swapIn, swapData);
             Dictionary<EMemoryID, string> saved = null;
-            byte[] swapBefore = null, adAfterErase = null, swapAfterLoad = null;
+            byte[] swapBefore = null, adAfterErase = null, swapAfterLoad = null, swapConst = null, swapAfterLocked = null;
+            string ready = null, saveAgain = null;
             object record = null;
             bool superUser = false;
             m_Answer = form =>
@@ -411,6 +412,12 @@ namespace Tests
                     Call(form, "listView1_MouseUp", list, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
                     Click(form, "buttonSave");
                     saved = ReadSensor(port);
+                    // Save again with nothing changed: nothing to write, and that succeeds
+                    ready = (string)Field(form, "m_strReady");
+                    TrayProgrammer.Forms.FormDiagnostics.StatusTextChangeHandler shown = delegate(string status) { saveAgain = status; };
+                    form.StatusTextChange += shown;
+                    Click(form, "buttonSave");
+                    form.StatusTextChange -= shown;
                     // A/D data to .csv, then erased
                     file = csv;
                     Click(form, "buttonSaveADData");
@@ -421,7 +428,13 @@ namespace Tests
                     file = swap;
                     Click(form, "buttonConst2Swap");
                     Click(form, "buttonSaveSwapData");
+                    swapConst = port.SwapData;
+                    // a swap file that another program holds is not loaded: the sensor keeps its data
                     file = swapIn;
+                    using (new System.IO.FileStream(swapIn, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.None))
+                        Click(form, "buttonLoadSwapData");
+                    // a copy: the port keeps the array it reads and writes into it
+                    swapAfterLocked = (byte[])port.SwapData.Clone();
                     Click(form, "buttonLoadSwapData");
                     swapAfterLoad = port.SwapData;
                     // save to the database as a new record
@@ -437,9 +450,13 @@ namespace Tests
                 Assert.Equal(new[] { "2,", "300,10", "280,12" }, System.IO.File.ReadAllLines(csv));
                 Assert.Equal(0, adAfterErase[0]);
                 Assert.Equal(swapBefore, System.IO.File.ReadAllBytes(swap));
+                Assert.Equal(ready, saveAgain);
+                Assert.Equal(swapConst, swapAfterLocked);
                 Assert.Equal(swapData, swapAfterLoad);
                 Assert.NotNull(record);
-                Assert.Equal(new[] { "A/D has been erased.", "Constants have been copied." }, m_Messages);
+                Assert.Equal(3, m_Messages.Count);
+                Assert.Equal(new[] { "A/D has been erased.", "Constants have been copied." }, m_Messages.Take(2));
+                Assert.Contains(swapIn, m_Messages[2]);
             }
             finally
             {

@@ -370,11 +370,18 @@ namespace Tests
 						"INSERT INTO ObbevexCrossReference (Model_Number, Brand, Voltage_Type, Operating_Mode, Output_Type, Sensing_Range, Diameter, Shielding, [_Length - Overall], [_Material - Housing]) " +
 						"VALUES ('AB-12 3', 'Acme', 'DC', 'N.O.', 'PNP', '4mm', '12mm', 'Shielded', 50, 'Brass');" +
 						"INSERT INTO ObbevexCrossReference (Model_Number, Brand, Voltage_Type, Operating_Mode, Output_Type, Sensing_Range, Diameter, Shielding) " +
-						"VALUES ('XY-99', 'Acme', 'DC', 'N.O.', 'ANALOG', '4mm', '12mm', 'Shielded');", connection).ExecuteNonQuery();
+						"VALUES ('XY-99', 'Acme', 'DC', 'N.O.', 'ANALOG', '4mm', '12mm', 'Shielded');" +
+						"INSERT INTO ObbevexCrossReference (Model_Number, Brand, Voltage_Type, Operating_Mode, Output_Type, Sensing_Range, Diameter, Shielding) " +
+						"VALUES ('QZ-1', 'Acme', 'DC', 'N.O.', 'PNP', 'n/a', '12mm', 'Shielded');", connection).ExecuteNonQuery();
 				}
 				FormCrossRefImport form = new FormCrossRefImport();
 				form.Show();
 				Application.DoEvents();
+				// c:\ is the folder c: in the working folder under MONO_IOMAP
+				Directory.CreateDirectory("c:");
+				// built before any configuration is imported: none of the data points is filled
+				Find<Button>(form, "buttonBldXref").PerformClick();
+				Assert.Contains("out of a possible: 0", File.ReadAllText("c:/CrossReference.txt"));
 				try
 				{
 					Find<Button>(form, "buttonStartImport").PerformClick();
@@ -385,9 +392,9 @@ namespace Tests
 				}
 				Assert.Equal(new object[] { "AB-12 3" }, new ucDatabase().ConfigurationList(true, "Acme").ToArray());
 				Assert.Contains("XY-99", File.ReadAllText("CrossRefImportExceptions.txt"));
+				// a sensing range that is no number rejects the entry
+				Assert.Contains("QZ-1", File.ReadAllText("CrossRefImportExceptions.txt"));
 
-				// c:\ is the folder c: in the working folder under MONO_IOMAP
-				Directory.CreateDirectory("c:");
 				Find<Button>(form, "buttonBldXref").PerformClick();
 				string report = File.ReadAllText("c:/CrossReference.txt");
 				Assert.Contains("* AB-12 3", report);

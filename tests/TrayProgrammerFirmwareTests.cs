@@ -97,6 +97,36 @@ namespace Tests
             File.Delete(m_File);
         }
 
+        /// <summary>
+        /// An update file whose image keeps a line break between its records is read: the break
+        /// is passed over.
+        /// </summary>
+        [Fact]
+        public void UpdateFileWithALineBreakBetweenRecordsIsRead()
+        {
+            Build(false);
+            // the image follows its name "Image1" and its length (8 bytes); the break goes before
+            // its second record
+            byte[] file = File.ReadAllBytes(m_File);
+            int name = Array.IndexOf(file, (byte)'I', 0);
+            while (System.Text.Encoding.ASCII.GetString(file, name, 6) != "Image1")
+                name = Array.IndexOf(file, (byte)'I', name + 1);
+            int first = Array.IndexOf(file, (byte)':', name + 6 + 8);
+            // ':', then the record's data length, and that many bytes and five more
+            int second = first + 1 + file[first + 1] + 5;
+            byte[] broken = new byte[file.Length + 2];
+            Array.Copy(file, broken, second);
+            broken[second] = (byte)'\r';
+            broken[second + 1] = (byte)'\n';
+            Array.Copy(file, second, broken, second + 2, file.Length - second);
+            BitConverter.GetBytes(BitConverter.ToInt64(file, name + 6) + 2).CopyTo(broken, name + 6);
+            File.WriteAllBytes(m_File, broken);
+            System.Threading.Tasks.Task<bool> read = System.Threading.Tasks.Task.Run(() => new UCTP1Update().ReadUpdateFile(m_File));
+            Assert.True(read.Wait(20000), "the update file was not read in 20 s");
+            Assert.True(read.Result);
+            File.Delete(m_File);
+        }
+
         [Fact]
         public void CorruptOrTruncatedUpdateFileIsRefused()
         {
