@@ -4,7 +4,7 @@
 // next to the program (TrayProgrammer.mdb from TrayProgrammer.sql); without one it is an error,
 // as with Jet. Compiled into the program from source, so it wins over System.Data's (CS0436);
 // the program's project references Mono.Data.Sqlite (/usr/lib/mono/4.5/Mono.Data.Sqlite.dll,
-// Debian libmono-sqlite4.0-cil) and copies 004_TrayProgrammer/Database/*.sql to its output.
+// Debian libmono-sqlite4.0-cil) and copies TrayProgrammer/Database/*.sql to its output.
 using System;
 using System.ComponentModel;
 using System.Data;
