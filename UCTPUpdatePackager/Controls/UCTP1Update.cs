@@ -27,14 +27,14 @@ namespace UCTPUpdatePackager.Controls
 
     public event UCTP1Update.StatusTextChangeHandler StatusTextChange
     {
-      [MethodImpl(MethodImplOptions.Synchronized)] add => this.m_StatusTextChange = (UCTP1Update.StatusTextChangeHandler) Delegate.Combine((Delegate) this.m_StatusTextChange, (Delegate) value);
-      [MethodImpl(MethodImplOptions.Synchronized)] remove => this.m_StatusTextChange = (UCTP1Update.StatusTextChangeHandler) Delegate.Remove((Delegate) this.m_StatusTextChange, (Delegate) value);
+      [MethodImpl(MethodImplOptions.Synchronized)] add => this.m_StatusTextChange = (UCTP1Update.StatusTextChangeHandler) Delegate.Combine(this.m_StatusTextChange, value);
+      [MethodImpl(MethodImplOptions.Synchronized)] remove => this.m_StatusTextChange = (UCTP1Update.StatusTextChangeHandler) Delegate.Remove(this.m_StatusTextChange, value);
     }
 
     public event UCTP1Update.StatusProgressChangeHandler StatusProgressChange
     {
-      [MethodImpl(MethodImplOptions.Synchronized)] add => this.m_StatusProgressChange = (UCTP1Update.StatusProgressChangeHandler) Delegate.Combine((Delegate) this.m_StatusProgressChange, (Delegate) value);
-      [MethodImpl(MethodImplOptions.Synchronized)] remove => this.m_StatusProgressChange = (UCTP1Update.StatusProgressChangeHandler) Delegate.Remove((Delegate) this.m_StatusProgressChange, (Delegate) value);
+      [MethodImpl(MethodImplOptions.Synchronized)] add => this.m_StatusProgressChange = (UCTP1Update.StatusProgressChangeHandler) Delegate.Combine(this.m_StatusProgressChange, value);
+      [MethodImpl(MethodImplOptions.Synchronized)] remove => this.m_StatusProgressChange = (UCTP1Update.StatusProgressChangeHandler) Delegate.Remove(this.m_StatusProgressChange, value);
     }
 
     public UCTP1Update() => this.InitializeComponent();
@@ -55,10 +55,10 @@ namespace UCTPUpdatePackager.Controls
 
     private bool ProgressChange(int min, int now, int max)
     {
-      bool flag = false;
+      bool keepGoing = false;
       if (this.m_StatusProgressChange != null)
-        flag = this.m_StatusProgressChange((object) this, new StatusProgressEventArgs(min, now, max));
-      return flag;
+        keepGoing = this.m_StatusProgressChange(this, new StatusProgressEventArgs(min, now, max));
+      return keepGoing;
     }
 
     private void StatusText(string text)
@@ -71,9 +71,9 @@ namespace UCTPUpdatePackager.Controls
     public bool BuildUpdate(string Filename, ArrayList PicConfigurations, MemoryStream msOut)
     {
       FileStream fileStream = new FileStream(Filename, FileMode.OpenOrCreate);
-      BinaryWriter binaryWriter = new BinaryWriter((Stream) fileStream);
-      int num1 = 1;
-      binaryWriter.Write(num1);
+      BinaryWriter binaryWriter = new BinaryWriter(fileStream);
+      int version = 1;
+      binaryWriter.Write(version);
       binaryWriter.Write("PicClasses");
       int count = PicConfigurations.Count;
       binaryWriter.Write(count);
@@ -85,8 +85,7 @@ namespace UCTPUpdatePackager.Controls
       msOut.Seek(0L, SeekOrigin.Begin);
       for (long index = 0; index < length; ++index)
       {
-        byte num2 = (byte) msOut.ReadByte();
-        binaryWriter.Write(num2);
+        binaryWriter.Write((byte) msOut.ReadByte());
       }
       binaryWriter.Write("TheEnd");
       binaryWriter.Close();
@@ -96,32 +95,32 @@ namespace UCTPUpdatePackager.Controls
 
     public bool ReadUpdateFile(string Filename)
     {
-      bool flag = false;
+      bool valid = false;
       FileStream fileStream = new FileStream(Filename, FileMode.Open);
-      BinaryReader binaryReader = new BinaryReader((Stream) fileStream);
+      BinaryReader binaryReader = new BinaryReader(fileStream);
       try
       {
         binaryReader.ReadInt32();
         binaryReader.ReadString();
-        int num2 = binaryReader.ReadInt32();
-        for (int index = 0; index < num2; ++index)
+        int configurationCount = binaryReader.ReadInt32();
+        for (int index = 0; index < configurationCount; ++index)
         {
           PicConfiguration picConfiguration = new PicConfiguration();
           picConfiguration.Deserialize(binaryReader);
-          this.m_PicConfigurations.Add((object) picConfiguration);
+          this.m_PicConfigurations.Add(picConfiguration);
         }
         binaryReader.ReadString();
-        long num3 = binaryReader.ReadInt64();
-        this.m_Image = binaryReader.ReadBytes((int) num3);
+        long imageLength = binaryReader.ReadInt64();
+        this.m_Image = binaryReader.ReadBytes((int) imageLength);
         binaryReader.ReadString();
         binaryReader.Close();
         fileStream.Close();
-        flag = this.ValidateData() >= 0;
+        valid = this.ValidateData() >= 0;
       }
       catch (Exception)
       {
       }
-      return flag;
+      return valid;
     }
 
     private bool StartProgramMode()
@@ -145,23 +144,23 @@ namespace UCTPUpdatePackager.Controls
     private bool EndProgramMode()
     {
       DataPacket dataPacket = new DataPacket();
-      byte num1 = 1;
-      byte num2 = 1;
-      long num3 = 32767;
+      byte byteCount = 1;
+      byte blockSize = 1;
+      long address = 32767;
       dataPacket.AddSend(ETrayCMD.WREEData);
-      dataPacket.AddSend((byte) ((int) num1 / (int) num2));
-      dataPacket.AddSend((byte) (num3 & (long) byte.MaxValue));
-      dataPacket.AddSend((byte) ((num3 & 65280L) / 256L));
-      dataPacket.AddSend((byte) ((num3 & 16711680L) / 65536L));
+      dataPacket.AddSend((byte) (byteCount / blockSize));
+      dataPacket.AddSend((byte) (address & byte.MaxValue));
+      dataPacket.AddSend((byte) ((address & 65280L) / 256L));
+      dataPacket.AddSend((byte) ((address & 16711680L) / 65536L));
       dataPacket.AddSend((byte) 0);
-      dataPacket.ExpectedReturnCount = (short) 1;
+      dataPacket.ExpectedReturnCount = 1;
       dataPacket.ReceiveDelay = 2000;
       if (this.m_Frammer.SendData(dataPacket))
       {
         dataPacket.Clear();
         dataPacket.AddSend((byte) 0);
         dataPacket.AddSend((byte) 0);
-        dataPacket.ExpectedReturnCount = (short) 0;
+        dataPacket.ExpectedReturnCount = 0;
         if (this.m_Frammer.SendData(dataPacket))
         {
           foreach (SensorPort sensorPort in this.m_SensorPorts)
@@ -178,19 +177,19 @@ namespace UCTPUpdatePackager.Controls
     private bool GetDeviceId()
     {
       DataPacket dataPacket = new DataPacket();
-      byte num1 = 2;
-      byte num2 = 1;
-      long num3 = 4194302;
+      byte byteCount = 2;
+      byte blockSize = 1;
+      long address = 4194302;
       dataPacket.Clear();
       dataPacket.AddSend(ETrayCMD.RdFlashBlock);
-      dataPacket.AddSend((byte) ((int) num1 / (int) num2));
-      dataPacket.AddSend((byte) (num3 & (long) byte.MaxValue));
-      dataPacket.AddSend((byte) ((num3 & 65280L) / 256L));
-      dataPacket.AddSend((byte) ((num3 & 16711680L) / 65536L));
-      dataPacket.ExpectedReturnCount = (short) (5 + (int) dataPacket.m_SendData[1]);
+      dataPacket.AddSend((byte) (byteCount / blockSize));
+      dataPacket.AddSend((byte) (address & byte.MaxValue));
+      dataPacket.AddSend((byte) ((address & 65280L) / 256L));
+      dataPacket.AddSend((byte) ((address & 16711680L) / 65536L));
+      dataPacket.ExpectedReturnCount = (short) (5 + dataPacket.m_SendData[1]);
       if (this.m_Frammer.SendData(dataPacket))
       {
-        this.m_PicDeviceId = ((int) dataPacket.m_RcvdData[6] * 256 + (int) dataPacket.m_RcvdData[5]) / 32 /*0x20*/;
+        this.m_PicDeviceId = (dataPacket.m_RcvdData[6] * 256 + dataPacket.m_RcvdData[5]) / 32 /*0x20*/;
         return true;
       }
       return false;
@@ -198,7 +197,7 @@ namespace UCTPUpdatePackager.Controls
 
     public bool ApplyUpdate(Frammer frammer)
     {
-      bool flag1 = false;
+      bool updated = false;
       bool writesOk = true;
       this.m_Frammer = frammer;
       this.m_Frammer.ReallyBusy = true;
@@ -209,108 +208,107 @@ namespace UCTPUpdatePackager.Controls
       {
         if (this.GetDeviceId())
         {
-          PicConfiguration picConfiguration = (PicConfiguration) null;
-          foreach (PicConfiguration picConfigurations in this.m_PicConfigurations)
+          PicConfiguration picConfiguration = null;
+          foreach (PicConfiguration candidate in this.m_PicConfigurations)
           {
-            if ((int) picConfigurations.DeviceId == this.m_PicDeviceId)
+            if (candidate.DeviceId == this.m_PicDeviceId)
             {
-              picConfiguration = picConfigurations;
+              picConfiguration = candidate;
               break;
             }
           }
           if (picConfiguration != null)
           {
-            MemoryStream memoryStream1 = new MemoryStream();
-            StreamWriter streamWriter1 = new StreamWriter((Stream) memoryStream1);
-            MemoryStream memoryStream2 = new MemoryStream();
-            StreamWriter streamWriter2 = new StreamWriter((Stream) memoryStream2);
-            MemoryStream memoryStream3 = new MemoryStream();
-            StreamWriter streamWriter3 = new StreamWriter((Stream) memoryStream3);
-            MemoryStream memoryStream4 = new MemoryStream();
-            StreamWriter streamWriter4 = new StreamWriter((Stream) memoryStream4);
-            if (1 == (int) picConfiguration.DeviceType)
+            MemoryStream programMemory = new MemoryStream();
+            StreamWriter programWriter = new StreamWriter(programMemory);
+            MemoryStream eepromMemory = new MemoryStream();
+            StreamWriter eepromWriter = new StreamWriter(eepromMemory);
+            MemoryStream userIdMemory = new MemoryStream();
+            StreamWriter userIdWriter = new StreamWriter(userIdMemory);
+            MemoryStream configMemory = new MemoryStream();
+            StreamWriter configWriter = new StreamWriter(configMemory);
+            if (1 == picConfiguration.DeviceType)
             {
-              if (this.ImportP18Data(streamWriter1, streamWriter2, streamWriter3, streamWriter4) >= 0)
+              if (this.ImportP18Data(programWriter, eepromWriter, userIdWriter, configWriter) >= 0)
               {
-                if (memoryStream1.Length > 0L)
+                if (programMemory.Length > 0L)
                   this.EraseRangeDevMem(picConfiguration.PmRangeLow, picConfiguration.PmRangeHigh, picConfiguration.EraseBlock);
-                if (memoryStream3.Length > 0L)
+                if (userIdMemory.Length > 0L)
                   this.EraseRangeDevMem(picConfiguration.UsRangeLow, picConfiguration.UsRangeHigh, picConfiguration.EraseBlock);
-                if (memoryStream1.Length > 0L)
+                if (programMemory.Length > 0L)
                 {
-                  memoryStream1.Seek(0L, SeekOrigin.Begin);
-                  writesOk &= this.WriteRangeDevMem(picConfiguration.WriteBlock, picConfiguration.BytesPerAddress, ETrayCMD.WTFlash, memoryStream1) >= 0;
+                  programMemory.Seek(0L, SeekOrigin.Begin);
+                  writesOk &= this.WriteRangeDevMem(picConfiguration.WriteBlock, picConfiguration.BytesPerAddress, ETrayCMD.WTFlash, programMemory) >= 0;
                 }
-                if (memoryStream2.Length > 0L)
+                if (eepromMemory.Length > 0L)
                 {
-                  memoryStream2.Seek(0L, SeekOrigin.Begin);
-                  writesOk &= this.WriteRangeDevMem((byte) 1, (byte) 1, ETrayCMD.WREEData, memoryStream2) >= 0;
+                  eepromMemory.Seek(0L, SeekOrigin.Begin);
+                  writesOk &= this.WriteRangeDevMem(1, 1, ETrayCMD.WREEData, eepromMemory) >= 0;
                 }
-                if (memoryStream3.Length > 0L)
+                if (userIdMemory.Length > 0L)
                 {
-                  memoryStream3.Seek(0L, SeekOrigin.Begin);
-                  writesOk &= this.WriteRangeDevMem(picConfiguration.WriteBlock, (byte) 1, ETrayCMD.WTFlash, memoryStream3) >= 0;
+                  userIdMemory.Seek(0L, SeekOrigin.Begin);
+                  writesOk &= this.WriteRangeDevMem(picConfiguration.WriteBlock, 1, ETrayCMD.WTFlash, userIdMemory) >= 0;
                 }
-                if (memoryStream4.Length > 0L)
-                  memoryStream4.Seek(0L, SeekOrigin.Begin);
+                if (configMemory.Length > 0L)
+                  configMemory.Seek(0L, SeekOrigin.Begin);
               }
             }
-            else if (this.ImportP16Data(streamWriter1, streamWriter2) >= 0)
+            else if (this.ImportP16Data(programWriter, eepromWriter) >= 0)
             {
-              if (memoryStream1.Length > 0L)
+              if (programMemory.Length > 0L)
               {
-                memoryStream1.Seek(0L, SeekOrigin.Begin);
-                writesOk &= this.WriteRangeDevMem(picConfiguration.WriteBlock, picConfiguration.BytesPerAddress, ETrayCMD.WTFlash, memoryStream1) >= 0;
+                programMemory.Seek(0L, SeekOrigin.Begin);
+                writesOk &= this.WriteRangeDevMem(picConfiguration.WriteBlock, picConfiguration.BytesPerAddress, ETrayCMD.WTFlash, programMemory) >= 0;
               }
-              if (memoryStream2.Length > 0L)
+              if (eepromMemory.Length > 0L)
               {
-                memoryStream2.Seek(0L, SeekOrigin.Begin);
-                writesOk &= this.WriteRangeDevMem((byte) 1, (byte) 1, ETrayCMD.WREEData, memoryStream2) >= 0;
+                eepromMemory.Seek(0L, SeekOrigin.Begin);
+                writesOk &= this.WriteRangeDevMem(1, 1, ETrayCMD.WREEData, eepromMemory) >= 0;
               }
             }
-            streamWriter1.Close();
-            memoryStream1.Close();
-            streamWriter2.Close();
-            memoryStream2.Close();
-            streamWriter3.Close();
-            memoryStream3.Close();
-            streamWriter4.Close();
-            memoryStream4.Close();
+            programWriter.Close();
+            programMemory.Close();
+            eepromWriter.Close();
+            eepromMemory.Close();
+            userIdWriter.Close();
+            userIdMemory.Close();
+            configWriter.Close();
+            configMemory.Close();
           }
         }
-        flag1 = this.EndProgramMode() && writesOk;
+        updated = this.EndProgramMode() && writesOk;
       }
       Cursor.Current = current;
       frammer.ReallyBusy = false;
-      return flag1;
+      return updated;
     }
 
     private int EraseRangeDevMem(int AddrL, int AddrH, short DeviceErsBlock)
     {
-      string str1 = "Erase memory {0}% complete";
+      string progressFormat = "Erase memory {0}% complete";
       DataPacket dataPacket = new DataPacket();
-      int num1 = AddrL;
-      int num2 = -1;
-      while (num1 < AddrH + 1)
+      int address = AddrL;
+      int lastPercent = -1;
+      while (address < AddrH + 1)
       {
-        this.ProgressChange(0, num1, AddrH + 1);
-        int num3 = num1 * 100 / (AddrH + 1);
-        if (num2 != num3)
+        this.ProgressChange(0, address, AddrH + 1);
+        int percent = address * 100 / (AddrH + 1);
+        if (lastPercent != percent)
         {
-          num2 = num3;
-          string str2 = string.Format(str1, (object) num3);
-          this.StatusText(str2);
+          lastPercent = percent;
+          this.StatusText(string.Format(progressFormat, percent));
         }
         dataPacket.Clear();
         dataPacket.AddSend((byte) 3);
         dataPacket.AddSend((byte) 1);
-        dataPacket.AddSend((byte) (num1 & (int) byte.MaxValue));
-        dataPacket.AddSend((byte) ((num1 & 65280) / 256));
-        dataPacket.AddSend((byte) ((num1 & 16711680) / 65536));
-        dataPacket.ExpectedReturnCount = (short) 1;
+        dataPacket.AddSend((byte) (address & byte.MaxValue));
+        dataPacket.AddSend((byte) ((address & 65280) / 256));
+        dataPacket.AddSend((byte) ((address & 16711680) / 65536));
+        dataPacket.ExpectedReturnCount = 1;
         dataPacket.ReceiveDelay = 0;
         this.m_Frammer.SendData(dataPacket);
-        num1 += (int) DeviceErsBlock;
+        address += DeviceErsBlock;
       }
       this.ProgressChange(0, 0, 0);
       return 1;
@@ -322,58 +320,56 @@ namespace UCTPUpdatePackager.Controls
       ETrayCMD BCom,
       MemoryStream ms)
     {
-      int num1 = 0;
-      string str1;
-      DataPacket dataPacket1 = new DataPacket();
-      DataPacket dataPacket2 = new DataPacket();
-      StreamReader streamReader = new StreamReader((Stream) ms);
-      string str2 = "Updating {0}% complete";
-      int num3 = -1;
+      int result = 0;
+      string line;
+      DataPacket writePacket = new DataPacket();
+      DataPacket verifyPacket = new DataPacket();
+      StreamReader streamReader = new StreamReader(ms);
+      string progressFormat = "Updating {0}% complete";
+      int lastPercent = -1;
       this.ProgressChange(0, 0, (int) ms.Length);
-      while ((str1 = streamReader.ReadLine()) != null)
+      while ((line = streamReader.ReadLine()) != null)
       {
         this.ProgressChange(0, (int) ms.Position, (int) ms.Length);
-        int num4 = (int) (ms.Position * 100L / ms.Length);
-        if (num3 != num4)
+        int percent = (int) (ms.Position * 100L / ms.Length);
+        if (lastPercent != percent)
         {
-          num3 = num4;
-          string str3 = string.Format(str2, (object) num4);
-          this.StatusText(str3);
+          lastPercent = percent;
+          this.StatusText(string.Format(progressFormat, percent));
           Cursor.Current = Cursors.WaitCursor;
         }
-        int num5 = (str1.Length - 7) / 3;
-        dataPacket1.Clear();
-        long num6 = (Convert.ToInt64("1" + str1.Substring(0, 6), 16) & 16777215L) / (long) BytesPerAddr;
-        dataPacket1.AddSend(BCom);
-        dataPacket1.AddSend((byte) (num5 / (int) BlockSize));
-        dataPacket1.AddSend((byte) (num6 & (long) byte.MaxValue));
-        dataPacket1.AddSend((byte) ((num6 & 65280L) / 256L));
-        dataPacket1.AddSend((byte) ((num6 & 16711680L) / 65536L));
-        for (int index = 0; index < num5; ++index)
+        int dataLength = (line.Length - 7) / 3;
+        writePacket.Clear();
+        long address = (Convert.ToInt64("1" + line.Substring(0, 6), 16) & 16777215L) / BytesPerAddr;
+        writePacket.AddSend(BCom);
+        writePacket.AddSend((byte) (dataLength / BlockSize));
+        writePacket.AddSend((byte) (address & byte.MaxValue));
+        writePacket.AddSend((byte) ((address & 65280L) / 256L));
+        writePacket.AddSend((byte) ((address & 16711680L) / 65536L));
+        for (int index = 0; index < dataLength; ++index)
         {
-          byte num7 = Convert.ToByte(str1.Substring(index * 3 + 7, 2), 16);
-          dataPacket1.AddSend(num7);
+          writePacket.AddSend(Convert.ToByte(line.Substring(index * 3 + 7, 2), 16));
         }
-        dataPacket1.ExpectedReturnCount = (short) 1;
-        dataPacket1.ReceiveDelay = 0;
-        int num8 = 3;
-        while (num8-- > 0)
+        writePacket.ExpectedReturnCount = 1;
+        writePacket.ReceiveDelay = 0;
+        int attemptsLeft = 3;
+        while (attemptsLeft-- > 0)
         {
-          if (this.m_Frammer.SendData(dataPacket1) && (int) dataPacket1.RcvdSize == (int) dataPacket1.ExpectedReturnCount && (int) dataPacket1.m_RcvdData[0] == (int) (byte) BCom)
+          if (this.m_Frammer.SendData(writePacket) && writePacket.RcvdSize == writePacket.ExpectedReturnCount && writePacket.m_RcvdData[0] == (byte) BCom)
           {
-            dataPacket2.Clear();
-            dataPacket2.AddSend((ETrayCMD) ((int) (byte) BCom - 1));
-            dataPacket2.AddSend((byte) num5);
-            dataPacket2.AddSend((byte) (num6 & (long) byte.MaxValue));
-            dataPacket2.AddSend((byte) ((num6 & 65280L) / 256L));
-            dataPacket2.AddSend((byte) ((num6 & 16711680L) / 65536L));
-            dataPacket2.ExpectedReturnCount = (short) num5;
-            if (!this.m_Frammer.SendData(dataPacket2) || (int) dataPacket2.m_RcvdData[0] != (int) (byte) BCom - 1)
+            verifyPacket.Clear();
+            verifyPacket.AddSend((ETrayCMD) ((byte) BCom - 1));
+            verifyPacket.AddSend((byte) dataLength);
+            verifyPacket.AddSend((byte) (address & byte.MaxValue));
+            verifyPacket.AddSend((byte) ((address & 65280L) / 256L));
+            verifyPacket.AddSend((byte) ((address & 16711680L) / 65536L));
+            verifyPacket.ExpectedReturnCount = (short) dataLength;
+            if (!this.m_Frammer.SendData(verifyPacket) || verifyPacket.m_RcvdData[0] != (byte) BCom - 1)
               continue;
             bool verified = true;
-            for (int order = 2; order < (int) dataPacket1.SendSize; ++order)
+            for (int order = 2; order < writePacket.SendSize; ++order)
             {
-              if ((int) dataPacket2.m_RcvdData[order] != (int) dataPacket1.m_SendData[order])
+              if (verifyPacket.m_RcvdData[order] != writePacket.m_SendData[order])
               {
                 verified = false;
                 break;
@@ -383,62 +379,62 @@ namespace UCTPUpdatePackager.Controls
               break;
           }
         }
-        if (num8 < 0)
-          num1 = -1;
+        if (attemptsLeft < 0)
+          result = -1;
       }
       this.ProgressChange(0, 0, 0);
       this.StatusText("Updating... Please wait.");
-      return num1;
+      return result;
     }
 
     private string Dec2Hex(long MyInteger, int MyWidth)
     {
-      string str1;
-      string format = "{0:X" + (object) MyWidth + "}";
-      string str2;
-      str1 = str2 = string.Format(format, (object) MyInteger);
-      if (str1.Length > MyWidth)
-        str2 = str1.Substring(str1.Length - MyWidth, MyWidth);
-      Trace.Assert(str2.Length == MyWidth);
-      return str2;
+      string fullHex;
+      string format = "{0:X" + MyWidth + "}";
+      string hex;
+      fullHex = hex = string.Format(format, MyInteger);
+      if (fullHex.Length > MyWidth)
+        hex = fullHex.Substring(fullHex.Length - MyWidth, MyWidth);
+      Trace.Assert(hex.Length == MyWidth);
+      return hex;
     }
 
     private int ValidateData()
     {
-      int num = 0;
-      int index1 = 0;
-      while (index1 < this.m_Image.Length)
+      int result = 0;
+      int position = 0;
+      while (position < this.m_Image.Length)
       {
-        switch ((char) this.m_Image[index1])
+        switch ((char) this.m_Image[position])
         {
           case '!':
-            num = 1;
-            ++index1;
+            result = 1;
+            ++position;
             continue;
           case ':':
-            ++index1;
-            byte num1 = this.m_Image[index1];
-            byte num2 = this.m_Image[index1 + 3];
-            int num3 = 0;
-            for (int index2 = 0; index2 <= (int) num1 + 4; ++index2)
+            ++position;
+            byte recordLength = this.m_Image[position];
+            byte recordType = this.m_Image[position + 3];
+            int checksum = 0;
+            for (int recordByte = 0; recordByte <= recordLength + 4; ++recordByte)
             {
-              num3 += (int) this.m_Image[index1];
-              ++index1;
+              checksum += this.m_Image[position];
+              ++position;
             }
-            if ((num3 & (int) byte.MaxValue) != 0)
-              num = -3;
-            if (1 == (int) num2)
+            if ((checksum & byte.MaxValue) != 0)
+              result = -3;
+            if (1 == recordType)
             {
-              index1 = this.m_Image.Length;
+              position = this.m_Image.Length;
               continue;
             }
             continue;
           default:
-            ++index1;
+            ++position;
             continue;
         }
       }
-      return num;
+      return result;
     }
 
     private int ImportP18Data(
@@ -447,216 +443,214 @@ namespace UCTPUpdatePackager.Controls
       StreamWriter UIDOut,
       StreamWriter CFGOut)
     {
-      int num1 = 0;
-      long num2 = 0;
-      byte[] numArray = new byte[256 /*0x0100*/];
-      int index1 = 0;
-      while (index1 < this.m_Image.Length)
+      int result = 0;
+      long upperAddress = 0;
+      byte[] recordData = new byte[256 /*0x0100*/];
+      int position = 0;
+      while (position < this.m_Image.Length)
       {
-        switch ((char) this.m_Image[index1])
+        switch ((char) this.m_Image[position])
         {
           case '!':
-            num1 = 1;
-            ++index1;
+            result = 1;
+            ++position;
             continue;
           case ':':
-            for (int index2 = 0; index2 <= (int) byte.MaxValue; ++index2)
-              numArray[index2] = byte.MaxValue;
-            ++index1;
+            for (int fillIndex = 0; fillIndex <= byte.MaxValue; ++fillIndex)
+              recordData[fillIndex] = byte.MaxValue;
+            ++position;
             string hexstr = "";
-            byte num3 = (byte) ((uint) this.m_Image[index1] + 5U);
-            byte num4;
-            for (num4 = (byte) 0; (int) num4 < (int) num3; ++num4)
-              hexstr += string.Format("{0:X2}", (object) this.m_Image[index1++]);
-            byte num5 = Convert.ToByte(hexstr.Substring(0, 2), 16);
-            long num6 = (long) (Convert.ToUInt32("1" + hexstr.Substring(2, 4), 16) & 65535U);
-            byte num7 = Convert.ToByte(hexstr.Substring(6, 2), 16);
-            string str1 = hexstr.Substring(8, (int) num5 * 2);
-            byte num8 = num7;
-            int num9;
-            switch ((int) num8)
+            byte recordSize = (byte) (this.m_Image[position] + 5U);
+            byte recordByte;
+            for (recordByte = 0; recordByte < recordSize; ++recordByte)
+              hexstr += string.Format("{0:X2}", this.m_Image[position++]);
+            byte recordLength = Convert.ToByte(hexstr.Substring(0, 2), 16);
+            long address = Convert.ToUInt32("1" + hexstr.Substring(2, 4), 16) & 65535U;
+            byte recordType = Convert.ToByte(hexstr.Substring(6, 2), 16);
+            string dataHex = hexstr.Substring(8, recordLength * 2);
+            int dataIndex;
+            switch (recordType)
             {
               case 0:
-                long num10 = num6 % 16L;
-                for (num9 = 0; num9 <= (int) num5 - 1; ++num9)
-                  numArray[num9 + num10] = Convert.ToByte(str1.Substring(num9 * 2, 2), 16);
-                if (num2 >= 0L && num2 <= 31L)
+                long offset = address % 16L;
+                for (dataIndex = 0; dataIndex <= recordLength - 1; ++dataIndex)
+                  recordData[dataIndex + offset] = Convert.ToByte(dataHex.Substring(dataIndex * 2, 2), 16);
+                if (upperAddress >= 0L && upperAddress <= 31L)
                 {
-                  long num11 = num2 * 65536L + (num6 & 65520L);
-                  byte index3 = 0;
-                  while ((int) index3 < (int) num5)
+                  long lineAddress = upperAddress * 65536L + (address & 65520L);
+                  byte lineStart = 0;
+                  while (lineStart < recordLength)
                   {
-                    StringBuilder stringBuilder = new StringBuilder(this.Dec2Hex(num11, 6) + " ");
-                    for (int index4 = (int) index3; index4 <= (int) index3 + 15; ++index4)
+                    StringBuilder stringBuilder = new StringBuilder(this.Dec2Hex(lineAddress, 6) + " ");
+                    for (int byteIndex = lineStart; byteIndex <= lineStart + 15; ++byteIndex)
                     {
-                      stringBuilder.Append(this.Dec2Hex((long) numArray[index4], 2) + " ");
-                      ++num11;
+                      stringBuilder.Append(this.Dec2Hex(recordData[byteIndex], 2) + " ");
+                      ++lineAddress;
                     }
-                    index3 += (byte) 16 /*0x10*/;
+                    lineStart += 16 /*0x10*/;
                     PMOut.WriteLine(stringBuilder.ToString());
                     PMOut.Flush();
                   }
                   continue;
                 }
-                if (32L == num2)
+                if (32L == upperAddress)
                 {
-                  long num12 = num2 * 65536L + (num6 & 65520L);
-                  byte index5 = 0;
-                  while ((int) index5 < (int) num5)
+                  long lineAddress = upperAddress * 65536L + (address & 65520L);
+                  byte lineStart = 0;
+                  while (lineStart < recordLength)
                   {
-                    StringBuilder stringBuilder = new StringBuilder(this.Dec2Hex(num12, 6) + " ");
-                    for (int index6 = (int) index5; index6 <= (int) index5 + 15; ++index6)
+                    StringBuilder stringBuilder = new StringBuilder(this.Dec2Hex(lineAddress, 6) + " ");
+                    for (int byteIndex = lineStart; byteIndex <= lineStart + 15; ++byteIndex)
                     {
-                      stringBuilder.Append(this.Dec2Hex((long) numArray[index6], 2) + " ");
-                      ++num12;
+                      stringBuilder.Append(this.Dec2Hex(recordData[byteIndex], 2) + " ");
+                      ++lineAddress;
                     }
-                    index5 += (byte) 16 /*0x10*/;
+                    lineStart += 16 /*0x10*/;
                     UIDOut.WriteLine(stringBuilder.ToString());
                     UIDOut.Flush();
                   }
                   continue;
                 }
-                if (48L == num2)
+                if (48L == upperAddress)
                 {
-                  long num13 = num2 * 65536L + (num6 & 65520L);
-                  byte index7 = 0;
-                  while ((int) index7 < (int) num5)
+                  long lineAddress = upperAddress * 65536L + (address & 65520L);
+                  byte lineStart = 0;
+                  while (lineStart < recordLength)
                   {
-                    StringBuilder stringBuilder = new StringBuilder(this.Dec2Hex(num13, 6) + " ");
-                    for (int index8 = (int) index7; index8 <= (int) index7 + 15; ++index8)
+                    StringBuilder stringBuilder = new StringBuilder(this.Dec2Hex(lineAddress, 6) + " ");
+                    for (int byteIndex = lineStart; byteIndex <= lineStart + 15; ++byteIndex)
                     {
-                      stringBuilder.Append(this.Dec2Hex((long) numArray[index8], 2) + " ");
-                      ++num13;
+                      stringBuilder.Append(this.Dec2Hex(recordData[byteIndex], 2) + " ");
+                      ++lineAddress;
                     }
-                    index7 += (byte) 16 /*0x10*/;
+                    lineStart += 16 /*0x10*/;
                     CFGOut.WriteLine(stringBuilder.ToString());
                     CFGOut.Flush();
                   }
                   continue;
                 }
-                if (240L != num2)
+                if (240L != upperAddress)
                   continue;
-                long num14 = num6 & 65520L;
-                byte index9 = 0;
-                while ((int) index9 < (int) num5)
+                long eepromAddress = address & 65520L;
+                byte eepromStart = 0;
+                while (eepromStart < recordLength)
                 {
-                  StringBuilder stringBuilder = new StringBuilder(this.Dec2Hex(num14, 6) + " ");
-                  for (int index10 = (int) index9; index10 <= (int) index9 + 15; ++index10)
+                  StringBuilder stringBuilder = new StringBuilder(this.Dec2Hex(eepromAddress, 6) + " ");
+                  for (int byteIndex = eepromStart; byteIndex <= eepromStart + 15; ++byteIndex)
                   {
-                    stringBuilder.Append(this.Dec2Hex((long) numArray[index10], 2) + " ");
-                    ++num14;
+                    stringBuilder.Append(this.Dec2Hex(recordData[byteIndex], 2) + " ");
+                    ++eepromAddress;
                   }
-                  index9 += (byte) 16 /*0x10*/;
+                  eepromStart += 16 /*0x10*/;
                   EEOut.WriteLine(stringBuilder.ToString());
                   EEOut.Flush();
                 }
                 continue;
               case 1:
-                index1 = this.m_Image.Length;
+                position = this.m_Image.Length;
                 continue;
               case 4:
                 break;
               default:
                 continue;
             }
-            num2 = (long) (Convert.ToInt32("1" + hexstr.Substring(8, 4), 16) & (int) ushort.MaxValue);
+            upperAddress = Convert.ToInt32("1" + hexstr.Substring(8, 4), 16) & ushort.MaxValue;
             continue;
           default:
-            ++index1;
+            ++position;
             continue;
         }
       }
-      return num1;
+      return result;
     }
 
     private int ImportP16Data(StreamWriter PMOut, StreamWriter EEOut)
     {
-      int num1 = 0;
-      long num2 = 0;
-      byte[] numArray = new byte[256 /*0x0100*/];
-      int index1 = 0;
-      while (index1 < this.m_Image.Length)
+      int result = 0;
+      long upperAddress = 0;
+      byte[] recordData = new byte[256 /*0x0100*/];
+      int position = 0;
+      while (position < this.m_Image.Length)
       {
-        switch ((char) this.m_Image[index1])
+        switch ((char) this.m_Image[position])
         {
           case '!':
-            num1 = 1;
-            ++index1;
+            result = 1;
+            ++position;
             continue;
           case ':':
-            for (int index2 = 0; index2 <= (int) byte.MaxValue; ++index2)
-              numArray[index2] = byte.MaxValue;
-            ++index1;
+            for (int fillIndex = 0; fillIndex <= byte.MaxValue; ++fillIndex)
+              recordData[fillIndex] = byte.MaxValue;
+            ++position;
             string hexstr = "";
-            byte num3 = (byte) ((uint) this.m_Image[index1] + 5U);
-            byte num4;
-            for (num4 = (byte) 0; (int) num4 < (int) num3; ++num4)
-              hexstr += string.Format("{0:X2}", (object) this.m_Image[index1++]);
-            byte num5 = Convert.ToByte(hexstr.Substring(0, 2), 16);
-            long num6 = (long) (Convert.ToUInt32("1" + hexstr.Substring(2, 4), 16) & 65535U);
-            byte num7 = Convert.ToByte(hexstr.Substring(6, 2), 16);
-            string str1 = hexstr.Substring(8, (int) num5 * 2);
-            byte num8 = num7;
-            int num9;
-            switch ((int) num8)
+            byte recordSize = (byte) (this.m_Image[position] + 5U);
+            byte recordByte;
+            for (recordByte = 0; recordByte < recordSize; ++recordByte)
+              hexstr += string.Format("{0:X2}", this.m_Image[position++]);
+            byte recordLength = Convert.ToByte(hexstr.Substring(0, 2), 16);
+            long address = Convert.ToUInt32("1" + hexstr.Substring(2, 4), 16) & 65535U;
+            byte recordType = Convert.ToByte(hexstr.Substring(6, 2), 16);
+            string dataHex = hexstr.Substring(8, recordLength * 2);
+            int dataIndex;
+            switch (recordType)
             {
               case 0:
-                long num10 = num6 % 16L;
-                for (num9 = 0; num9 <= (int) num5 - 1; ++num9)
-                  numArray[num9 + num10] = Convert.ToByte(str1.Substring(num9 * 2, 2), 16);
-                if (0L != num2)
+                long offset = address % 16L;
+                for (dataIndex = 0; dataIndex <= recordLength - 1; ++dataIndex)
+                  recordData[dataIndex + offset] = Convert.ToByte(dataHex.Substring(dataIndex * 2, 2), 16);
+                if (0L != upperAddress)
                   continue;
-                if (num6 >= 0L && num6 <= 8191L)
+                if (address >= 0L && address <= 8191L)
                 {
-                  long num11 = num2 * 65536L + (num6 & 65520L);
-                  byte index3 = 0;
-                  while ((int) index3 < (int) num5)
+                  long lineAddress = upperAddress * 65536L + (address & 65520L);
+                  byte lineStart = 0;
+                  while (lineStart < recordLength)
                   {
-                    StringBuilder stringBuilder = new StringBuilder(this.Dec2Hex(num11, 6) + " ");
-                    for (int index4 = (int) index3; index4 <= (int) index3 + 15; ++index4)
+                    StringBuilder stringBuilder = new StringBuilder(this.Dec2Hex(lineAddress, 6) + " ");
+                    for (int byteIndex = lineStart; byteIndex <= lineStart + 15; ++byteIndex)
                     {
-                      stringBuilder.Append(this.Dec2Hex((long) numArray[index4], 2) + " ");
-                      ++num11;
+                      stringBuilder.Append(this.Dec2Hex(recordData[byteIndex], 2) + " ");
+                      ++lineAddress;
                     }
-                    index3 += (byte) 16 /*0x10*/;
+                    lineStart += 16 /*0x10*/;
                     PMOut.WriteLine(stringBuilder.ToString());
                     PMOut.Flush();
                   }
                   continue;
                 }
-                if (!(num6 >= 8448L & num6 <= 8959L))
+                if (!(address >= 8448L & address <= 8959L))
                   continue;
-                long num12 = num6 & 65520L;
-                byte index5 = 0;
-                while ((int) index5 < (int) num5)
+                long eepromAddress = address & 65520L;
+                byte eepromStart = 0;
+                while (eepromStart < recordLength)
                 {
-                  StringBuilder stringBuilder = new StringBuilder(this.Dec2Hex(num12, 6) + " ");
-                  for (int index6 = (int) index5; index6 <= (int) index5 + 15; ++index6)
+                  StringBuilder stringBuilder = new StringBuilder(this.Dec2Hex(eepromAddress, 6) + " ");
+                  for (int byteIndex = eepromStart; byteIndex <= eepromStart + 15; ++byteIndex)
                   {
-                    stringBuilder.Append(this.Dec2Hex((long) numArray[index6], 2) + " ");
-                    ++num12;
+                    stringBuilder.Append(this.Dec2Hex(recordData[byteIndex], 2) + " ");
+                    ++eepromAddress;
                   }
-                  index5 += (byte) 16 /*0x10*/;
+                  eepromStart += 16 /*0x10*/;
                   EEOut.WriteLine(stringBuilder.ToString());
                   EEOut.Flush();
                 }
                 continue;
               case 1:
-                index1 = this.m_Image.Length;
+                position = this.m_Image.Length;
                 continue;
               case 4:
                 break;
               default:
                 continue;
             }
-            num2 = (long) (Convert.ToUInt32("1" + hexstr.Substring(8, 4), 16) & 65535U);
+            upperAddress = Convert.ToUInt32("1" + hexstr.Substring(8, 4), 16) & 65535U;
             continue;
           default:
-            ++index1;
+            ++position;
             continue;
         }
       }
-      return num1;
+      return result;
     }
 
     public delegate bool StatusProgressChangeHandler(

@@ -72,18 +72,18 @@ namespace iObbevex_Programmer.Forms.Teach_Forms {
 		this.m_SensorPort.SensorPortStatusChange += new SensorPort.SensorPortStatusChangeEventHandler(this.SensorPortStatusChange);
 		// The channel panel is shown only when the sensor map flags PRGMATRIX18. An empty raw
 		// value counts as false.
-		string str = this.m_SensorPort.SensorMap.RawValue(EMemoryID.PRGMATRIX18);
-		bool num1 = str.Length > 0 ? Convert.ToBoolean(str) : false;
-		this.panelChannel.Visible = num1;
-		this.panelChannel.Enabled = num1;
-		str = this.m_SensorPort.SensorMap.RawValue(EMemoryID.PRGMATRIX26);
-		bool num2 = str.Length > 0 ? Convert.ToBoolean(str) : false;
-		str = this.m_SensorPort.SensorMap.RawValue(EMemoryID.PRGMATRIX27);
-		int num3 = str.Length <= 0 ? 0 : (Convert.ToBoolean(str) ? 1 : 0);
+		string rawValue = this.m_SensorPort.SensorMap.RawValue(EMemoryID.PRGMATRIX18);
+		bool prgMatrix18 = rawValue.Length > 0 ? Convert.ToBoolean(rawValue) : false;
+		this.panelChannel.Visible = prgMatrix18;
+		this.panelChannel.Enabled = prgMatrix18;
+		rawValue = this.m_SensorPort.SensorMap.RawValue(EMemoryID.PRGMATRIX26);
+		bool prgMatrix26 = rawValue.Length > 0 ? Convert.ToBoolean(rawValue) : false;
+		rawValue = this.m_SensorPort.SensorMap.RawValue(EMemoryID.PRGMATRIX27);
+		int prgMatrix27 = rawValue.Length <= 0 ? 0 : (Convert.ToBoolean(rawValue) ? 1 : 0);
 		// The channel can be chosen only when both PRGMATRIX18 and PRGMATRIX26 are set. Otherwise
 		// channel 1 stays selected.
-		this.radioButtonChannel1.Enabled = num1 && num2;
-		this.radioButtonChannel2.Enabled = num1 && num2;
+		this.radioButtonChannel1.Enabled = prgMatrix18 && prgMatrix26;
+		this.radioButtonChannel2.Enabled = prgMatrix18 && prgMatrix26;
 		this.radioButtonChannel1.Checked = true;
 		this.processNextStep();
 	  }
@@ -105,7 +105,7 @@ namespace iObbevex_Programmer.Forms.Teach_Forms {
 		// The event can come from a non-UI thread, so it is re-posted to the form's thread before
 		// any control is touched.
 		if (this.InvokeRequired) {
-		  this.BeginInvoke((Delegate) new SensorPortStatusChangeDelegate(this.SensorPortStatusChange), new object[1]{ (object) sensorPort });
+		  this.BeginInvoke(new SensorPortStatusChangeDelegate(this.SensorPortStatusChange), new object[1]{ sensorPort });
 		  return;
 		}
 		switch (Convert.ToInt16((object) this.numericUpDownTeachStep.Value)) {
@@ -117,7 +117,7 @@ namespace iObbevex_Programmer.Forms.Teach_Forms {
 			if (sensorPort.IsSensorLinked) {
 			  break;
 			}
-			this.m_IncValue = (short) 1;
+			this.m_IncValue = 1;
 			break;
 		  case 3:
 			this.buttonNext.Enabled = sensorPort.IsSensorLinked;
@@ -126,7 +126,7 @@ namespace iObbevex_Programmer.Forms.Teach_Forms {
 			if (sensorPort.IsSensorLinked) {
 			  break;
 			}
-			this.m_IncValue = (short) 1;
+			this.m_IncValue = 1;
 			break;
 		}
 	  }
@@ -144,15 +144,15 @@ namespace iObbevex_Programmer.Forms.Teach_Forms {
 		switch (Convert.ToInt16(this.numericUpDownTeachStep.Value))
 		{
 		  case 2:
-			this.m_IncValue = (short) -1;
+			this.m_IncValue = -1;
 			break;
 		  case 3:
 			// Step 3 goes back two, to step 1, rather than to step 2, which would run
 			// SetReleasePoint again without the user asking.
-			this.m_IncValue = (short) -2;
+			this.m_IncValue = -2;
 			break;
 		  case 4:
-			this.m_IncValue = (short) -1;
+			this.m_IncValue = -1;
 			break;
 		}
 	  }
@@ -160,7 +160,7 @@ namespace iObbevex_Programmer.Forms.Teach_Forms {
 	  /// <summary>
 	  /// Processes next button presses on the user interface
 	  /// </summary>
-	  private void buttonNext_Click(object sender, EventArgs e) => this.m_IncValue = (short) 1;
+	  private void buttonNext_Click(object sender, EventArgs e) => this.m_IncValue = 1;
 
 	  #endregion
 
@@ -207,7 +207,7 @@ namespace iObbevex_Programmer.Forms.Teach_Forms {
 			}
 			MessageBox.Show("Failed to set release point. Please try again!");
 			// A failed release point sends the wizard back to step 1 on the next tick.
-			this.m_IncValue = (short) -1;
+			this.m_IncValue = -1;
 			break;
 		  case 3:
 			this.panelChannel.Enabled = false;
@@ -237,7 +237,7 @@ namespace iObbevex_Programmer.Forms.Teach_Forms {
 			}
 			MessageBox.Show("Failed to set operate point. Please try again!");
 			// A failed operate point sends the wizard back to step 3 on the next tick.
-			this.m_IncValue = (short) -1;
+			this.m_IncValue = -1;
 			break;
 		  case 5:
 			RalraNix.Sound.Play(Sound.ESoundFile.TPAttention);
@@ -257,26 +257,26 @@ namespace iObbevex_Programmer.Forms.Teach_Forms {
 	  private void radioButtonChannel_CheckedChanged(object sender, EventArgs e)
 	  {
 		// If neither button is checked, the current channel is kept.
-		short num = this.m_Channel;
+		short channel = this.m_Channel;
 		if (this.radioButtonChannel1.Checked)
-			num = (short) 1;
+			channel = 1;
 		else if (this.radioButtonChannel2.Checked)
-		  num = (short) 2;
-		if ((int) this.m_Channel == (int) num)
+		  channel = 2;
+		if (this.m_Channel == channel)
 		  return;
-		this.m_Channel = num;
+		this.m_Channel = channel;
 	  }
 
 	  #endregion
 
 	  private void timerUpdates_Tick(object sender, EventArgs e)
 	  {
-		if ((int) this.m_IncValue == 0)
+		if (this.m_IncValue == 0)
 		  return;
 		// Every step change goes through here, at most one per 1000 ms tick; a nonzero m_IncValue
 		// is applied once and then cleared before the new step is drawn.
 		this.numericUpDownTeachStep.Value += Convert.ToDecimal(this.m_IncValue);
-		this.m_IncValue = (short) 0;
+		this.m_IncValue = 0;
 		this.processNextStep();
 	  }
 
