@@ -225,7 +225,7 @@ namespace iObbevex_Programmer.Forms.Configure_Forms
             rawVal = m_SensorPort.SensorMap.RawValue(BralaVex.EMemoryID.COUNTBUFFERMASKRST);
             // With no stored code, the lowest level is assumed (in AC mode, the lowest available).
             if ("" == rawVal)
-                ResponseTime = (BralaVex.EVoltageType.AC == m_SensorPort.Sensor.SensorVoltageType) ? 1 : 0;
+                ResponseTime = (BralaVex.EVoltageType.AC == m_SensorPort.Sensor.SensorVoltageType) ? (int)BralaVex.EResponseTime.LowNoise_SXS : (int)BralaVex.EResponseTime.LowNoise_No_SXS;
             else
                 ResponseTime = System.Convert.ToInt16(rawVal);
 
