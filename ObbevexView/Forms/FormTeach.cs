@@ -367,8 +367,8 @@ namespace iObbevex_Programmer.Forms
 		// return true to abort the progress update
 		internal bool StatusProgressChange(System.Object sender, BralaVex.StatusProgressEventArgs e)
 		{
-			// Runs on the port's thread; it only stores the numbers and starts the timer, leaving
-			// all control access to timerProgress_Tick on the UI thread.
+			// Runs during the map read that the sensor list starts; it only stores the numbers and
+			// starts the timer, leaving all control access to timerProgress_Tick.
 			this.m_Max = e.Max;
 			this.m_Min = e.Min;
 			this.m_Now = e.Now;
