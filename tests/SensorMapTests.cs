@@ -32,6 +32,24 @@ namespace Tests
             Assert.Equal(0x01, map[9]);
         }
 
+        // Software versions 37, 38, 39 and 41 pick the G4 V25, V26, V27 and V29 layouts: in
+        // each the too-close count is followed at once by a one-byte setting.
+        [Theory]
+        [InlineData(37, EMemoryID.COUNTBUFFERMASKRST)]
+        [InlineData(38, EMemoryID.COUNTMODERST)]
+        [InlineData(39, EMemoryID.COUNTMODERST)]
+        [InlineData(41, EMemoryID.COUNTMODERST)]
+        public void TooCloseCountLeavesTheSettingAfterIt(byte version, EMemoryID next)
+        {
+            SensorMap map = new SensorMap(ESensorType.G4, version);
+            map.SensorMapDataChange += delegate(EMemoryID id) { };
+            short address = map.MemoryMapItem(next).Address;
+            map[address] = 5;
+            map.Value(EMemoryID.TOOCLOSECOUNTSRST, "200");
+            Assert.Equal(5, map[address]);
+            Assert.Equal("200", map.RawValue(EMemoryID.TOOCLOSECOUNTSRST));
+        }
+
         [Fact]
         public void DatesLoseOddSecondsAndEmptyOrUnknownValuesAreRefused()
         {

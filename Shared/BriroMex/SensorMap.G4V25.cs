@@ -100,9 +100,10 @@ namespace BriroMex
             // use ERang.
             AddMemMapItem(BralaVex.EMemoryID.MAXALLOWABLERANGERST, 39, BralaVex.EReadWrite.eRD, BralaVex.EMemoryType.EINT, 2, 0, 0, 65535, BralaVex.EListType.None);
             // The diagnostic flag is one byte at 41. The counts item after it therefore starts at
-            // 42, which breaks the odd-address pattern of the two-byte values.
+            // 42, which breaks the odd-address pattern of the two-byte values; it is one byte,
+            // since the mask follows at 43.
             AddMemMapItem(BralaVex.EMemoryID.DIAGNOSTICFLAGRST, 41, BralaVex.EReadWrite.eRW, BralaVex.EMemoryType.EBYTE, 1);
-            AddMemMapItem(BralaVex.EMemoryID.TOOCLOSECOUNTSRST, 42, BralaVex.EReadWrite.eRW, BralaVex.EMemoryType.EINT, 2);
+            AddMemMapItem(BralaVex.EMemoryID.TOOCLOSECOUNTSRST, 42, BralaVex.EReadWrite.eRW, BralaVex.EMemoryType.EINT, 1);
             // Constant list with four entries. Most other ECONST lists in this method hold two.
             AddMemMapItem(BralaVex.EMemoryID.COUNTBUFFERMASKRST, 43, BralaVex.EReadWrite.eRW, BralaVex.EMemoryType.EBYTE, 1, 0, 0, 0, BralaVex.EListType.ECONST, new int[] { 1072, 1147, 1155, 1160 });
             AddMemMapItem(BralaVex.EMemoryID.COUNTMODERST, 44, BralaVex.EReadWrite.eRW, BralaVex.EMemoryType.EBYTE, 1);

@@ -161,7 +161,7 @@ namespace BriroMex
             AddMemMapItem(EMemoryID.MAXOPERATECOUNTSRST, (short)110, EReadWrite.eRW, EMemoryType.EINT, (byte)2, (byte)0, 0L, 0L, EListType.None, new int[0]);
             AddMemMapItem(EMemoryID.MAXRELEASECOUNTSRST, (short)112, EReadWrite.eRW, EMemoryType.EINT, (byte)2, (byte)0, 0L, 0L, EListType.None, new int[0]);
             AddMemMapItem(EMemoryID.DIAGNOSTICFLAGRST, (short)114, EReadWrite.eRW, EMemoryType.EBYTE, (byte)1, (byte)0, 0L, 0L, EListType.None, new int[0]);
-            AddMemMapItem(EMemoryID.TOOCLOSECOUNTSRST, (short)115, EReadWrite.eRW, EMemoryType.EINT, (byte)2, (byte)0, 0L, 0L, EListType.None, new int[0]);
+            AddMemMapItem(EMemoryID.TOOCLOSECOUNTSRST, (short)115, EReadWrite.eRW, EMemoryType.EINT, (byte)1, (byte)0, 0L, 0L, EListType.None, new int[0]);
             AddMemMapItem(EMemoryID.COUNTMODERST, (short)116, EReadWrite.eRW, EMemoryType.EBYTE, (byte)1, (byte)0, 0L, 0L, EListType.None, new int[0]);
             AddMemMapItem(EMemoryID.LOWTHERMRST, (short)117, EReadWrite.eRW, EMemoryType.EINT, (byte)2, (byte)0, 0L, 0L, EListType.None, new int[0]);
             AddMemMapItem(EMemoryID.HIGHTHERMRST, (short)119, EReadWrite.eRW, EMemoryType.EINT, (byte)2, (byte)0, 0L, 0L, EListType.None, new int[0]);

@@ -164,7 +164,7 @@ namespace BriroMex
             AddMemMapItem(EMemoryID.MAXOPERATECOUNTSRST, 119, EReadWrite.eRW, EMemoryType.EINT, 2);
             AddMemMapItem(EMemoryID.MAXRELEASECOUNTSRST, 121, EReadWrite.eRW, EMemoryType.EINT, 2);
             AddMemMapItem(EMemoryID.DIAGNOSTICFLAGRST, 123, EReadWrite.eRW, EMemoryType.EBYTE, 1);
-            AddMemMapItem(EMemoryID.TOOCLOSECOUNTSRST, 124, EReadWrite.eRW, EMemoryType.EINT, 2);
+            AddMemMapItem(EMemoryID.TOOCLOSECOUNTSRST, 124, EReadWrite.eRW, EMemoryType.EINT, 1);
             AddMemMapItem(EMemoryID.COUNTMODERST, 125, EReadWrite.eRW, EMemoryType.EBYTE, 1);
             AddMemMapItem(EMemoryID.LOWTHERMRST, 126, EReadWrite.eRW, EMemoryType.EINT, 2);
             AddMemMapItem(EMemoryID.HIGHTHERMRST, 128, EReadWrite.eRW, EMemoryType.EINT, 2);

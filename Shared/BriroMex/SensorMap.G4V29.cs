@@ -164,10 +164,9 @@ namespace BriroMex
             AddMemMapItem(EMemoryID.MAXOPERATECOUNTSRST, 119, EReadWrite.eRW, EMemoryType.EINT, 2, 0, 0, 0, EListType.None);
             AddMemMapItem(EMemoryID.MAXRELEASECOUNTSRST, 121, EReadWrite.eRW, EMemoryType.EINT, 2, 0, 0, 0, EListType.None);
             AddMemMapItem(EMemoryID.DIAGNOSTICFLAGRST, 123, EReadWrite.eRW, EMemoryType.EBYTE, 1, 0, 0, 0, EListType.None);
-            // Byte 123 is a single byte, so this two-byte item starts at 124 and covers 124 and
-            // 125, the same byte as COUNTMODERST. Keep both addresses in mind before moving
-            // either.
-            AddMemMapItem(EMemoryID.TOOCLOSECOUNTSRST, 124, EReadWrite.eRW, EMemoryType.EINT, 2, 0, 0, 0, EListType.None);
+            // Byte 123 is a single byte, so this item starts at 124. It is one byte, since
+            // COUNTMODERST follows at 125.
+            AddMemMapItem(EMemoryID.TOOCLOSECOUNTSRST, 124, EReadWrite.eRW, EMemoryType.EINT, 1, 0, 0, 0, EListType.None);
             AddMemMapItem(EMemoryID.COUNTMODERST, 125, EReadWrite.eRW, EMemoryType.EBYTE, 1, 0, 0, 0, EListType.None);
             AddMemMapItem(EMemoryID.LOWTHERMRST, 126, EReadWrite.eRW, EMemoryType.EINT, 2, 0, 0, 0, EListType.None);
             AddMemMapItem(EMemoryID.HIGHTHERMRST, 128, EReadWrite.eRW, EMemoryType.EINT, 2, 0, 0, 0, EListType.None);
