@@ -101,8 +101,8 @@ namespace TrayConfigurationUtility {
       // width of 4.
       m_HalfSplitWidth = panelSplit1.Width / 2;
 
-      // m_Width is still zero here until the first Resize, so Value1 and Value2 divide by zero if
-      // they are read before the control is resized.
+      // The size above is set before Resize is handled, so the track width is taken here.
+      m_Width = this.Width - m_Boarder * 2;
       UpdatePanels();
     }
 
