@@ -44,6 +44,8 @@ namespace Tests
             Assert.Equal(EModelType.e30S, imported.Sensor.SensorModelType);
             Assert.Equal("321", imported.SensorMap.RawValue(EMemoryID.OPRANGE1RST));
             Assert.False(imported.ImportFromFile(Path.ChangeExtension(file, ".txt")));
+            // a port without a tray, which polls no link, closes as well
+            imported.Close();
         }
     }
 }

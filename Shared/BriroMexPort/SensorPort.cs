@@ -192,7 +192,11 @@ namespace BriroMexPort
         {
             m_IsClosing = true;
             m_LinkChecking = false;
-            m_callbackTimer.Dispose();
+            // A port with no link polling (a memory port) has no timer.
+            if (m_callbackTimer != null)
+            {
+                m_callbackTimer.Dispose();
+            }
 
             if (KillCOM())
             {
