@@ -329,6 +329,14 @@ namespace Tests
             Assert.Equal(ESensorType.G4, port.SensorType);
             Assert.Equal(0, port.LoadSensorMap(EModes.eCONFIG));
             Assert.True(port.SetOperatePoint(1, false));
+
+            // a sensor taken off the Rp1 during a commit is waited for no longer than 30 s
+            File.WriteAllText(Path.Combine(m_Link.Folder, "detached"), "");
+            bool flashed = true;
+            Thread flash = new Thread(() => flashed = port.Flash());
+            flash.Start();
+            Assert.True(flash.Join(60000), "the commit waits for the sensor for ever");
+            Assert.False(flashed);
         }
     }
 

@@ -1011,14 +1011,15 @@ namespace BriroMexPort
                 {
                     try
                     {
-                        // This loop has no timeout. It ends only when the sensor unlocks, the port
-                        // closes, or the timer is disposed.
+                        // The loop ends when the sensor unlocks, the port closes, the timer is
+                        // disposed or, for a sensor taken out, after 30 seconds, as SendSingle waits.
+                        long start = DateTime.Now.Ticks;
                         do
                         {
                             CheckLink();
                             Application.DoEvents();
                             Thread.Sleep(100);
-                        } while (!this.m_IsSensorUnlocked && !this.m_IsClosing);
+                        } while (!this.m_IsSensorUnlocked && !this.m_IsClosing && DateTime.Now.Ticks - start <= 10000000L * 30);
                     }
                     catch (ObjectDisposedException)
                     {
