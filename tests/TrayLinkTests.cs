@@ -136,6 +136,12 @@ namespace Tests
         }
 
         [Fact]
+        public void SetPointCommandReachesTheSensorOfTheSlot()
+        {
+            Assert.True(ReadySensorPort(0).SetOperatePoint(1, false));
+        }
+
+        [Fact]
         public void TrayCounterKeepsSixteenBits()
         {
             // the high byte is the frame's start byte, which goes out escaped

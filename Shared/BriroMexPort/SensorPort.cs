@@ -1892,8 +1892,8 @@ namespace BriroMexPort
         }
 
         /// <summary>
-        /// The reply must echo the command byte. Tp1 sends the bare command with no slot header and
-        /// reads offset 0.
+        /// The reply must echo the command byte. Rp2 and Tp1 send it behind the slot header, and
+        /// the echo follows the two header bytes.
         /// </summary>
         private bool SendSingleEcho(BralaVex.ESensorCMD eSensorCmd)
         {
@@ -1922,6 +1922,10 @@ namespace BriroMexPort
 
                 case BralaVex.EDevice.Tp1:
                     {
+                        additionalBytesToSkip = 2;
+                        dataPacket.ExpectedReturnCount = 3;
+                        dataPacket.AddSend(BralaVex.ETrayCMD.SendSensorDataHeader);
+                        dataPacket.AddSend(TraySlot);
                         break;
                     }
             }
