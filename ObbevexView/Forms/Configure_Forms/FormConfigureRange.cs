@@ -711,8 +711,8 @@ namespace iObbevex_Programmer.Forms.Configure_Forms
 				{
 					string strRawData = m_SensorPort.SensorMap.RawValue(memoryId);
 					
-					// The raw value here has no empty check and must parse as a boolean.
-					if(Convert.ToBoolean(strRawData))
+					// An empty raw value counts as false, as in Range_Access.
+					if((strRawData.Length > 0) && Convert.ToBoolean(strRawData))
 						ucDblSplitter1.NearOn(true);
 					else
 						ucDblSplitter1.NearOn(false);
