@@ -485,7 +485,7 @@ namespace Tests
         {
             m_TrayOptions = "--slots 2 --image " + ObbevexConfigureTests.ACSensorFile();
             bool locked = false;
-            string under = null;
+            string under = null, rpm = null;
             RunProgram((main, ports) =>
             {
                 SelectFirstSensor(main);
@@ -494,10 +494,15 @@ namespace Tests
                 object speed = Field(main, "ucOverUnderSpeed1");
                 ((NumericUpDown)Field(speed, "numericUpDownUnderSpeed")).Value = 100;
                 under = ((TextBox)Field(speed, "textBoxUnder")).Text;
+                // the lowest AC rate gives no minimum: a time of 0, changed and typed, shows 0 rpm
+                ((NumericUpDown)Field(speed, "numericUpDownUnderSpeed")).Value = 0;
+                Call(speed, "numericUpDownOverSpeed_KeyUp", speed, new KeyEventArgs(Keys.D0));
+                rpm = ((Label)Field(speed, "labelOverSpeed")).Text + "|" + ((Label)Field(speed, "labelUnderSpeed")).Text;
                 return true;
             });
             Assert.True(locked);
             Assert.Equal("315~323", under);
+            Assert.Equal("ms 0.000sec 0.0rpm|ms 0.000sec 0.0rpm", rpm);
         }
 
         [Fact]

@@ -517,8 +517,8 @@ namespace TrayProgrammer.Controls
 				val *= new decimal(3.15);
 			}
 
-			// Update the rpm
-			decimal f = new decimal(1)/val * new decimal(60000);
+			// Update the rpm; a zero time leaves it at 0, as SetMinTimes does with a zero rate
+			decimal f = (0 != val) ? new decimal(1)/val * new decimal(60000) : 0;
 			textBoxOver.Text = String.Format("{0}", System.Convert.ToInt32(val));
 
 			// Update units according to hook type
@@ -568,8 +568,8 @@ namespace TrayProgrammer.Controls
 			int nMax = System.Convert.ToInt32(new decimal(8.3) + val);
 			textBoxUnder.Text = String.Format("{0}~{1}", nMin, nMax);
 
-			// Update the rpm
-			decimal f = new decimal(1)/val * new decimal(60000);
+			// Update the rpm; a zero time leaves it at 0
+			decimal f = (0 != val) ? new decimal(1)/val * new decimal(60000) : 0;
 
 			// Update units according to hook type
 			decimal seconds = val / new decimal(1000);

@@ -399,8 +399,8 @@ namespace iObbevex_Programmer.Forms.Configure_Forms
             // The value is in milliseconds, so the seconds shown are the value / 1000.
             decimal ds = this.numericUpDownOverSpeed.Value / 1000;
             // The rpm is one revolution per limit period: 60000 / ms. For example, 100 ms gives
-            // 600.0 rpm. A value of 0 throws DivideByZeroException.
-            decimal dr = 1m / this.numericUpDownOverSpeed.Value * 60000;
+            // 600.0 rpm. A value of 0 gives 0.
+            decimal dr = (0 != this.numericUpDownOverSpeed.Value) ? 1m / this.numericUpDownOverSpeed.Value * 60000 : 0;
 
             this.labelOverSpeed.Text = string.Format("{0:f3} sec  {1:f1} rpm", ds, dr);
 
@@ -438,7 +438,7 @@ namespace iObbevex_Programmer.Forms.Configure_Forms
                 this.Close();
             }
             decimal ds = this.numericUpDownUnderSpeed.Value / 1000;
-            decimal dr = 1m / this.numericUpDownUnderSpeed.Value * 60000;
+            decimal dr = (0 != this.numericUpDownUnderSpeed.Value) ? 1m / this.numericUpDownUnderSpeed.Value * 60000 : 0;
 
             this.labelUnderSpeed.Text = string.Format("{0:f3} sec  {1:f1} rpm", ds, dr);
 
