@@ -178,6 +178,19 @@ namespace Tests
         }
 
         [Fact]
+        public void SettingsThatCannotBeStoredAreReported()
+        {
+            FormSettings settings = new FormSettings();
+            settings.Show();
+            using (SqlCeConnection con = new SqlCeConnection("Data Source='" + DbFile + "'"))
+            {
+                con.Open();
+                new SqlCeCommand("DROP TABLE TBL_Configuration", con).ExecuteNonQuery();
+            }
+            Assert.Contains("Database Error", Answering(() => Call(settings, "buttonSaveSettings_Click", settings, EventArgs.Empty)));
+        }
+
+        [Fact]
         public void AnEmptyStoredPasswordAsksForNone()
         {
             new Database().ConfigValue("SupervisorPassword", "");

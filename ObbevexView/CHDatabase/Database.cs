@@ -66,8 +66,10 @@ namespace CHDatabase {
   }
 
   // * DatabaseErrors
-  // Used to wrap all exceptions thrown within this class
+  // Used to wrap all exceptions thrown within this class: each is reported to the user, as a
+  // missing database file is
   private void DatabaseErrors(Exception e){
+   MessageBox.Show(e.Message,"Database Error");
   }
 
   #endregion
@@ -143,7 +145,7 @@ namespace CHDatabase {
   /// <param name="strConfigName">This is the name of the value we are changing/creating</param>
   /// <param name="strConfigValue">This is the new value of the named value</param>
   internal void ConfigValue(string strConfigName,string strConfigValue){
-   // Try to open a connection (I don't like alerting the user if this fails, since the return value is already at it's default)
+   // Try to open a connection (if this fails, DatabaseErrors tells the user)
    try{
     // Open the Connection
     m_SqlCon.Open();
@@ -195,7 +197,7 @@ namespace CHDatabase {
    bool fExists=false;
    // Check for a non-empty string
    if (strName.Length>0){
-    // Try to open a connection (I don't like alerting the user if this fails, since the return value is already at it's default)
+    // Try to open a connection (if this fails, DatabaseErrors tells the user and the return value stays at its default)
     try{
      // Open the Connection
      m_SqlCon.Open();
@@ -362,7 +364,7 @@ namespace CHDatabase {
    // Check for a non-empty string
    SqlCeResultSet rsC=null;
    if (sqlText.Length>0){
-    // Try to open a connection (I don't like alerting the user if this fails, since the return value is already at it's default)
+    // Try to open a connection (if this fails, DatabaseErrors tells the user and the return value stays at its default)
     try{
      // Open the Connection
      m_SqlCon.Open();
