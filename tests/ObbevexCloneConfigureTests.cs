@@ -439,6 +439,45 @@ namespace Tests
         }
 
         /// <summary>
+        /// With the button mode "database to all", the tray's button clones the configuration
+        /// named in the settings into every slot.
+        /// </summary>
+        [Fact]
+        public void TrayButtonClonesTheDatabaseConfigurationIntoEverySlot()
+        {
+            string name = "ALL-" + System.Diagnostics.Process.GetCurrentProcess().Id;
+            ObbevexRun run = new ObbevexRun();
+            string[] cloned = new string[2];
+            Global.Settings.SetValue(SettingKeys.ButtonMode, (int)EButtonMode.DBToAll);
+            Global.Settings.SetValue(SettingKeys.ButtonConfig, name);
+            try
+            {
+                using (TrayRun tray = new TrayRun("obbevex-clone-button-db", "--slots 2"))
+                {
+                    run.Then(() => Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "1711"))
+                        .Then(delegate
+                        {
+                            MemoryStream image = new MemoryStream();
+                            Assert.True(ObbevexRun.Port(0).Sensor.SerializeSensor(image));
+                            ObbevexDatabaseTests.AddConfiguration(name, Global.Settings.GetString(SettingKeys.PickList), "me", image.ToArray());
+                        })
+                        .Then(() => Program(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST, "1822"))
+                        .Then(() => File.WriteAllText(Path.Combine(tray.Folder, "button"), ""))
+                        .Then(() => Clone() != null)
+                        .Then(() => Clone() == null)
+                        .Then(() => cloned = new[] { Read(ObbevexRun.Port(0), EMemoryID.OPRANGE1RST), Read(ObbevexRun.Port(1), EMemoryID.OPRANGE1RST) });
+                    Assert.True(run.Run(new string[0], 90), run.Failure);
+                }
+            }
+            finally
+            {
+                Global.Settings.SetValue(SettingKeys.ButtonMode, (int)EButtonMode.None);
+                Global.Settings.SetValue(SettingKeys.ButtonConfig, "");
+            }
+            Assert.Equal(new[] { "1711", "1711" }, cloned);
+        }
+
+        /// <summary>
         /// Clone to the database: a text box of the catalog page takes the focus, which brings the
         /// input panel up, and Next stays in the window; the configuration is saved under the
         /// catalog number typed.

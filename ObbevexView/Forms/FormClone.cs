@@ -2654,7 +2654,9 @@ namespace iObbevex_Programmer.Forms
 						if(cDATABASE == chsp.Text)
 						{
 							chsp.Checked = true;
-							spSrc = m_SrcSensorPort;
+							// Picking the configuration named in the settings loads it as the source.
+							comboBoxSrcConfiguration.SelectedIndex = comboBoxSrcConfiguration.Items.IndexOf(Global.Settings.GetString("ButtonConfig"));
+							spSrc = m_SelectedSensorPort;
 							break;
 						}
 					}
