@@ -1137,11 +1137,15 @@ namespace iObbevex_Programmer
 				SqlCeResultSet rs = m_SqlDA.SelectCommand.ExecuteResultSet
 					(ResultSetOptions.Scrollable);
 
-				progressBar1.Maximum = (int)rs.RecordsAffected;
+				// A select gives -1 records affected, so the rows are counted, then read from the first.
+				int iRecords = 0;
+				while (rs.Read())
+					iRecords++;
+				progressBar1.Maximum = iRecords;
 				progressBar1.Value = 0;
 				progressBar1.Visible = true;
 				
-				bool hasRecords = rs.Read();
+				bool hasRecords = rs.ReadFirst();
 
 				long  StreamPos_RecordNumber = 0;
 				int   iRec			   = 0;

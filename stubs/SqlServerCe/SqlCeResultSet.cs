@@ -80,8 +80,8 @@ namespace System.Data.SqlServerCe
 		public override bool NextResult() { return false; }
 		public override int FieldCount { get { return m_Names.Length; } }
 
-		// The query's rows are all read, so a select reports how many it gave.
-		public override int RecordsAffected { get { return m_Rows.Count; } }
+		// A result set comes of a select, which affects no records: -1, as SQL Server Compact gives.
+		public override int RecordsAffected { get { return -1; } }
 
 		public override string GetName(int ordinal) { return m_Names[ordinal]; }
 		public override Type GetFieldType(int ordinal) { return m_Types[ordinal]; }
