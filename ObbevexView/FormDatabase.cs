@@ -554,7 +554,16 @@ namespace iObbevex_Programmer
 		{
 			// Doubling ' keeps the typed text inside the LIKE literal, and the * on both sides
 			// gives a substring match. Empty text gives '**', which matches every non-null name.
-			dvTP.RowFilter = string.Format("{0} LIKE '*{1}*'", "ConfigurationName", textBoxFilter.Text.Replace("'", "''"));
+			// A wildcard typed inside the text makes no valid pattern; the last filter stays.
+			try {dvTP.RowFilter = string.Format("{0} LIKE '*{1}*'", "ConfigurationName", textBoxFilter.Text.Replace("'", "''"));}
+			catch (EvaluateException) {}
+			// Mono's grid starts editing its new current cell and takes the focus; typing goes on.
+			if (!textBoxFilter.Focused)
+			{
+				int caret = textBoxFilter.SelectionStart;
+				textBoxFilter.Focus();
+				textBoxFilter.SelectionStart = caret;
+			}
 		}
 
 

@@ -86,6 +86,12 @@ namespace Tests
             Call(form, "timerReadDB_Tick", form, EventArgs.Empty);
             Assert.Equal(new[] { "Line1", "Line2" }, Field<ComboBox>(form, "comboBoxPicklist").Items.Cast<string>());
 
+            // a wildcard typed inside the filter keeps the last filter
+            TextBox filter = Field<TextBox>(form, "textBoxFilter");
+            filter.Text = "CAT-1";
+            filter.Text = "CAT*1";
+            Assert.Equal(1, Field<System.Data.DataView>(form, "dvTP").Count);
+
             Field<TextBox>(form, "textBoxPicklist").Text = "Line9";
             form.Close();
             Assert.Equal(new object[] { "CAT-1" }, new Database().SelectedPickList("Line9").ToArray());
